@@ -1,0 +1,7 @@
+using Microsoft.Xna.Framework.Graphics;
+using Jalreza.XNA;
+using Jalreza.Core;
+
+namespace BattlePillars.XNA
+{
+}
