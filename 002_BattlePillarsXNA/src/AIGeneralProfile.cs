@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Sparta.XNA;
-using Sparta.Shared.Static;
 using Microsoft.Xna.Framework;
-using Jalreza.Driller;
 
 namespace BattlePillars.XNA
 {
@@ -146,7 +143,7 @@ namespace BattlePillars.XNA
         /// </summary>
         protected void AddToAvailableSegments(SegmentType segmentType)
         {
-            if (segmentType != SegmentType.Empty)
+            if (segmentType != SegmentType.None)
             {
                 AvailableSegments.Add(MakeStats(segmentType));
             }

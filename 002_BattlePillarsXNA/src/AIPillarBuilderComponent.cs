@@ -1,5 +1,4 @@
 using Jalreza.XNA;
-using BattlePillars.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;

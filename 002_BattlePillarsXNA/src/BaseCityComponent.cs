@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

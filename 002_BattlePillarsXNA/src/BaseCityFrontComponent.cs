@@ -167,35 +167,35 @@ namespace BattlePillars.XNA
                 case 46:
                 case 47:
                 case 50:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Default;
                     else
                         return TreeTopColor.Alternate1;
 
                 case 5:
                 case 45:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Default;
                     else
                         return TreeTopColor.Alternate2;
 
                 case 16:
                 case 26:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Alternate1;
                     else
                         return TreeTopColor.Default;
 
                 case 7:
                 case 17:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Alternate1;
                     else
                         return TreeTopColor.Alternate2;
 
                 case 38:
                 case 48:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Alternate2;
                     else
                         return TreeTopColor.Default;
@@ -204,7 +204,7 @@ namespace BattlePillars.XNA
                 case 29:
                 case 39:
                 case 49:
-                    if (team == Team.Team1)
+                    if (team == Team.Player1)
                         return TreeTopColor.Alternate2;
                     else
                         return TreeTopColor.Alternate1;

@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Jalreza.XNA;
 using Jalreza.Core;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

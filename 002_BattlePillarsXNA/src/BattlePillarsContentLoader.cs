@@ -7,6 +7,7 @@ using Jalreza.Core;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using System.IO;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

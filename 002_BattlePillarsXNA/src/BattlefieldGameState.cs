@@ -1278,7 +1278,7 @@ namespace BattlePillars.XNA
 				foreach (SegmentType segmentType in segments)
 				{
 					int level = 1;
-					if (segmentType == SegmentType.Head)
+					if (segmentType == SegmentType.BasicHead)
 					{
 						// A head's level depends on the total number of segments in the
 						// caterpillar. Segment types with no matching available level are skipped
@@ -1354,7 +1354,7 @@ namespace BattlePillars.XNA
 				{
 					// && binds tighter than ||, so in Multiplayer every Team 1 unit is flagged as
 					// the first unit, not only the first one sent.
-					if(!_sentFirstUnit && SetupConditions.GameMode==GameMode.Arcade || SetupConditions.GameMode==GameMode.Multiplayer)
+					if(!_sentFirstUnit && SetupConditions.GameMode==GameMode.Campaign || SetupConditions.GameMode==GameMode.Multiplayer)
 					{
 						BattleStats.Team1FirstAlive = true;
 						toSpawn.FirstUnit = true;

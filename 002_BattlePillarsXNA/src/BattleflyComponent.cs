@@ -2,10 +2,10 @@ using System;
 using System.Linq;
 using Jalreza.Core;
 using Jalreza.XNA;
-using BattlepillarsSharedContent;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {
@@ -94,7 +94,7 @@ namespace BattlePillars.XNA
 			_screenCenter = Screen.Width / 2;
 			_attackDistance = raidGameState.RaidTree.AttackDistance;
 
-			_skin = _saveGameManager.GetTeamSkin(Team.Player1);
+			_skin = _saveGameManager.GetTeamSkin(Team.Player1, false);
 			_hat = Constants.GetHatFromSkin(_skin);
 		}
 

@@ -1,6 +1,7 @@
 using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Jalreza.Core;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Jalreza.Core;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -4,6 +4,7 @@ using System.Text;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework.Graphics;
 using Jalreza.Core;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

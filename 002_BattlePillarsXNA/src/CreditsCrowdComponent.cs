@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Jalreza.Core;
-using Jalreza.FileIO;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

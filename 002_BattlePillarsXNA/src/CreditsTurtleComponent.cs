@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Jalreza.Core;
 using Microsoft.Xna.Framework.Graphics;
-using Jalreza.FileIO;
+using Screen = Jalreza.Core.Screen;
 
 
 namespace BattlePillars.XNA

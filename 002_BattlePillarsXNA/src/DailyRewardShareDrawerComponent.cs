@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Jalreza.Core;
 using System.Threading.Tasks;
-using Xamarin.Facebook.Widget;
 
 
 namespace BattlePillars.XNA

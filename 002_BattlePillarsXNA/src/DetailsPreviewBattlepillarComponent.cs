@@ -1,4 +1,3 @@
-using BattlePillars.XNA.Tutorials;
 using Jalreza.Core;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework;

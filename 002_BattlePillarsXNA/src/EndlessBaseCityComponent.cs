@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Jalreza.Core;
-using Jalreza.Render;
 using Jalreza.XNA;
 
 using Microsoft.Xna.Framework;

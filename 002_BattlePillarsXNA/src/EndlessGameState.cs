@@ -31,7 +31,7 @@ namespace BattlePillars.XNA
             foreach (SegmentType type in Enum.GetValues(typeof(SegmentType)))
             {
                 {
-                    if (type == SegmentType.Fortify)
+                    if (type == SegmentType.BasicHead)
                     {
                         for (byte i = 1; i <= 3; i++)
                         {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Jalreza.Core;
-using BattlePillars.XNA.GameObjects;
 using Jalreza;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework;

@@ -6,7 +6,6 @@ using Jalreza;
 using Jalreza.Core;
 using Jalreza.Core.Conversion;
 using Jalreza.XNA;
-using Jalreza.XNA.Conversion;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

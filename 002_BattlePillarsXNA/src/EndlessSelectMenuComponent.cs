@@ -7,6 +7,7 @@ using Jalreza.XNA;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -180,7 +180,8 @@ namespace BattlePillars.XNA
 		Bellows,
 		Mines,
 		FlameThrower,
-		Missile
+		Missile,
+		None
 	}
 
 	public enum SegmentCategory

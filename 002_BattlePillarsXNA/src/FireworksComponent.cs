@@ -3,6 +3,7 @@ using Jalreza.XNA;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Jalreza.Core;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -1,5 +1,6 @@
 using System;
 using Jalreza.XNA;
+using Jalreza.Core;
 
 namespace BattlePillars.XNA
 {

@@ -120,7 +120,7 @@ namespace BattlePillars.XNA
 
                 // After a hit while moving, go back to "move" instead of idling.
                 if (CurrentState.Name == "hit" && stateName == "default" &&
-                    _parentBattlepillar.CurrentAction == Action.Moving)
+                    _parentBattlepillar.CurrentAction == PillarAction.Moving)
                     stateName = "move";
             }
             base.SetState(stateName, forceRestart, startFrame);

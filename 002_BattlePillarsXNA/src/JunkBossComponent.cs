@@ -5,7 +5,6 @@ using System.Linq;
 using Jalreza.Core;
 using Jalreza.XNA;
 
-using BattlePillars.Core;
 
 using Microsoft.Xna.Framework;
 

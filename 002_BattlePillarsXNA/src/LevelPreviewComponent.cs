@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

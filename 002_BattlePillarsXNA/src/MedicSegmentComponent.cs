@@ -37,7 +37,7 @@ namespace BattlePillars.XNA
                 }
             }
             // Moving overrides healing; CurrentState must not be null here.
-            if (_parentBattlepillar.CurrentAction == Action.Moving && CurrentState.Name == "heal")
+            if (_parentBattlepillar.CurrentAction == PillarAction.Moving && CurrentState.Name == "heal")
             {
                 SetState("move");
             }

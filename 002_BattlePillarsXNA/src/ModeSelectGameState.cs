@@ -177,12 +177,12 @@ namespace BattlePillars.XNA
 
 				List<SegmentStats> stats = new List<SegmentStats>();
 
-				Helpers.Skin skin = _saveGameManager.CampaignSkin;
+				Skin skin = _saveGameManager.CampaignSkin;
 
-				foreach (Helpers.SegmentType type in Constants.StartingSegments)
+				foreach (SegmentType type in Constants.StartingSegments)
 				{
 					// The cannon is left out of the tutorial's starting segments.
-					if (type != Helpers.SegmentType.Cannon)
+					if (type != SegmentType.Cannon)
 					{
 						SegmentStats entry = _segmentStatManager.MakeStats(type, Team.Player1, 1, true, skin);
 						stats.Add(entry);
@@ -228,7 +228,7 @@ namespace BattlePillars.XNA
 
 		public void GoToUpgradeMenu(ElementComponent element)
 		{
-			_game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame), true);
+			_game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame, null), true);
 		}
 
 		public void MoreGames(ElementComponent element)

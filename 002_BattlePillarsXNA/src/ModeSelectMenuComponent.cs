@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Jalreza.Core;
 using Jalreza.XNA;
-using BattlePillars.Http;
 using System.Collections.Concurrent;
 using Microsoft.Xna.Framework.Input.Touch;
 using Screen = Jalreza.Core.Screen;
@@ -334,7 +333,7 @@ namespace BattlePillars.XNA
 
 		public void GoToUpgradeMenu(ElementComponent element)
 		{
-			_game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame), true);
+			_game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame, null), true);
 		}
 
 		public void ShowEndlessPopup(ElementComponent element)

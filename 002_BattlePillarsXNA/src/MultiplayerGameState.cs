@@ -161,7 +161,7 @@ namespace BattlePillars.XNA
 
             // Own-team spawns go first, so the unit ID order is the same on both devices when both
             // queues fire in one frame.
-            if (Team1 == BasePillars.Libraries.Team.Team1)
+            if (Team1 == Team.Player1)
             {
                 SpawnTeam1Queue();
                 SpawnTeam2Queue();
@@ -436,7 +436,7 @@ namespace BattlePillars.XNA
 
             if (team == SetupConditions.Team1.Team)
             {
-                List<SegmentType> types = new List<BasePillars.Libraries.SegmentType>();
+                List<SegmentType> types = new List<SegmentType>();
                 foreach (SegmentStats stats in segments)
                 {
                     types.Add(stats.Type);
@@ -480,7 +480,7 @@ namespace BattlePillars.XNA
                 // The head's level depends on the total segment count: below
                 // Level2HeadSegmentCount it is level 1, below Level3HeadSegmentCount it is level
                 // 2, and otherwise it is level 3.
-                if (segType == SegmentType.Head)
+                if (segType == SegmentType.BasicHead)
                 {
                     if (segments.Count < Constants.Level2HeadSegmentCount)
                     {
@@ -627,7 +627,7 @@ namespace BattlePillars.XNA
             {
                 if (team == SetupConditions.Team1.Team)
                 {
-                    if (!_sentFirstUnit && (SetupConditions.GameMode == GameMode.IntroGameState || SetupConditions.GameMode == GameMode.Multiplayer))
+                    if (!_sentFirstUnit && (SetupConditions.GameMode == GameMode.Campaign || SetupConditions.GameMode == GameMode.Multiplayer))
                     {
                         this.BattleStats.Team1FirstAlive = true;
                         b.FirstUnit = true;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using BattlePillars.Core;
 using Jalreza.Core;
 using Jalreza.XNA;
 

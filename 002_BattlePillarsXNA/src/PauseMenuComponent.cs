@@ -5,6 +5,7 @@ using Jalreza.XNA;
 using Jalreza.Core;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

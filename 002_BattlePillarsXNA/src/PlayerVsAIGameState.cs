@@ -6,7 +6,6 @@ using Jalreza.XNA;
 using Jalreza.Core;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
-using BattlepillarsClientObjectLibrary;
 using Screen = Jalreza.Core.Screen;
 #endregion
 
@@ -356,7 +355,7 @@ namespace BattlePillars.XNA
                             // + 56 units. Random.Next has an exclusive upper bound, which is why 5
                             // and 11 are used.
                             position.Y += _random.Next(0, 5) * (ScreenUnit)20f + ((ScreenUnit)_random.Next(-10, 11));   //5 is number of total lanes here, 20 is lane spacing, add random jiggle between -10 and 10
-                            SpawnSpider(Team2, position);
+                            SpawnSpider(Team2, position, null);
                         }
                     }
                 }

@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Jalreza.Core;
 using Jalreza.Objects;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

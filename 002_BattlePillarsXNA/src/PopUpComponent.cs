@@ -65,7 +65,7 @@ namespace BattlePillars.XNA
 		{
 			// Apples and None share the apples prompt. Starfruit shows a purchase variant only
 			// when IAPs are enabled and supported.
-			if (currencyType == CurrencyType.Apples || currencyType == CurrencyType.None) {
+			if (currencyType == CurrencyType.Apples || currencyType == CurrencyType.Default) {
 				GoToState = "notEnoughApples";
 			} else {
 				if (!_game.DisableIAPs && _purchaseService.Supported) {

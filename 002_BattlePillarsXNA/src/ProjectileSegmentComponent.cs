@@ -102,7 +102,7 @@ namespace BattlePillars.XNA
                 if (Stats.ProjectileStats != null)
                 {
                     _projectileManager.SpawnProjectile(_shootPoint, _targetDestination, _targetUnit,
-                        Stats.ProjectileStats, spinning, damageMod:1, speedMod:1);
+                        Stats.ProjectileStats, spinning);
                 }
 
                 // With ProjectileCount 3, start frame 2 and recharge 3, shots land on frames 2, 5

@@ -7,8 +7,7 @@ using Jalreza.XNA;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Jalreza.GooglePlay;
-using Jalreza.Core.Extensions;
-using Jalreza.XNA.Extensions;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {
@@ -342,7 +341,7 @@ namespace BattlePillars.XNA
                     GoToState = "upgradesegment";
                 else
                     GoToState = "upgradesegmentcombo";
-                var SegmentStatsAfterUpgrade = _statManager.MakeStats(_segmentType, Team.Player1, _nextLevel);
+                var SegmentStatsAfterUpgrade = _statManager.MakeStats(_segmentType, Team.Player1, _nextLevel, true, Skin.Green);
                 if (!string.IsNullOrEmpty(segmentStats.BuzzText))
                 {
                     _stats = segmentStats.BuzzText;
@@ -408,7 +407,7 @@ namespace BattlePillars.XNA
             _stats2 = string.Empty;
             _appleCost = string.Empty;
             _starFruitCost = _cost = _saveGameManager.GetPrestigeCost(_segmentType).ToString(_languageService.CurrentCulture);
-            SegmentStats segmentStatsPrestige = _statManager.MakeStats(_segmentType, Team.Player1, _nextLevel); 
+            SegmentStats segmentStatsPrestige = _statManager.MakeStats(_segmentType, Team.Player1, _nextLevel, true, Skin.Green); 
 
             if (!Unlock)
             {
@@ -476,9 +475,9 @@ namespace BattlePillars.XNA
             _pillarPreview = new DetailsPreviewBattlepillarComponent(_game as BattlepillarsGame, new Vector2(Screen.Width / 2 - new ScreenUnit(40f) * ScaleX, Screen.Height / 2 - new ScreenUnit(50f) * ScaleY));
             _pillarPreview.Setup();
             _pillarPreview.NewBattlepillar(_skin);
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Skin, Team.Player1, 1, true, _skin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, _skin));
             // The skin segment is added twice, which gives the preview a two-segment body.
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Skin, Team.Player1, 1, true, _skin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, _skin));
        
             SetState("appear");
         }

@@ -81,7 +81,7 @@ namespace BattlePillars.XNA
 			// are kept in _rareFruit for the even-split rare roll.
 			foreach (FruitType type in SetupConditions.AvailableFruit)
 			{
-				if (type == FruitType.None) continue;
+				if (type == FruitType.Default) continue;
 
 				if (type == FruitType.Posion)
 				{

@@ -4,6 +4,7 @@ using Jalreza.Core;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework.Input;
 using System.Threading.Tasks;
+using Screen = Jalreza.XNA.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -2,6 +2,7 @@ using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Jalreza.Core;
 using System.Linq;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

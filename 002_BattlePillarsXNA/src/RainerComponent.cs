@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Audio;
 // Jalreza Game Framework:
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -3,6 +3,7 @@ using BattlePillars.Droid;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework;
 using Jalreza.Core;
+using Screen = Jalreza.XNA.Screen;
 
 namespace BattlePillars.XNA
 {

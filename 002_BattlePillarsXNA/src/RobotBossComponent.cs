@@ -200,7 +200,7 @@ namespace BattlePillars.XNA
             }
             else
             {
-                if (StateComponent.Finished || atTeamBase || CurrentAction == BossAction.Idle)
+                if (StateComponent.Finished || atTeamBase || CurrentAction == BossAction.Moving)
                 {
                     if (CurrentAction != BossAction.Dying)
                     {
@@ -216,7 +216,7 @@ namespace BattlePillars.XNA
                             _canAttack = true;
                             _fired1 = _fired2 = _firedBeam = false;
 
-                            if (atTeamBase && CurrentAction != BossAction.Idle)
+                            if (atTeamBase && CurrentAction != BossAction.Moving)
                             {
                                 SetAction(BossAction.Moving);
                             }
@@ -234,7 +234,7 @@ namespace BattlePillars.XNA
                                     // _minAttackRange.
                                     if (Target is BaseCityComponent || RangeFromTarget > _minAttackRange)
                                     {
-                                        if (CurrentAction != BossAction.Idle)
+                                        if (CurrentAction != BossAction.Moving)
                                         {
                                             SetAction(BossAction.Moving);
                                         }
@@ -277,7 +277,7 @@ namespace BattlePillars.XNA
             #region Actions
             // Idle is the entrance walk: it moves at full speed for the first 20 frames, then at a
             // fifth of that speed, and at 50x while still behind the team 2 base face.
-            if (CurrentAction == BossAction.Idle)
+            if (CurrentAction == BossAction.Moving)
             {
                 if (StateComponent.CurrentFrame < 20)
                 {

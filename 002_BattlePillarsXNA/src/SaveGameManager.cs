@@ -2227,7 +2227,7 @@ namespace BattlePillars.XNA
         {
             var quantity = Constants.GetAmountFromPurchaseType(purchaseType);
 
-            if (DateTime.UtcNow < SaleEnds && purchaseType != PurchaseType.Gamestore_Skun_Tuxedo)
+            if (DateTime.UtcNow < SaleEnds && purchaseType != PurchaseType.Bundle)
                 quantity = (int)Math.Ceiling(quantity * 1.4f);
 
             return quantity;
@@ -2379,7 +2379,7 @@ namespace BattlePillars.XNA
         {
             LastDailyReward = DateTime.UtcNow.Date;
 
-            if ((int)reward < (int)DailyReward.Gold5)  //apples
+            if ((int)reward < (int)DailyReward.Turtle)  //apples
             {
                 int amount = ((int)reward * 5) + 5;
 

@@ -184,8 +184,8 @@ namespace BattlePillars.XNA
             _info = _languageService.GetString("info" + _skin.ToString().ToLower());
             _pillarPreview.NewBattlepillar(_skin);
             // Two basic level-1 segments show the skin on a short pillar.
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Basic, Team.Player1, 1, true, _skin));
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Basic, Team.Player1, 1, true, _skin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, _skin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, _skin));
             SetState("appear");
         }
 

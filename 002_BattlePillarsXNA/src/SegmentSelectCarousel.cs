@@ -53,7 +53,7 @@ namespace BattlePillars.XNA
             var skin = _saveGameManager.GetTeamSkin(Team1, SegmentSelectState.Multiplayer);
 
             // agreed segment levels for multiplayer
-            if (SegmentSelectState.Multiplayer && SegmentSelectState.BattlefieldSetup.AllowedUpgrades != AllowedUpgrades.None)
+            if (SegmentSelectState.Multiplayer && SegmentSelectState.BattlefieldSetup.AllowedUpgrades != AllowedUpgrades.Personal)
             {
 	            var segmentLevels = SegmentSelectState.AgreedSegmentLevels;
 

@@ -116,7 +116,7 @@ namespace BattlePillars.XNA
 								// skipped, the count is capped at the agreed slot count, each type
 								// must be in the agreed set at or below its agreed level, and a
 								// type is taken only once.
-								if (mpStats == null || mpStats.Type == SegmentType.placeholder) {
+								if (mpStats == null || mpStats.Type == SegmentType.None) {
 									continue;
 								}
 								if (BattlefieldSetup.Team2.AvailableSegments.Count >= bpMultiplayer.UnlockedSlots) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using BattlePillars.Core.XML.BattlefieldObject;
 
 using Jalreza.Core;
 using Jalreza.XNA;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using BattlePillars.Core.XML.BattlefieldObject;
 
 using Jalreza.Core;
 using Jalreza.XNA;

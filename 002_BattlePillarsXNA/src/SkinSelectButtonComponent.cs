@@ -41,7 +41,7 @@ namespace BattlePillars.XNA
             // The hat is only created for skins that have one; Update, Draw and sprite creation
             // all treat a null hat as no hat.
             if (h != Hat.None)
-                _hat = new HatComponent(_game, h) { PositionMethod = HatComponent.PositionTypes.Player1, ScaleMethod = HatComponent.ScaleTypes.CharacterSelect };
+                _hat = new HatComponent(_game, h) { PositionMethod = 1, ScaleMethod = 1 };
         }
 
         public override void Setup()

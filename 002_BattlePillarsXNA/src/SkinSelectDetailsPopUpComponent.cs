@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {
@@ -131,8 +132,8 @@ namespace BattlePillars.XNA
 
             _pillarPreview.NewBattlepillar(_skin);
             // Two identical level 1 wholegrain segments give the preview a body of fixed length.
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Wholegrain, Team.Player1, 1, true, otherSkin));
-            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.Wholegrain, Team.Player1, 1, true, otherSkin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, otherSkin));
+            _pillarPreview.AddSegment(_statManager.MakeStats(SegmentType.BasicHead, Team.Player1, 1, true, otherSkin));
 
             SetState("appear");
         }

@@ -1,8 +1,8 @@
 using Jalreza.Core;
 using Jalreza.XNA;
-using BattlepillarsSharedContent;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

@@ -1,6 +1,4 @@
 using Jalreza.Core;
-using Jalreza.Core.AIFramework;
-using Jalreza.Core.Events;
 using System.Collections.Generic;
 
 using Microsoft.Xna.Framework;

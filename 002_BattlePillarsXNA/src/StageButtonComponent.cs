@@ -1,5 +1,4 @@
 using Jalreza.Core;
-using Jalreza.Core.Json;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework;
 

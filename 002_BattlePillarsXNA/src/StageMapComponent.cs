@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

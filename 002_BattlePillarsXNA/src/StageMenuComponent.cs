@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 namespace BattlePillars.XNA
 {
     /// <summary>

@@ -171,7 +171,7 @@ namespace BattlePillars.XNA
         public void GoToUpgradeMenu(ElementComponent sender)
         {
             _adService.Hide();
-            _game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame));
+            _game.SwitchGameState(new UpgradeMenuGameState(_game as BattlepillarsGame, null, true));
         }
 
         public void GoToRaidSetup(ElementComponent sender)

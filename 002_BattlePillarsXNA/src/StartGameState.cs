@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Jalreza.Core;
 using System.Threading.Tasks;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

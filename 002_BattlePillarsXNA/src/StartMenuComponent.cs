@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Jalreza.Core;
 using Jalreza.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars.XNA
 {

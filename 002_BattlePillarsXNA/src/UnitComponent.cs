@@ -1,7 +1,6 @@
 using Jalreza.XNA;
 using Jalreza.Core;
 using System.Collections.Generic;
-using BattlePillars.Business;
 using Microsoft.Xna.Framework;
 
 namespace BattlePillars.XNA

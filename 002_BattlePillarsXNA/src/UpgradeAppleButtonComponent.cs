@@ -1,9 +1,7 @@
 using System;
 using BattlePillars.XNA;
 using Jalreza.Core;
-using Jalreza.Core.Extensions;
 using Jalreza.XNA;
-using Jalreza.XNA.Extensions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

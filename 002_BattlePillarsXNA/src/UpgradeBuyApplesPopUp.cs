@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Jalreza.XNA;
+using Jalreza.Core;
 using Microsoft.Xna.Framework.Input;
 
 namespace BattlePillars.XNA

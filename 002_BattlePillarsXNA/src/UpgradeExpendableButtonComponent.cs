@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Jalreza.XNA;
+using Jalreza.Core;
 
 namespace BattlePillars.XNA
 {

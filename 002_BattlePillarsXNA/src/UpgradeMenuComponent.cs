@@ -10,6 +10,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Screen = Jalreza.Core.Screen;
+using Purchase = Jalreza.XNA.Purchase;
 
 namespace BattlePillars.XNA
 {

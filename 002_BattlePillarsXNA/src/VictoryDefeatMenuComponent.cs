@@ -126,7 +126,7 @@ namespace BattlePillars.XNA
 			{
 				// The button is created only when reward ads are on, an ad is ready and the mode
 				// is Normal; otherwise the child is skipped by returning null.
-				if( _bpGame.RewardAds && _adService.HasRewardAd && _battlefield.SetupConditions.GameMode == GameMode.Normal )
+				if( _bpGame.RewardAds && _adService.HasRewardAd && _battlefield.SetupConditions.GameMode == GameMode.Campaign )
 				{
 					Element element = _binaryLoader.LoadElement( childElement.File);
 					RewardAdsButton rewardAds = new RewardAdsButton( _game, this ) { Element = element, ChildElement = childElement, ParentElement = this };

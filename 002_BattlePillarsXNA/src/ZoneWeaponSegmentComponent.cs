@@ -80,7 +80,7 @@ namespace BattlePillars.XNA
                     //Otherwise, zone comes from the left
                     _shootPoint = new Vector2(WorldRectangle.Right - _shootOffset.X, WorldRectangle.Y + _shootOffset.Y);
 
-                    _zoneManager.SpawnZone(_shootPoint, Stats.ZoneStats, Stats.Team, _zoneDrawOrder, moveLeft: true);
+                    _zoneManager.SpawnZone(_shootPoint, Stats.ZoneStats, Stats.Team, _zoneDrawOrder, flip: true);
                 }
 
                 _zoneGenerated = true;

@@ -123,7 +123,7 @@ namespace Jalreza.GooglePlay
             }
             else
             {
-                notification = new Notification(icon, title);
+                notification = new Notification(icon, title, Java.Lang.JavaSystem.CurrentTimeMillis());
                 notification.Defaults = NotificationDefaults.Lights;
                 notification.Flags = NotificationFlags.AutoCancel;
                 notification.Sound = global::Android.Net.Uri.Parse("android.resource://" + packageName +

@@ -46,8 +46,8 @@ namespace BattlePillars.Droid
 			// and before any cache or show call.
 			Chartboost.StartWithAppId(
 				Microsoft.Xna.Framework.Game.Activity,
-				Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.ChartboostAppId), 
-				Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.ChartboostSignature));
+				Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.ChartBoostAppId), 
+				Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.ChartBoostAppSignature));
             // Set the logging level.
             Chartboost.LoggingLevel = CBLogging.Level.All;
 

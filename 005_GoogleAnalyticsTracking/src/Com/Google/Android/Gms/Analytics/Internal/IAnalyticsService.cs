@@ -8,7 +8,7 @@ namespace Com.Google.Android.Gms.Analytics.Internal {
 	/// interface, so renaming that class breaks the binding.
 	/// </summary>
 	[Register("com/google/android/gms/analytics/internal/IAnalyticsService", "", "Com.Google.Android.Gms.Analytics.Internal.IAnalyticsServiceInvoker")]
-	public interface IAnalyticsService : Android.OS.IInterface {
+	public interface IAnalyticsService : global::Android.OS.IInterface {
 
 		
 		[Register ("clearHits", "()V", "GetClearHitsHandler:Com.Google.Android.Gms.Analytics.Internal.IAnalyticsServiceInvoker, GoogleAnalytics")]

@@ -1,0 +1,11 @@
+namespace Jalreza.Core
+{
+    /// <summary>
+    /// Which way an object faces.
+    /// </summary>
+    public enum FacingType
+    {
+        Left,
+        Right,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Jalreza.Core
+{
+    public enum HorizontalAlignment
+    {
+        Left,
+        Center,
+        Right,
+        Centered = Center
+    }
+}

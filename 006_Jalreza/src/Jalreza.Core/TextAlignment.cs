@@ -1,0 +1,9 @@
+namespace Jalreza.Core
+{
+    public enum TextAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace Jalreza.Core
+{
+    public enum VerticalAlignment
+    {
+        Top,
+        Center,
+        Bottom,
+        Middle = Center
+    }
+}

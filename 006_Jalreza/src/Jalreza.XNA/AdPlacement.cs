@@ -1,0 +1,11 @@
+namespace Jalreza.XNA
+{
+    /// <summary>
+    /// Where a banner sits on the screen.
+    /// </summary>
+    public enum AdPlacement
+    {
+        Top,
+        BottomCenter
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+
+namespace Jalreza.XNA
+{
+    /// <summary>
+    /// Reads and writes the app's files in a per-user folder (LocalApplicationData/&lt;app name&gt;).
+    /// There is no cloud copy on this platform, so Read and ReadLocal read the same file.
+    /// </summary>
+    public class FileService
+    {
+        private readonly string _directory;
+        private readonly object _lock = new object();
+
+        public FileService(string appName)
+        {
+            _directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), appName);
+        }
+
+        /// <summary>
+        /// Faults with FileNotFoundException when the file does not exist.
+        /// </summary>
+        public Task Read(string name, Action<Stream> action)
+        {
+            return Task.Run(() =>
+            {
+                lock (_lock)
+                {
+                    using (var stream = File.OpenRead(Path.Combine(_directory, name)))
+                    {
+                        action(stream);
+                    }
+                }
+            });
+        }
+
+        public Task ReadLocal(string name, Action<Stream> action)
+        {
+            return Read(name, action);
+        }
+
+        /// <summary>
+        /// The action writes the whole file; the stream is closed by this service.
+        /// </summary>
+        public Task Write(string name, Action<Stream> action)
+        {
+            return Task.Run(() =>
+            {
+                lock (_lock)
+                {
+                    Directory.CreateDirectory(_directory);
+                    using (var stream = File.Create(Path.Combine(_directory, name)))
+                    {
+                        action(stream);
+                    }
+                }
+            });
+        }
+
+        public Task Delete(string name)
+        {
+            return Task.Run(() =>
+            {
+                lock (_lock)
+                {
+                    File.Delete(Path.Combine(_directory, name));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Nothing is launched on this platform: the address is only written to the console.
+        /// </summary>
+        public void OpenUrl(string url)
+        {
+            Console.WriteLine("OpenUrl: " + url);
+        }
+    }
+}

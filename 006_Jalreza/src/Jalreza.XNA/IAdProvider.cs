@@ -1,0 +1,20 @@
+using System;
+using Android.Widget;
+
+namespace Jalreza.XNA
+{
+    /// <summary>
+    /// An ad network. View is the layout its banner is put in; AdService adds it to the activity.
+    /// </summary>
+    public interface IAdProvider
+    {
+        string AppId { get; set; }
+        Action AdLoadedCallback { get; set; }
+        Action AdLoadedFailed { get; set; }
+        FrameLayout View { get; set; }
+        FrameLayout.LayoutParams LayoutParams { get; set; }
+        void ShowBanner(AdPlacement placement);
+        void ShowFullscreen();
+        void RemoveViews();
+    }
+}

@@ -1,0 +1,397 @@
+// Stand-in of Android's API (Xamarin.Android's Mono.Android): android.app.
+using System;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android
+{
+    public sealed partial class Resource
+    {
+        public sealed partial class String
+        {
+            public const int Ok = 17039370;
+        }
+    }
+}
+
+namespace Android.App
+{
+    public enum Result
+    {
+        Canceled = 0,
+        Ok = -1,
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ActivityAttribute : Attribute
+    {
+        public bool MainLauncher { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
+        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
+    }
+
+    /// <summary>
+    /// An activity: the host drives its life cycle; Finish tells the host through
+    /// <see cref="Finished"/>.
+    /// </summary>
+    public partial class Activity : ContextThemeWrapper
+    {
+        /// <summary>Set by the host: called when an activity finishes.</summary>
+        public static Action<Activity> Finished;
+
+        /// <summary>Set by the host: called for StartActivityForResult.</summary>
+        public static Action<Activity, Intent, int> ActivityForResultStarter;
+
+        readonly Window _window = new Window();
+
+        public Activity()
+        {
+        }
+
+        protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public virtual Window Window
+        {
+            get { return _window; }
+        }
+
+        public View ContentView { get; private set; }
+        public bool IsFinishing { get; private set; }
+
+        public virtual void SetContentView(View view)
+        {
+            ContentView = view;
+        }
+
+        public virtual void Finish()
+        {
+            if (IsFinishing)
+                return;
+            IsFinishing = true;
+            Finished?.Invoke(this);
+        }
+
+        public virtual void StartActivityForResult(Intent intent, int requestCode)
+        {
+            ActivityForResultStarter?.Invoke(this, intent, requestCode);
+        }
+
+        public void RunOnUiThread(Action action)
+        {
+            action();
+        }
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+        protected virtual void OnNewIntent(Intent intent) { }
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnAttachedToWindow() { }
+        public virtual void OnWindowFocusChanged(bool hasFocus) { }
+    }
+
+    public partial class Dialog : Java.Lang.Object, IDialogInterface
+    {
+        readonly Context _context;
+        View _content;
+
+        public Dialog(Context context, int theme)
+        {
+            _context = context;
+        }
+
+        public bool IsShowing { get; private set; }
+
+        public virtual void SetContentView(int layoutResID)
+        {
+            _content = new View();
+        }
+
+        public T FindViewById<T>(int id) where T : View
+        {
+            return null;
+        }
+
+        public virtual void Show()
+        {
+            if (IsShowing)
+                return;
+            IsShowing = true;
+            OnCreate(null);
+            OnAttachedToWindow();
+        }
+
+        public virtual void Dismiss()
+        {
+            if (!IsShowing)
+                return;
+            IsShowing = false;
+            OnDetachedFromWindow();
+        }
+
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual void OnAttachedToWindow() { }
+        public virtual void OnDetachedFromWindow() { }
+    }
+
+    public partial class AlertDialog : Dialog
+    {
+        internal AlertDialog(Context context) : base(context, 0)
+        {
+        }
+
+        public string Message { get; internal set; }
+
+        public partial class Builder : Java.Lang.Object
+        {
+            readonly AlertDialog _dialog;
+
+            public Builder(Context context)
+            {
+                _dialog = new AlertDialog(context);
+            }
+
+            public virtual Builder SetMessage(string message)
+            {
+                _dialog.Message = message;
+                return this;
+            }
+
+            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler)
+            {
+                return this;
+            }
+
+            public virtual AlertDialog Show()
+            {
+                _dialog.Show();
+                return _dialog;
+            }
+        }
+    }
+
+    public abstract partial class Service : ContextWrapper
+    {
+    }
+
+    public abstract partial class IntentService : Service
+    {
+        protected IntentService(string name)
+        {
+        }
+
+        protected abstract void OnHandleIntent(Intent intent);
+    }
+
+    public enum AlarmType
+    {
+        RtcWakeup = 0,
+    }
+
+    /// <summary>
+    /// Keeps the alarms that were set; nothing fires them on the desktop.
+    /// </summary>
+    public partial class AlarmManager : Java.Lang.Object
+    {
+        static readonly AlarmManager _instance = new AlarmManager();
+
+        public static AlarmManager FromContext(Context context)
+        {
+            return _instance;
+        }
+
+        public virtual void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
+        {
+        }
+
+        public virtual void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation)
+        {
+        }
+    }
+
+    [Flags]
+    public enum PendingIntentFlags
+    {
+        UpdateCurrent = 134217728,
+    }
+
+    public sealed partial class PendingIntent : Java.Lang.Object, IParcelable
+    {
+        PendingIntent(Intent intent)
+        {
+            Intent = intent;
+        }
+
+        public Intent Intent { get; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            return new PendingIntent(intent);
+        }
+
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            return new PendingIntent(intent);
+        }
+    }
+
+    [Flags]
+    public enum NotificationDefaults
+    {
+        Lights = 4,
+    }
+
+    [Flags]
+    public enum NotificationFlags
+    {
+        AutoCancel = 16,
+    }
+
+    public partial class Notification : Java.Lang.Object, IParcelable
+    {
+        public Notification(int icon, string tickerText)
+        {
+            Icon = icon;
+            TickerText = tickerText;
+        }
+
+        public int Icon { get; private set; }
+        public string TickerText { get; private set; }
+        public string ContentTitle { get; private set; }
+        public string ContentText { get; private set; }
+        public PendingIntent ContentIntent { get; private set; }
+        public NotificationDefaults Defaults { get; set; }
+        public NotificationFlags Flags { get; set; }
+        public Android.Net.Uri Sound { get; set; }
+
+        public void SetLatestEventInfo(Context context, string contentTitle, string contentText, PendingIntent contentIntent)
+        {
+            ContentTitle = contentTitle;
+            ContentText = contentText;
+            ContentIntent = contentIntent;
+        }
+
+        public partial class Builder : Java.Lang.Object
+        {
+            readonly Notification _notification = new Notification(0, null);
+
+            public Builder(Context context)
+            {
+            }
+
+            public virtual Notification Notification
+            {
+                get { return _notification; }
+            }
+
+            public Builder SetContentText(string text)
+            {
+                _notification.ContentText = text;
+                return this;
+            }
+
+            public Builder SetContentTitle(string title)
+            {
+                _notification.ContentTitle = title;
+                return this;
+            }
+
+            public Builder SetTicker(string tickerText)
+            {
+                _notification.TickerText = tickerText;
+                return this;
+            }
+
+            public virtual Builder SetAutoCancel(bool autoCancel)
+            {
+                if (autoCancel)
+                    _notification.Flags |= NotificationFlags.AutoCancel;
+                return this;
+            }
+
+            public virtual Builder SetContentIntent(PendingIntent intent)
+            {
+                _notification.ContentIntent = intent;
+                return this;
+            }
+
+            public virtual Builder SetDefaults(NotificationDefaults defaults)
+            {
+                _notification.Defaults = defaults;
+                return this;
+            }
+
+            public virtual Builder SetSmallIcon(int icon)
+            {
+                _notification.Icon = icon;
+                return this;
+            }
+
+            public virtual Builder SetSound(Android.Net.Uri sound)
+            {
+                _notification.Sound = sound;
+                return this;
+            }
+        }
+
+        public abstract partial class Style : Java.Lang.Object
+        {
+            internal Builder _builder;
+
+            public virtual Notification Build()
+            {
+                return _builder.Notification;
+            }
+        }
+
+        public partial class BigTextStyle : Style
+        {
+            public BigTextStyle(Builder builder)
+            {
+                _builder = builder;
+            }
+
+            public BigTextStyle BigText(string cs)
+            {
+                _builder.SetContentText(cs);
+                return this;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Holds the notifications that are showing, by id.
+    /// </summary>
+    public partial class NotificationManager : Java.Lang.Object
+    {
+        static readonly NotificationManager _instance = new NotificationManager();
+
+        public System.Collections.Generic.Dictionary<int, Notification> Active { get; } = new System.Collections.Generic.Dictionary<int, Notification>();
+
+        public static NotificationManager FromContext(Context context)
+        {
+            return _instance;
+        }
+
+        public virtual void Notify(int id, Notification notification)
+        {
+            Active[id] = notification;
+        }
+
+        public virtual void Cancel(int id)
+        {
+            Active.Remove(id);
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Reflection;
+using Android.Runtime;
+using Xunit;
+
+namespace BattlePillars.Tests
+{
+    public class BindingsTests
+    {
+        [Fact]
+        public void AzureRegistrationsMapJavaNamesToTheirManagedTypes()
+        {
+            Type registrations = typeof(WindowsAzure.Messaging.NotificationHub).Assembly.GetType("Java.Interop.__TypeRegistrations");
+            registrations.GetMethod("RegisterPackages", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+
+            Assert.Equal(typeof(WindowsAzure.Messaging.NotificationHub), TypeManager.GetJavaToManagedType("com/microsoft/windowsazure/messaging/NotificationHub"));
+            Assert.Null(TypeManager.GetJavaToManagedType("com/microsoft/windowsazure/messaging/NoSuchClass"));
+        }
+
+        [Fact]
+        public void AnalyticsCallsComeBackAsWrappers()
+        {
+            var analytics = GoogleAnalyticsTracking.GoogleAnalytics.GetInstance(new Android.App.Activity());
+
+            Assert.NotNull(analytics);
+            Assert.NotNull(analytics.GetTracker("UA-00000000-0"));
+        }
+
+        [Fact]
+        public void BeldarexStaticCallComesBackAsWrapper()
+        {
+            Assert.NotNull(Beldarex.BelsaVex.BelsaVexInstance);
+        }
+
+        [Fact]
+        public void BeldarexInterfaceIsWrappedByItsInvoker()
+        {
+            var notifier = Java.Lang.Object.GetObject<Beldarex.IBeldarexFeaturedAppNotifier>(JNIEnv.NewObject(IntPtr.Zero, IntPtr.Zero), JniHandleOwnership.TransferLocalRef);
+
+            Assert.Equal("IBeldarexFeaturedAppNotifierInvoker", notifier.GetType().Name);
+        }
+    }
+}
