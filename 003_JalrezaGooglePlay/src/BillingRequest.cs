@@ -18,7 +18,6 @@ using Android.Graphics;
 using Android.Media;
 using Android.Hardware;
 using Android.Net;
-using Android.Telephony;
 using Java.Util.Zip;
 using Java.IO;
 

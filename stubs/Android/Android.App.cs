@@ -104,7 +104,7 @@ namespace Android.App
     public partial class Dialog : Java.Lang.Object, IDialogInterface
     {
         readonly Context _context;
-        View _content;
+        readonly System.Collections.Generic.Dictionary<int, View> _views = new System.Collections.Generic.Dictionary<int, View>();
 
         public Dialog(Context context, int theme)
         {
@@ -115,12 +115,17 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID)
         {
-            _content = new View();
+            _views.Clear();
         }
 
+        /// <summary>
+        /// The layout is not inflated: each id gets a view of the asked type, made on first use.
+        /// </summary>
         public T FindViewById<T>(int id) where T : View
         {
-            return null;
+            if (!_views.TryGetValue(id, out View view))
+                _views[id] = view = (T)Activator.CreateInstance(typeof(T), _context);
+            return (T)view;
         }
 
         public virtual void Show()

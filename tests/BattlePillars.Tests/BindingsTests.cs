@@ -18,6 +18,15 @@ namespace BattlePillars.Tests
         }
 
         [Fact]
+        public void BeldarexRegistrationsResolveNestedClasses()
+        {
+            Type registrations = typeof(Beldarex.BelsaVex).Assembly.GetType("Java.Interop.__TypeRegistrations");
+            registrations.GetMethod("RegisterPackages", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+
+            Assert.Equal(typeof(Beldarex.BelsaVexCore.ConnectThread), TypeManager.GetJavaToManagedType("com/beldarex/BelsaVexCore$ConnectThread"));
+        }
+
+        [Fact]
         public void AnalyticsCallsComeBackAsWrappers()
         {
             var analytics = GoogleAnalyticsTracking.GoogleAnalytics.GetInstance(new Android.App.Activity());

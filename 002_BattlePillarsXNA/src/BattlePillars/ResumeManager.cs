@@ -4,6 +4,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using BattlePillars.XNA;
+using Screen = Jalreza.Core.Screen;
 
 namespace BattlePillars
 {

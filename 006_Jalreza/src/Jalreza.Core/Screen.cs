@@ -12,7 +12,7 @@ namespace Jalreza.Core
 
         public static float Scale { get; private set; } = 1;
 
-        public static void Set(float width, float height, float scale)
+        internal static void Set(float width, float height, float scale)
         {
             Width = width;
             Height = height;

@@ -1,0 +1,69 @@
+// Stand-in of Android's part in starting the app: the launcher and the activity manager. It registers each
+// binding assembly's Java type mappings as the Android runtime does, starts the launcher activity
+// (SplashActivity) and drives each activity's life cycle: OnCreate, OnStart, OnResume when it starts, then
+// OnPause, OnStop, OnDestroy when it finishes. Starting an activity is queued, as on Android, and runs on the
+// main thread after the caller returns.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+
+namespace AndroidHost
+{
+    public static class Program
+    {
+        static readonly Queue<Action> _looper = new Queue<Action>();
+        static readonly List<Activity> _running = new List<Activity>();
+
+        public static void Main()
+        {
+            foreach (string binding in new[] { "WindowsAzure.Messaging", "BelsaVex", "GoogleAnalytics" })
+            {
+                Assembly.Load(binding).GetType("Java.Interop.__TypeRegistrations")
+                    .GetMethod("RegisterPackages", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+            }
+            Context.ActivityStarter = (context, intent) => _looper.Enqueue(() => Start(intent));
+            Activity.Finished = activity => _looper.Enqueue(() => Finish(activity));
+            Start(new Intent(null, typeof(BattlePillars.Droid.SplashActivity)));
+            while (_looper.Count > 0)
+            {
+                _looper.Dequeue()();
+            }
+            // The app's window has closed: Android tears down what is still running.
+            foreach (Activity activity in _running.ToArray())
+            {
+                Finish(activity);
+            }
+        }
+
+        static void Start(Intent intent)
+        {
+            if (intent.Component == null)
+            {
+                // An implicit intent (a web page, a share) names another app: none is installed here.
+                Console.WriteLine("No app here handles " + intent.Action);
+                return;
+            }
+            Activity activity = (Activity)Activator.CreateInstance(intent.Component);
+            activity.Intent = intent;
+            _running.Add(activity);
+            activity.PerformCreate(null);
+            activity.PerformStart();
+            activity.PerformResume();
+            activity.OnAttachedToWindow();
+            activity.OnWindowFocusChanged(true);
+        }
+
+        static void Finish(Activity activity)
+        {
+            if (!_running.Remove(activity))
+            {
+                return;
+            }
+            activity.PerformPause();
+            activity.PerformStop();
+            activity.PerformDestroy();
+        }
+    }
+}
