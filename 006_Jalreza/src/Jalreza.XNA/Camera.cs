@@ -20,8 +20,8 @@ namespace Jalreza.XNA
         public Camera(Game game)
             : base(game)
         {
-            _preScaleMatrix = Matrix.Identity;
-            _postScaleMatrix = Matrix.Identity;
+            _preScaleMatrix = Matrix.CreateTranslation(-CoreScreen.Width / 2f, -CoreScreen.Height / 2f, 0f);
+            _postScaleMatrix = Matrix.CreateTranslation(CoreScreen.Width / 2f, CoreScreen.Height / 2f, 0f);
             _postTranslateMatrix = Matrix.Identity;
             Matrix = Matrix.Identity;
         }

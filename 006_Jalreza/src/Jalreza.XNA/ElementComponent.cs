@@ -4,7 +4,6 @@ using Jalreza.Core;
 using Jalreza.Core.Conversion;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Screen = Jalreza.Core.Screen;
 
 namespace Jalreza.XNA
 {
@@ -69,7 +68,7 @@ namespace Jalreza.XNA
             _inputManager = game.Services.GetService<InputManager>();
             _screenManager = game.Services.GetService<ScreenManager>();
             _soundManager = game.Services.GetService<SoundManager>();
-            _spriteBatch = game.SpriteBatch;
+            _spriteBatch = game.Services.GetService<SpriteBatch>();
             _builder = new ElementBuilder(game);
             RenderColor = Color.White;
             PressOverColor = Color.Gray;
@@ -77,9 +76,9 @@ namespace Jalreza.XNA
             RenderColorInvalid = true;
             RenderGeometryInvalid = true;
 
-            Type type = GetType();
-            _overridesClick = type.GetMethod("OnClick", Type.EmptyTypes).DeclaringType != typeof(ElementComponent)
-                || type.GetMethod("OnClickFinished", Type.EmptyTypes).DeclaringType != typeof(ElementComponent);
+            System.Type type = GetType();
+            _overridesClick = type.GetMethod("OnClick", System.Type.EmptyTypes).DeclaringType != typeof(ElementComponent)
+                || type.GetMethod("OnClickFinished", System.Type.EmptyTypes).DeclaringType != typeof(ElementComponent);
         }
 
         #region Properties
@@ -137,11 +136,6 @@ namespace Jalreza.XNA
         {
             get { return _flippedHorizontal; }
             set { _flippedHorizontal = value; _flippedHorizontalSet = true; RenderGeometryInvalid = true; }
-        }
-
-        public Game Game
-        {
-            get { return _game; }
         }
 
         public bool GrayOnPressed { get; set; }
@@ -538,8 +532,8 @@ namespace Jalreza.XNA
 
             Vector2 parentPosition = Vector2.Zero;
             Vector2 parentScale = Vector2.One;
-            float containerWidth = Screen.Width;
-            float containerHeight = Screen.Height;
+            float containerWidth = Jalreza.Core.Screen.Width;
+            float containerHeight = Jalreza.Core.Screen.Height;
             bool parentFlipped = false;
             KeyFrame keyFrame = null;
             if (ParentElement != null)

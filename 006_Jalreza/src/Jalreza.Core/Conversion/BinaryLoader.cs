@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Jalreza.XNA;
 using Newtonsoft.Json;
 
 namespace Jalreza.Core.Conversion
 {
-    // Element files: Content/Elements/<name>.json under the app's base directory, one JSON object
+    // Element files: Assets/Content/Elements/<name>.json under the app's base directory, one JSON object
     // that deserialises straight into Element (property names as in the classes; omitted = default).
     //   Element      { Name, Width, Height, States: [ElementState] }  the first state is the default
     //   ElementState { Name, MaxFrame (last frame, 0 = still), Loops, ClickState (state shown while
@@ -35,7 +36,7 @@ namespace Jalreza.Core.Conversion
             string json;
             if (!_files.TryGetValue(name, out json))
             {
-                json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Content", "Elements", name + ".json"));
+                json = File.ReadAllText(Path.Combine(ContentLoader.ContentPath, "Elements", name + ".json"));
                 _files[name] = json;
             }
 
