@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -21,40 +22,69 @@ namespace BattlePillars.Tests
             }
         }
 
-        private static async Task<GooglePlayPurchaseService> ConnectedStore()
+        private class TestGame : JalrezaGame
         {
+            public TestGame() : base("GooglePlayTests")
+            {
+                Services.AddService<GoogleAnalyticsService>(new AndroidGoogleAnalyticsService());
+            }
+        }
+
+        private static readonly Lazy<TestGame> _game = new Lazy<TestGame>(() => new TestGame());
+
+        private static readonly GameSynchronizationContext _gameThread = new GameSynchronizationContext();
+
+        /// <summary>
+        /// A store that has bound to the billing service, called from a thread that has the game's
+        /// synchronization context, as the game's own thread has.
+        /// </summary>
+        private static GooglePlayPurchaseService ConnectedStore()
+        {
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
-            var game = new JalrezaGame();
-            game.Services.AddService<GoogleAnalyticsService>(new AndroidGoogleAnalyticsService());
-            var store = new GooglePlayPurchaseService(game, "key");
+            var store = new GooglePlayPurchaseService(_game.Value, "key");
             for (int i = 0; i < 100 && !store.Supported; i++)
-                await Task.Delay(20);
+                Thread.Sleep(20);
             Assert.True(store.Supported);
             return store;
         }
 
-        [Fact]
-        public async Task StoreListsProductsAndLeavesABuyUnpaid()
+        /// <summary>
+        /// Waits as the game's thread would, running the work posted to it meanwhile.
+        /// </summary>
+        private static T Run<T>(T task) where T : Task
         {
-            var store = await ConnectedStore();
-
-            var products = await store.GetPurchases("apples1", "disableads");
-            Assert.Equal(new[] { "apples1", "disableads" }, products.Keys.OrderBy(k => k));
-
-            var error = await Assert.ThrowsAnyAsync<Exception>(() => store.Purchase("apples1"));
-            Assert.Equal(Util.GetResponseDesc((int)InAppPurchasing.BillingResponseCodes.USER_CANCELED), error.Message);
-            Assert.Empty(await store.RestorePurchases());
+            while (!task.IsCompleted)
+            {
+                _gameThread.RunPosted();
+                Thread.Sleep(1);
+            }
+            return task;
         }
 
         [Fact]
-        public async Task OwnedProductIsConsumedWhenBoughtAgain()
+        public void StoreListsProductsAndLeavesABuyUnpaid()
         {
-            var store = await ConnectedStore();
+            var store = ConnectedStore();
+
+            var products = Run(store.GetPurchases("apples1", "disableads")).Result;
+            Assert.Equal(new[] { "apples1", "disableads" }, products.Keys.OrderBy(k => k));
+
+            var buy = Run(store.Purchase("apples1"));
+            Assert.True(buy.IsFaulted);
+            Assert.Equal(Util.GetResponseDesc((int)InAppPurchasing.BillingResponseCodes.USER_CANCELED), buy.Exception.InnerException.Message);
+            Assert.Empty(Run(store.RestorePurchases()).Result);
+        }
+
+        [Fact]
+        public void OwnedProductIsConsumedWhenBoughtAgain()
+        {
+            var store = ConnectedStore();
             InAppBillingService.SetPurchase("com.example.battlepillars", "com.example.battlepillars.starfruit1");
 
-            Assert.Contains("starfruit1", await store.RestorePurchases());
-            await store.Purchase("starfruit1");
-            Assert.DoesNotContain("starfruit1", await store.RestorePurchases());
+            Assert.Contains("starfruit1", Run(store.RestorePurchases()).Result);
+            Assert.True(Run(store.Purchase("starfruit1")).IsCompletedSuccessfully);
+            Assert.DoesNotContain("starfruit1", Run(store.RestorePurchases()).Result);
         }
 
         [Fact]

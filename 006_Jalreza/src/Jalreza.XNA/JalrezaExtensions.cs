@@ -17,14 +17,14 @@ namespace Jalreza.XNA
         }
 
         /// <summary>
-        /// Converts reference units to layout pixels (see ScreenUnit).
+        /// Converts reference units to whole layout pixels (see ScreenUnit).
         /// </summary>
-        public static float ScreenUnits(this float self)
+        public static int ScreenUnits(this float self)
         {
             return new ScreenUnit(self);
         }
 
-        public static float ScreenUnits(this int self)
+        public static int ScreenUnits(this int self)
         {
             return new ScreenUnit(self);
         }

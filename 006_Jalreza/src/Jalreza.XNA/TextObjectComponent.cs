@@ -29,6 +29,11 @@ namespace Jalreza.XNA
         private float _bounceMin;
         private float _bounceMax;
         private Color _renderColor = Color.White;
+        private VerticalAlignment _verticalAlignment;
+        private bool _textWrap;
+        private TextAlignment _textAlignment;
+        private float _height;
+        private float _fontSize;
 
         public TextObjectComponent(JalrezaGame game) : base(game)
         {
@@ -56,10 +61,6 @@ namespace Jalreza.XNA
 
         public string Font { get; set; }
 
-        public float FontSize { get; set; }
-
-        public float Height { get; set; }
-
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
         public bool IgnoreSpecialLanguageFlags { get; set; }
@@ -78,8 +79,6 @@ namespace Jalreza.XNA
 
         public float ScaleY { get; set; }
 
-        public TextAlignment TextAlignment { get; set; }
-
         /// <summary>
         /// Copies the text object's placement, look and font onto the component.
         /// </summary>
@@ -96,18 +95,18 @@ namespace Jalreza.XNA
                 Left = value.Left;
                 Top = value.Top;
                 Width = value.Width;
-                Height = value.Height;
+                _height = value.Height;
                 OriginX = value.OriginX;
                 OriginY = value.OriginY;
                 ScaleX = value.ScaleX;
                 ScaleY = value.ScaleY;
                 ScaleForeignLatin = value.ScaleForeignLatin ?? 1f;
                 Font = value.Font;
-                FontSize = value.FontSize;
-                TextAlignment = value.TextAlignment;
+                _fontSize = value.FontSize;
+                _textAlignment = value.TextAlignment;
                 HorizontalAlignment = value.HorizontalAlignment;
-                VerticalAlignment = value.VerticalAlignment;
-                TextWrap = value.TextWrap;
+                _verticalAlignment = value.VerticalAlignment;
+                _textWrap = value.TextWrap;
                 IgnoreSpecialLanguageFlags = value.IgnoreSpecialLanguageFlags;
                 Color = new Color(value.Red, value.Green, value.Blue) * (value.Alpha / 255f);
             }
@@ -118,8 +117,6 @@ namespace Jalreza.XNA
         /// </summary>
         public Func<string, string> TextOverride { get; set; }
 
-        public bool TextWrap { get; set; }
-
         public float Top { get; set; }
 
         public float TranslateY { get; set; }
@@ -128,8 +125,6 @@ namespace Jalreza.XNA
         {
             get { return _textObject != null ? _textObject.Type : null; }
         }
-
-        public VerticalAlignment VerticalAlignment { get; set; }
 
         public float Width { get; set; }
 
@@ -217,7 +212,7 @@ namespace Jalreza.XNA
             {
                 return;
             }
-            float size = FontSize > 0f ? FontSize : new ScreenUnit(_game.FontSizeMedium > 0 ? _game.FontSizeMedium : 36);
+            float size = _fontSize > 0f ? _fontSize : new ScreenUnit(_game.FontSizeMedium > 0 ? _game.FontSizeMedium : 36);
             SpriteFontBase font = fontSystem.GetFont(Math.Max(1, (int)Math.Round(size)));
 
             Vector2 parentPosition = Vector2.Zero;
@@ -264,11 +259,11 @@ namespace Jalreza.XNA
             }
             float textHeight = lineHeight * lines.Count;
             float boxWidth = Width > 0f ? Width : textWidth;
-            float boxHeight = Height > 0f ? Height : textHeight;
+            float boxHeight = _height > 0f ? _height : textHeight;
 
             Vector2 offset = new Vector2(
                 ElementComponent.Align(HorizontalAlignment, left, 0f, containerWidth),
-                ElementComponent.Align(VerticalAlignment, top, 0f, containerHeight) + TranslateY);
+                ElementComponent.Align(_verticalAlignment, top, 0f, containerHeight) + TranslateY);
             Vector2 anchor = parentPosition + offset * (ParentElement != null ? ParentElement.WorldScale : Vector2.One);
             Vector2 box = anchor - new Vector2(OriginX * boxWidth * scale.X, OriginY * boxHeight * scale.Y);
             BoxPosition = box;
@@ -278,8 +273,8 @@ namespace Jalreza.XNA
             foreach (string line in lines)
             {
                 float lineWidth = font.MeasureString(line).X;
-                float x = TextAlignment == TextAlignment.Center ? (boxWidth - lineWidth) / 2f
-                    : TextAlignment == TextAlignment.Right ? boxWidth - lineWidth : 0f;
+                float x = _textAlignment == TextAlignment.Center ? (boxWidth - lineWidth) / 2f
+                    : _textAlignment == TextAlignment.Right ? boxWidth - lineWidth : 0f;
                 Vector2 position = box + new Vector2(x * scale.X, y * scale.Y);
                 if (BorderColor.A > 0)
                 {
@@ -316,7 +311,7 @@ namespace Jalreza.XNA
             List<string> lines = new List<string>();
             foreach (string paragraph in _text.Replace("\r", string.Empty).Split('\n'))
             {
-                if (!TextWrap || Width <= 0f)
+                if (!_textWrap || Width <= 0f)
                 {
                     lines.Add(paragraph);
                     continue;

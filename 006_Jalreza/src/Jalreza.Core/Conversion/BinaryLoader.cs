@@ -8,9 +8,9 @@ namespace Jalreza.Core.Conversion
 {
     // Element files: Assets/Content/Elements/<name>.json under the app's base directory, one JSON object
     // that deserialises straight into Element (property names as in the classes; omitted = default).
-    //   Element      { Name, Width, Height, States: [ElementState] }  the first state is the default
-    //   ElementState { Name, MaxFrame (last frame, 0 = still), Loops, ClickState (state shown while
-    //                  pressed), Sprites, TextObjects, ChildElements, Bounds, Events }
+    //   Element      { Name, Width, Height, States } starting in "default" (else the first state)
+    //   ElementState { Name, MaxFrame (last frame, 0 = still), Loops, ClickState (state played when
+    //                  clicked), Sprites, TextObjects, ChildElements, Bounds, Events }
     //   Sprite       { Type, Texture, Left, Top, Width, Height, OriginX, OriginY, ScaleX, ScaleY,
     //                  Rotate (radians), Alpha, Red, Green, Blue (0-255), FlipHorizontal,
     //                  HorizontalAlignment, VerticalAlignment, Frames }
