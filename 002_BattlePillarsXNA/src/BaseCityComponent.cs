@@ -137,7 +137,7 @@ namespace BattlePillars.XNA
 
             // The bar sits 180 units in from the outer edge of the base. For a right-facing base
             // it is measured from the right edge minus the bar's own width.
-            if(Facing == FacingType.Left)
+            if(Facing == Facing.Left)
                 hbPos.X = (int)(Left + new ScreenUnit(180));
             else
                 hbPos.X = (int)(Left + PreScaledWidth - (new ScreenUnit(180) + HealthBar.Size.X));

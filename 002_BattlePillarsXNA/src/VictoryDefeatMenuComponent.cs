@@ -138,7 +138,7 @@ namespace BattlePillars.XNA
 
 					if( rewardAds != null )
 					{
-						if( _battlefield.BattleStats.Winner == Owner.Team1 )
+						if( _battlefield.BattleStats.Winner == Team.Player1 )
 						{
 							// On a win, a quarter of rolls reward one starfruit and the rest the
 							// level's apples; a loss rewards half the level's apples, rounded down

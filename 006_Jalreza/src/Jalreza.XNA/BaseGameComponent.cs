@@ -5,7 +5,7 @@ namespace Jalreza.XNA
 {
     /// <summary>
     /// A part of a game state that is set up once and then updated and drawn by its owner each
-    /// frame. A disabled component is skipped by the group that holds it.
+    /// frame. It is disabled until Setup (or its owner) enables it; a group skips disabled ones.
     /// </summary>
     public class BaseGameComponent
     {
@@ -16,7 +16,6 @@ namespace Jalreza.XNA
         {
             _game = game;
             _random = game.Services.GetService<Random>();
-            Enabled = true;
         }
 
         public Game Game
@@ -28,6 +27,7 @@ namespace Jalreza.XNA
 
         public virtual void Setup()
         {
+            Enabled = true;
         }
 
         public virtual void Update()
