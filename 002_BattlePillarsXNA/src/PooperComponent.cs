@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 // Jalreza Game Framework:
 using Jalreza.Core;
-using Jalreza.Objects;
 using Jalreza.XNA;
 using Screen = Jalreza.Core.Screen;
 

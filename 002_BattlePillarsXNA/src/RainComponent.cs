@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 // Jalreza Game Framework:
 using Jalreza.Core;
-using Jalreza.Objects;
 using Jalreza.XNA;
 
 

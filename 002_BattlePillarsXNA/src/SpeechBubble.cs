@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 
 // Jalreza Game Framework:
 using Jalreza.Core;
-using Jalreza.Objects;
 using Jalreza.XNA;
 
 namespace BattlePillars.XNA

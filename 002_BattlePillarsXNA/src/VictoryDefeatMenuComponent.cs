@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 // Jalreza Game Framework:
 using Jalreza.Core;
-using Jalreza.Objects;
 using Jalreza.XNA;
 
 namespace BattlePillars.XNA

@@ -73,7 +73,7 @@ namespace Android.Content
 
         public override string PackageName
         {
-            get { return "com.example.battlepillars"; }
+            get { return ManifestPackageName; }
         }
 
         public override ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)

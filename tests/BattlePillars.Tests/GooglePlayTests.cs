@@ -50,11 +50,11 @@ namespace BattlePillars.Tests
         }
 
         /// <summary>
-        /// Waits as the game's thread would, running the work posted to it meanwhile.
+        /// Waits as the game's thread would, running the work posted to it meanwhile (up to 5 s).
         /// </summary>
         private static T Run<T>(T task) where T : Task
         {
-            while (!task.IsCompleted)
+            for (int i = 0; i < 5000 && !task.IsCompleted; i++)
             {
                 _gameThread.RunPosted();
                 Thread.Sleep(1);

@@ -74,7 +74,7 @@ namespace Jalreza.XNA
         /// </summary>
         public void OpenUrl(string url)
         {
-            Console.WriteLine("OpenUrl: " + url);
+            Microsoft.Xna.Framework.Game.Activity.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(url)));
         }
     }
 }
