@@ -1,5 +1,6 @@
 // Stand-in of Android's API (Xamarin.Android's Mono.Android): android.app.
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -216,12 +217,27 @@ namespace Android.App
             return _instance;
         }
 
+        readonly Dictionary<string, System.Threading.Timer> _alarms = new Dictionary<string, System.Threading.Timer>();
+
+        /// <summary>
+        /// At the trigger time the alarm sends its broadcast. An alarm for an equal intent (same
+        /// receiver and action; extras aside) replaces the one pending.
+        /// </summary>
         public virtual void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
         {
+            string key = operation.Intent.Component + "|" + operation.Intent.Action;
+            long delay = Math.Max(0, triggerAtMillis - Java.Lang.JavaSystem.CurrentTimeMillis());
+            lock (_alarms)
+            {
+                if (_alarms.TryGetValue(key, out System.Threading.Timer pending))
+                    pending.Dispose();
+                _alarms[key] = new System.Threading.Timer(_ => operation.Send(), null, delay, System.Threading.Timeout.Infinite);
+            }
         }
 
         public virtual void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation)
         {
+            Set(type, triggerAtMillis, operation);
         }
     }
 
@@ -233,21 +249,32 @@ namespace Android.App
 
     public sealed partial class PendingIntent : Java.Lang.Object, IParcelable
     {
-        PendingIntent(Intent intent)
+        readonly Context _context;
+
+        PendingIntent(Context context, Intent intent)
         {
+            _context = context;
             Intent = intent;
         }
 
         public Intent Intent { get; }
 
+        /// <summary>
+        /// Delivers a broadcast intent to a new instance of its receiver.
+        /// </summary>
+        public void Send()
+        {
+            ((BroadcastReceiver)Activator.CreateInstance(Intent.Component)).OnReceive(_context, Intent);
+        }
+
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent(intent);
+            return new PendingIntent(context, intent);
         }
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent(intent);
+            return new PendingIntent(context, intent);
         }
     }
 
@@ -265,12 +292,6 @@ namespace Android.App
 
     public partial class Notification : Java.Lang.Object, IParcelable
     {
-        public Notification(int icon, string tickerText)
-        {
-            Icon = icon;
-            TickerText = tickerText;
-        }
-
         public int Icon { get; private set; }
         public string TickerText { get; private set; }
         public string ContentTitle { get; private set; }
@@ -289,7 +310,7 @@ namespace Android.App
 
         public partial class Builder : Java.Lang.Object
         {
-            readonly Notification _notification = new Notification(0, null);
+            readonly Notification _notification = new Notification(0, null, 0);
 
             public Builder(Context context)
             {

@@ -80,7 +80,8 @@ namespace BattlePillars.Tests
         public void OwnedProductIsConsumedWhenBoughtAgain()
         {
             var store = ConnectedStore();
-            InAppBillingService.SetPurchase("com.example.battlepillars", "com.example.battlepillars.starfruit1");
+            var package = Microsoft.Xna.Framework.Game.Activity.PackageName;
+            InAppBillingService.SetPurchase(package, package + ".starfruit1");
 
             Assert.Contains("starfruit1", Run(store.RestorePurchases()).Result);
             Assert.True(Run(store.Purchase("starfruit1")).IsCompletedSuccessfully);
@@ -97,6 +98,24 @@ namespace BattlePillars.Tests
             var response = await billing.SendRequest(new ConsumePurchaseRequest(new Jalreza.GooglePlay.Purchase { Token = "not-owned" }));
             Assert.False(response.Success);
             Assert.Equal((int)InAppPurchasing.BillingResponseCodes.ITEM_NOT_OWNED, response.ResponseCode);
+        }
+
+        [Fact]
+        public void PushServiceSchedulesShowsAndCancelsALocalNotification()
+        {
+            var activity = new GameActivity();
+            Microsoft.Xna.Framework.Game.Activity = activity;
+            var push = new GooglePlayPushService();
+            push.CreateLocalNotification(5, "Your battleflies have hatched!", DateTime.Now, "Content/Sounds/chaingun3.mp3");
+            Assert.Equal(5, push.NotificationId);
+
+            // The alarm fires now: its broadcast reaches LocalNotificationReceiver, which shows the notification.
+            var shown = NotificationManager.FromContext(activity).Active;
+            SpinWait.SpinUntil(() => shown.ContainsKey(5), 5000);
+            Assert.Equal("Your battleflies have hatched!", shown[5].ContentText);
+
+            push.CancellLocalNotification(5);
+            Assert.False(shown.ContainsKey(5));
         }
     }
 }

@@ -9,12 +9,13 @@ using Newtonsoft.Json;
 namespace Jalreza.Core
 {
     /// <summary>
-    /// Looks up the game's texts by key in the string table of the current culture (English).
+    /// Looks up the game's texts by key in the string table (English; the culture is the system's).
     /// </summary>
     public class LanguageService
     {
         private readonly Dictionary<string, string> _strings;
-        private readonly CultureInfo _cultureInfo = new CultureInfo("en-US");
+        private readonly CultureInfo _cultureInfo = CultureInfo.CurrentUICulture;
+        private readonly Culture _culture;
 
         public LanguageService(JalrezaGame game)
         {
@@ -22,11 +23,21 @@ namespace Jalreza.Core
             _strings = File.Exists(path)
                 ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path))
                 : new Dictionary<string, string>();
+            switch (_cultureInfo.TwoLetterISOLanguageName)
+            {
+                case "zh": _culture = Culture.Chinese; break;
+                case "ru": _culture = Culture.Russian; break;
+                case "pt": _culture = Culture.Portuguese; break;
+                case "el": _culture = Culture.Greek; break;
+                case "fr": _culture = Culture.French; break;
+                case "fa": _culture = Culture.Persian; break;
+                default: _culture = Culture.English; break;
+            }
         }
 
         public Culture Culture
         {
-            get { return Culture.English; }
+            get { return _culture; }
         }
 
         public IFormatProvider CurrentCulture
@@ -36,7 +47,7 @@ namespace Jalreza.Core
 
         public bool RomanCharacters
         {
-            get { return true; }
+            get { return _culture != Culture.Chinese && _culture != Culture.Russian && _culture != Culture.Greek && _culture != Culture.Persian; }
         }
 
         /// <summary>

@@ -6,9 +6,9 @@ namespace Jalreza.Core
     /// </summary>
     public static class Screen
     {
-        public static float Width { get; private set; } = 1280;
+        public static float Width { get; private set; } = 960;
 
-        public static float Height { get; private set; } = 720;
+        public static float Height { get; private set; } = 640;
 
         public static float Scale { get; private set; } = 1;
 

@@ -40,8 +40,8 @@ namespace Jalreza.XNA
         {
             _graphics = new GraphicsDeviceManager(this)
             {
-                PreferredBackBufferWidth = 1280,
-                PreferredBackBufferHeight = 720,
+                PreferredBackBufferWidth = 960,
+                PreferredBackBufferHeight = 640,
                 SupportedOrientations = DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight,
             };
             Window.Title = name;

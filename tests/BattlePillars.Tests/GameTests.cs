@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using BattlePillars.Droid;
+using BattlePillars.XNA;
+using Jalreza.GooglePlay;
+using Jalreza.XNA;
+using Xunit;
+
+namespace BattlePillars.Tests
+{
+    /// <summary>
+    /// The game's own tests. Each test's saves go to a temporary data folder (XDG_DATA_HOME, read
+    /// when the game makes its FileService), never to the user's battlepillarSave.xml.
+    /// </summary>
+    [Collection("Graphics")]
+    public class GameTests : IDisposable
+    {
+        private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-tests").FullName;
+
+        public GameTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
+            Directory.Delete(_dataHome, true);
+        }
+
+        [Fact]
+        public void EveryLevelHasItsEnvironmentGoldAndChallenge()
+        {
+            short gold = 0;
+            for (short level = 1; level <= 50; level++)
+            {
+                Assert.Equal((EnvironmentType)((level - 1) / 10), Constants.GetLevelEnviroment(level));
+                Assert.InRange(Constants.GetGoldRequirement(level), gold, level);
+                gold = Constants.GetGoldRequirement(level);
+                switch (Constants.GetLevelChallenge(level))
+                {
+                    case ChallengeType.Segment:
+                        Assert.NotEmpty(Constants.GetChallengeSegment(level));
+                        break;
+                    case ChallengeType.Size:
+                        Assert.NotEqual(0, Constants.GetChallengeSize(level));
+                        break;
+                    case ChallengeType.Collect:
+                        Assert.NotEqual(0, Constants.GetChallengeCollect(level));
+                        break;
+                    case ChallengeType.Leaf:
+                    case ChallengeType.Production:
+                        Assert.Equal(BattlefieldMode.Normal, Constants.GetBattlefieldMode(level));
+                        break;
+                }
+            }
+        }
+
+        [Fact]
+        public void SavedGameLoadsBackAtStartup()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var saves = game.Services.GetService<SaveGameManager>();
+                saves.AddApples(42);
+                saves.LevelStates[1] = LevelState.Completed;
+                saves.LevelStates[2] = LevelState.Unlocked;
+                saves.BestTimes[1] = TimeSpan.FromSeconds(93);
+                saves.UnlockedSegments.Add(SegmentType.Grenade);
+                saves.CampaignSkin = Skin.Ninja;
+                saves.AddHighScore(170, true);
+                saves.ExpendablesOwned[ExpendableType.Turtle] = 3;
+                saves.Save().Wait();
+
+                var loaded = new SaveGameManager(game);
+                loaded.LoadGameStartup().Wait();
+
+                Assert.True(loaded.FirstLoadSuceeded);
+                Assert.False(loaded.NotLegit);
+                Assert.Equal(42, loaded.PlayerApples);
+                Assert.Equal(LevelState.Completed, loaded.LevelStates[1]);
+                Assert.Equal(LevelState.Unlocked, loaded.LevelStates[2]);
+                Assert.Equal(TimeSpan.FromSeconds(93), loaded.BestTimes[1]);
+                Assert.Contains(SegmentType.Grenade, loaded.UnlockedSegments);
+                Assert.Equal(Skin.Ninja, loaded.CampaignSkin);
+                Assert.Equal(170, loaded.HardcoreHighScores[0]);
+                Assert.Equal(3, loaded.ExpendablesOwned[ExpendableType.Turtle]);
+            }
+        }
+
+        /// <summary>
+        /// Started as Android starts MainActivity: its OnCreate runs the game until the window
+        /// closes, so a watchdog closes it once the splash has handed over to the title screen
+        /// and the title screen's first load, finding no save, has written a new one.
+        /// </summary>
+        [Fact]
+        public void MainActivityRunsTheAndroidGameFromSplashToTitle()
+        {
+            var activity = new MainActivity();
+            var gameField = typeof(MainActivity).GetField("_game", BindingFlags.NonPublic | BindingFlags.Instance);
+            string save = Path.Combine(_dataHome, "Battlepillars", SaveGameManager.BattlepillarsSave);
+            GameState reached = null;
+            var watchdog = Task.Run(() =>
+            {
+                JalrezaGame game = null;
+                for (int i = 0; i < 600 && !(reached is StartGameState && File.Exists(save)); i++)
+                {
+                    Thread.Sleep(100);
+                    game = game ?? (JalrezaGame)gameField.GetValue(activity);
+                    reached = game?.GameState;
+                }
+                game?.Exit();
+            });
+
+            activity.PerformCreate(null);
+            watchdog.Wait();
+
+            using (var game = (JalrezaGame)gameField.GetValue(activity))
+            {
+                Assert.IsType<StartGameState>(reached);
+                Assert.True(File.Exists(save));
+                Assert.IsType<GooglePlayPurchaseService>(game.Services.GetService<PurchaseService>());
+            }
+        }
+    }
+}
