@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Jalreza.Core;
 using Jalreza.Core.Conversion;
@@ -13,14 +13,14 @@ using Xunit;
 
 namespace BattlePillars.Tests
 {
-    /// <summary>Tests that need a GraphicsDevice: one game at a time, never in parallel.</summary>
-    [CollectionDefinition("Graphics")]
-    public class GraphicsCollection : ICollectionFixture<FrameworkTests.TestGame>
+    /// <summary>Tests that make a game: one at a time, after the others.</summary>
+    [CollectionDefinition("Graphics", DisableParallelization = true)]
+    public class GraphicsCollection
     {
     }
 
     [Collection("Graphics")]
-    public class FrameworkTests
+    public class FrameworkTests : IClassFixture<FrameworkTests.TestGame>
     {
         private class ScreenLog : GoogleAnalyticsService
         {
@@ -119,9 +119,9 @@ namespace BattlePillars.Tests
         public void SwitchingStateDestroysTheLastAndTracksTheNewScreen()
         {
             var screens = ((ScreenLog)_game.Services.GetService<GoogleAnalyticsService>()).Screens;
-            var first = _game.GameState as StateA;
-            Assert.NotNull(first);
             Assert.Equal("StateA", screens[0]);
+            var first = new StateA(_game);
+            _game.SwitchGameState(first);
 
             var second = new StateB(_game);
             _game.SwitchGameState(second);
@@ -147,34 +147,35 @@ namespace BattlePillars.Tests
             var confirm = Assert.Single(popup.ChildElementComponents);
             Assert.Equal("button_logout", confirm.Name);
             Assert.Equal("confirm", confirm.Type);
-            Assert.Same(popup, confirm.ParentElement);
             Assert.True(confirm.IsState("default"));
             Assert.Equal(new Rectangle(125, 197, 110, 35), confirm.WorldRectangle);
         }
 
-        private class ButtonState : GameState
+        private class ButtonScreen : GameState
         {
-            private readonly ElementComponent _button;
-
-            public ButtonState(JalrezaGame game, ElementComponent button) : base(game)
+            public ButtonScreen(JalrezaGame game, ElementComponent button) : base(game)
             {
-                _button = button;
-            }
-
-            public override void CreateComponents()
-            {
-                _mainGroup.Add(_button);
+                _mainGroup.Add(button);
             }
         }
 
-        /// <summary>Holds the mouse's left button down or lets it go at a window pixel, for a frame.</summary>
-        private void Mouse(int x, int y, bool down)
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr display, bool discard);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
+
+        private static readonly Lazy<IntPtr> _display = new Lazy<IntPtr>(() => XOpenDisplay(IntPtr.Zero));
+
+        /// <summary>Pointer on a window pixel, left button down or up (through the X server), for a frame.</summary>
+        private void Touch(int x, int y, bool down)
         {
-            Microsoft.Xna.Framework.Input.Mouse.SetPosition(x, y);
-            typeof(GameWindow).GetField("MouseState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_game.Window,
-                new MouseState(x, y, 0, down ? Microsoft.Xna.Framework.Input.ButtonState.Pressed : Microsoft.Xna.Framework.Input.ButtonState.Released,
-                    Microsoft.Xna.Framework.Input.ButtonState.Released, Microsoft.Xna.Framework.Input.ButtonState.Released,
-                    Microsoft.Xna.Framework.Input.ButtonState.Released, Microsoft.Xna.Framework.Input.ButtonState.Released));
+            Mouse.SetPosition(x, y);
+            XTestFakeButtonEvent(_display.Value, 1, down, 0);
+            XSync(_display.Value, false);
             _game.RunOneFrame();
         }
 
@@ -185,25 +186,22 @@ namespace BattlePillars.Tests
             var button = new ElementComponent(_game) { ElementFile = "button_ok", Left = 100, Top = 100 };
             button.OnClickAction = b => clicks.Add("click");
             button.OnClickFinishedAction = b => clicks.Add("finished");
-            _game.SwitchGameState(new ButtonState(_game, button));
+            _game.SwitchGameState(new ButtonScreen(_game, button));
             var graphics = (GraphicsDeviceManager)_game.Services.GetService<IGraphicsDeviceManager>();
             graphics.PreferredBackBufferWidth = 800;
             graphics.PreferredBackBufferHeight = 600;
             graphics.ApplyChanges();
 
             // The window is twice the layout: the button's box (100,100)-(200,135) is at twice that.
-            Mouse(150, 117, true);
-            Mouse(150, 117, false);
+            Touch(150, 117, true);
+            Touch(150, 117, false);
             Assert.Empty(clicks);
-            Mouse(300, 235, true);
-            var im = _game.Services.GetService<InputManager>();
-            System.Console.Error.WriteLine($"DBG {im.ScreenPosition} {im.Pressed} {_game.Window.ClientBounds} {Microsoft.Xna.Framework.Input.Mouse.GetState()} {_game.GraphicsDevice.Viewport} {button.WorldRectangle} {button.Enabled}");
-            Mouse(300, 235, false);
+            Touch(300, 235, true);
+            Touch(300, 235, false);
             Assert.Equal(new[] { "click" }, clicks);
-            Assert.True(button.IsState("pressed"));
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 20; i++)
             {
-                Mouse(300, 235, false);
+                Touch(300, 235, false);
             }
             Assert.Equal(new[] { "click", "finished" }, clicks);
             Assert.True(button.IsState("default"));

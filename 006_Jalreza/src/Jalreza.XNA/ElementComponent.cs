@@ -637,8 +637,8 @@ namespace Jalreza.XNA
         #region Clicks
 
         /// <summary>
-        /// A click on the box: runs OnClickAction and plays the click state, or finishes the click
-        /// at once when there is none.
+        /// A click on the box: runs OnClickAction and plays the click state; OnClickFinished follows
+        /// when that state has played, so an element whose states name no click state never finishes one.
         /// </summary>
         public virtual void OnClick()
         {
@@ -652,10 +652,6 @@ namespace Jalreza.XNA
                 _clickPending = true;
                 SetState(_clickState, true);
             }
-            else
-            {
-                OnClickFinished();
-            }
         }
 
         public virtual void OnClickFinished()
@@ -668,7 +664,7 @@ namespace Jalreza.XNA
 
         private void UpdateInput()
         {
-            if (_inputManager == null || !(_overridesClick || OnClickAction != null || OnClickFinishedAction != null))
+            if (_inputManager == null || !(_overridesClick || OnClickAction != null || OnClickFinishedAction != null || _clickState != null))
             {
                 return;
             }
@@ -730,6 +726,11 @@ namespace Jalreza.XNA
             if (_stateComponent != null)
             {
                 UpdateFrameCounter();
+                // A state that has played through moves on to the state its data names.
+                if (_newState == null && _stateComponent.Finished && CurrentState.NextState != null)
+                {
+                    SetState(CurrentState.NextState);
+                }
             }
             UpdateInput();
             UpdateClickState();

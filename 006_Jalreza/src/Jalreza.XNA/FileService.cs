@@ -70,7 +70,7 @@ namespace Jalreza.XNA
         }
 
         /// <summary>
-        /// Nothing is launched on this platform: the address is only written to the console.
+        /// Opens the address through an Android VIEW intent.
         /// </summary>
         public void OpenUrl(string url)
         {

@@ -18,6 +18,7 @@ namespace Jalreza.XNA
     public class TextObjectComponent : BaseDrawableGameComponent
     {
         private static readonly Dictionary<string, FontSystem> _fontSystems = new Dictionary<string, FontSystem>();
+        private static GraphicsDevice _fontDevice;
 
         private readonly LanguageService _languageService;
         private readonly SpriteBatch _spriteBatch;
@@ -206,6 +207,12 @@ namespace Jalreza.XNA
             if (!Enabled || _spriteBatch == null || string.IsNullOrEmpty(_text))
             {
                 return;
+            }
+            if (_fontDevice != _spriteBatch.GraphicsDevice)
+            {
+                // The fonts' glyph atlases are textures of the device they were drawn on.
+                _fontSystems.Clear();
+                _fontDevice = _spriteBatch.GraphicsDevice;
             }
             FontSystem fontSystem = GetFontSystem(FontName());
             if (fontSystem == null)
