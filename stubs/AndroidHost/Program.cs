@@ -23,7 +23,16 @@ namespace AndroidHost
                 Assembly.Load(binding).GetType("Java.Interop.__TypeRegistrations")
                     .GetMethod("RegisterPackages", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
             }
-            Context.ActivityStarter = (context, intent) => _looper.Enqueue(() => Start(intent));
+            Context.ActivityStarter = (context, intent) =>
+            {
+                if (intent.Component == null)
+                {
+                    // An implicit intent (a web page, a share) names another app: none is installed here.
+                    Console.WriteLine("No app here handles " + intent.Action + " " + intent.Data);
+                    return;
+                }
+                _looper.Enqueue(() => Start(intent));
+            };
             Activity.Finished = activity => _looper.Enqueue(() => Finish(activity));
             Start(new Intent(null, typeof(BattlePillars.Droid.SplashActivity)));
             while (_looper.Count > 0)
@@ -39,12 +48,6 @@ namespace AndroidHost
 
         static void Start(Intent intent)
         {
-            if (intent.Component == null)
-            {
-                // An implicit intent (a web page, a share) names another app: none is installed here.
-                Console.WriteLine("No app here handles " + intent.Action);
-                return;
-            }
             Activity activity = (Activity)Activator.CreateInstance(intent.Component);
             activity.Intent = intent;
             _running.Add(activity);

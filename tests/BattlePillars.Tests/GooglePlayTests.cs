@@ -11,6 +11,7 @@ using Xunit;
 
 namespace BattlePillars.Tests
 {
+    [Collection("Graphics")]
     public class GooglePlayTests
     {
         /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
