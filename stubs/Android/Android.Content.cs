@@ -41,7 +41,7 @@ namespace Android.Content
     }
 
     /// <summary>
-    /// The app's one context: assets from the Assets folder next to the program, preferences in
+    /// The app's one context: assets from the folder of the program, preferences in
     /// memory, and StartActivity passed to <see cref="Context.ActivityStarter"/>.
     /// </summary>
     public partial class ContextWrapper : Context
@@ -252,7 +252,7 @@ namespace Android.Content.PM
 namespace Android.Content.Res
 {
     /// <summary>
-    /// Reads the app's assets from the Assets folder next to the running program.
+    /// Reads the app's assets, which are copied next to the running program.
     /// </summary>
     public sealed partial class AssetManager : Java.Lang.Object
     {
@@ -260,7 +260,7 @@ namespace Android.Content.Res
 
         public Stream Open(string fileName)
         {
-            return File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Assets", fileName));
+            return File.OpenRead(Path.Combine(AppContext.BaseDirectory, fileName));
         }
     }
 

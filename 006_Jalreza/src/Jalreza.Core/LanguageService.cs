@@ -1,4 +1,4 @@
-// Strings: Assets/Content/Strings/en.json, one JSON object mapping each key to its English text.
+// Strings: Content/Strings/en.json, one JSON object mapping each key to its English text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

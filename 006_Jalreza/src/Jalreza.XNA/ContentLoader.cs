@@ -1,4 +1,4 @@
-// Content lives in Assets/Content next to the program:
+// Content lives in Content/ next to the program (the app's assets are copied beside it):
 //   Images/<name>.png         single textures (name + "_large"/"_small" at art scale 2/0.5)
 //   Images/<sheet>.png/.json  sprite sheets; the .json maps each tile name to {X, Y, Width, Height}
 //   Sounds/<name>.wav, Music/<name>.ogg, Effects/<name>.mgfx (MonoGame effect, OpenGL profile)
@@ -21,7 +21,7 @@ namespace Jalreza.XNA
     /// </summary>
     public class ContentLoader
     {
-        public static readonly string ContentPath = Path.Combine(AppContext.BaseDirectory, "Assets", "Content");
+        public static readonly string ContentPath = Path.Combine(AppContext.BaseDirectory, "Content");
 
         protected Game _game;
         protected ContentManager _content;

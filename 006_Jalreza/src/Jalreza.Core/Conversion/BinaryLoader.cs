@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Jalreza.Core.Conversion
 {
-    // Element files: Assets/Content/Elements/<name>.json under the app's base directory, one JSON object
+    // Element files: Content/Elements/<name>.json under the app's base directory, one JSON object
     // that deserialises straight into Element (property names as in the classes; omitted = default).
     //   Element      { Name, Width, Height, States } starting in "default" (else the first state)
     //   ElementState { Name, MaxFrame (last frame, 0 = still), Loops, ClickState (state played when
