@@ -21,39 +21,37 @@ namespace Jalreza.XNA
 
         public static void InvokeOnCreate(Bundle bundle)
         {
-            if (OnCreate != null)
-                OnCreate(bundle);
+            OnCreate?.Invoke(bundle);
         }
 
         public static void InvokeOnStart()
         {
-            Invoke(OnStart);
+            OnStart?.Invoke();
         }
 
         public static void InvokeOnResume()
         {
-            Invoke(OnResume);
+            OnResume?.Invoke();
         }
 
         public static void InvokeOnPause()
         {
-            Invoke(OnPause);
+            OnPause?.Invoke();
         }
 
         public static void InvokeOnStop()
         {
-            Invoke(OnStop);
+            OnStop?.Invoke();
         }
 
         public static void InvokeOnDestroy()
         {
-            Invoke(OnDestroy);
+            OnDestroy?.Invoke();
         }
 
         public static void InvokeActivityResult(int requestCode, Result resultCode, Intent data)
         {
-            if (OnActivityResult != null)
-                OnActivityResult(requestCode, resultCode, data);
+            OnActivityResult?.Invoke(requestCode, resultCode, data);
         }
 
         /// <summary>
@@ -68,12 +66,6 @@ namespace Jalreza.XNA
         /// </summary>
         public static void InvokeNewIntent(Intent intent)
         {
-        }
-
-        private static void Invoke(Action lifecycleEvent)
-        {
-            if (lifecycleEvent != null)
-                lifecycleEvent();
         }
     }
 }

@@ -37,8 +37,7 @@ namespace Jalreza.XNA
 
         public void OpenWebsite()
         {
-            if (Supported)
-                BelsaVex.BelsaVexInstance.ShowOffers();
+            OpenOfferwall();
         }
 
         public void OpenOfferwall()

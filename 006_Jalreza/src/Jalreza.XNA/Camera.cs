@@ -23,7 +23,7 @@ namespace Jalreza.XNA
             _preScaleMatrix = Matrix.CreateTranslation(-CoreScreen.Width / 2f, -CoreScreen.Height / 2f, 0f);
             _postScaleMatrix = Matrix.CreateTranslation(CoreScreen.Width / 2f, CoreScreen.Height / 2f, 0f);
             _postTranslateMatrix = Matrix.Identity;
-            Matrix = Matrix.Identity;
+            SetMatrix(Matrix.Identity);
         }
 
         public Matrix Matrix { get; private set; }
@@ -53,17 +53,9 @@ namespace Jalreza.XNA
         }
 
         /// <summary>
-        /// The part of the world in view.
+        /// The part of the world in view; worked out when the matrix changes.
         /// </summary>
-        public Rectangle Bounds
-        {
-            get
-            {
-                var topLeft = Vector2.Transform(Vector2.Zero, Matrix.Invert(Matrix));
-                var size = ScreenSize / _scale;
-                return new Rectangle((int)topLeft.X, (int)topLeft.Y, (int)size.X, (int)size.Y);
-            }
-        }
+        public Rectangle Bounds { get; private set; }
 
         private static Vector2 ScreenSize
         {
@@ -126,7 +118,15 @@ namespace Jalreza.XNA
 
         protected virtual void CalculateMatrix()
         {
-            Matrix = Matrix.CreateTranslation(-_position.X, -_position.Y, 0f) * _postTranslateMatrix;
+            SetMatrix(Matrix.CreateTranslation(-_position.X, -_position.Y, 0f) * _postTranslateMatrix);
+        }
+
+        private void SetMatrix(Matrix matrix)
+        {
+            Matrix = matrix;
+            var topLeft = Vector2.Transform(Vector2.Zero, Matrix.Invert(matrix));
+            var size = ScreenSize / _scale;
+            Bounds = new Rectangle((int)topLeft.X, (int)topLeft.Y, (int)size.X, (int)size.Y);
         }
 
         private void Recalculate()

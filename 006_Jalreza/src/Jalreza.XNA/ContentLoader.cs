@@ -93,7 +93,7 @@ namespace Jalreza.XNA
                 return image;
             }
             SpriteTile tile;
-            if (!isSpriteSheet && _tiles.TryGetValue(GetTextureName(name, false, true), out tile))
+            if (!isSpriteSheet && _tiles.TryGetValue(name, out tile))
             {
                 image = new Image { Texture = LoadTexture(tile.File, true).Texture, SpriteTile = tile };
             }

@@ -624,11 +624,18 @@ namespace Jalreza.XNA
             }
         }
 
-        private void RefreshGeometry()
+        /// <summary>
+        /// Places the box again when it or its parent moved, then recolours it when asked.
+        /// </summary>
+        private void RefreshRender()
         {
             if (RenderGeometryInvalid || (ParentElement != null && ParentElement.GeometryVersion != _parentGeometryVersion))
             {
                 CalculateRenderGeometry();
+            }
+            if (RenderColorInvalid)
+            {
+                CalculateRenderColor();
             }
         }
 
@@ -718,11 +725,7 @@ namespace Jalreza.XNA
             {
                 ApplyNewState();
             }
-            RefreshGeometry();
-            if (RenderColorInvalid)
-            {
-                CalculateRenderColor();
-            }
+            RefreshRender();
             if (_stateComponent != null)
             {
                 UpdateFrameCounter();
@@ -746,11 +749,7 @@ namespace Jalreza.XNA
             {
                 return;
             }
-            RefreshGeometry();
-            if (RenderColorInvalid)
-            {
-                CalculateRenderColor();
-            }
+            RefreshRender();
             if (HardCull && _camera != null && !_camera.Bounds.Intersects(_worldRectangle))
             {
                 return;

@@ -119,18 +119,15 @@ namespace Jalreza.XNA
         {
             foreach (BaseDrawableGameComponent child in Children)
             {
-                ElementComponent element = child as ElementComponent;
-                SpriteComponent sprite = child as SpriteComponent;
-                TextObjectComponent text = child as TextObjectComponent;
-                if (element != null)
+                if (child is ElementComponent element)
                 {
                     element.RenderColorInvalid = true;
                 }
-                else if (sprite != null)
+                else if (child is SpriteComponent sprite)
                 {
                     sprite.CalculateRenderColor();
                 }
-                else if (text != null)
+                else if (child is TextObjectComponent text)
                 {
                     text.CalculateRenderColor();
                 }

@@ -11,16 +11,11 @@ namespace Jalreza.XNA
     /// </summary>
     public abstract class MultiplayerService : Java.Lang.Object
     {
-        private readonly Dictionary<int, Type> _messageTypes = new Dictionary<int, Type>();
-
         public event EventHandler<MessageEventArgs> Received;
         public event EventHandler Disconnected;
         public event EventHandler InviteReceived;
 
-        public Dictionary<int, Type> MessageTypes
-        {
-            get { return _messageTypes; }
-        }
+        public Dictionary<int, Type> MessageTypes { get; } = new Dictionary<int, Type>();
 
         public virtual bool Supported
         {
@@ -51,23 +46,17 @@ namespace Jalreza.XNA
 
         protected virtual void OnReceived(int messageId, object message)
         {
-            var handler = Received;
-            if (handler != null)
-                handler(this, new MessageEventArgs(messageId, message));
+            Received?.Invoke(this, new MessageEventArgs(messageId, message));
         }
 
         protected virtual void OnDisconnected()
         {
-            var handler = Disconnected;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            Disconnected?.Invoke(this, EventArgs.Empty);
         }
 
         protected virtual void OnInviteReceived()
         {
-            var handler = InviteReceived;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
+            InviteReceived?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -9,10 +9,6 @@ namespace Jalreza.XNA
     /// </summary>
     public abstract class PushService
     {
-        protected PushService()
-        {
-        }
-
         public string NotificationHubName { get; set; }
 
         public string ConnectionString { get; set; }

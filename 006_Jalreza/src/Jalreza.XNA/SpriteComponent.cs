@@ -304,10 +304,7 @@ namespace Jalreza.XNA
 
         public override void Update()
         {
-            if (_geometryInvalid || (ParentElement != null && ParentElement.GeometryVersion != _parentGeometryVersion))
-            {
-                CalculateRenderGeometry();
-            }
+            RefreshGeometry();
         }
 
         public override void Draw()
@@ -316,15 +313,20 @@ namespace Jalreza.XNA
             {
                 return;
             }
-            if (_geometryInvalid || (ParentElement != null && ParentElement.GeometryVersion != _parentGeometryVersion))
-            {
-                CalculateRenderGeometry();
-            }
+            RefreshGeometry();
             if (HardCull && _camera != null && !_camera.Bounds.Intersects(_cullBounds))
             {
                 return;
             }
             _spriteBatch.Draw(Image.Texture, _renderDestination, _sourceRectangle, RenderColor * _frameAlpha, _renderRotate, _renderOrigin, _spriteEffects, 0);
+        }
+
+        private void RefreshGeometry()
+        {
+            if (_geometryInvalid || (ParentElement != null && ParentElement.GeometryVersion != _parentGeometryVersion))
+            {
+                CalculateRenderGeometry();
+            }
         }
     }
 }

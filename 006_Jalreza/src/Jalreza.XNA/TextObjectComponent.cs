@@ -259,10 +259,12 @@ namespace Jalreza.XNA
 
             List<string> lines = Lines(font);
             float lineHeight = font.LineHeight;
+            float[] lineWidths = new float[lines.Count];
             float textWidth = 0f;
-            foreach (string line in lines)
+            for (int i = 0; i < lines.Count; i++)
             {
-                textWidth = Math.Max(textWidth, font.MeasureString(line).X);
+                lineWidths[i] = font.MeasureString(lines[i]).X;
+                textWidth = Math.Max(textWidth, lineWidths[i]);
             }
             float textHeight = lineHeight * lines.Count;
             float boxWidth = Width > 0f ? Width : textWidth;
@@ -277,9 +279,10 @@ namespace Jalreza.XNA
 
             Color color = _renderColor * alpha;
             float y = (boxHeight - textHeight) / 2f;
-            foreach (string line in lines)
+            for (int i = 0; i < lines.Count; i++)
             {
-                float lineWidth = font.MeasureString(line).X;
+                string line = lines[i];
+                float lineWidth = lineWidths[i];
                 float x = _textAlignment == TextAlignment.Center ? (boxWidth - lineWidth) / 2f
                     : _textAlignment == TextAlignment.Right ? boxWidth - lineWidth : 0f;
                 Vector2 position = box + new Vector2(x * scale.X, y * scale.Y);
