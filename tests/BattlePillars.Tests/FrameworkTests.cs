@@ -140,6 +140,8 @@ namespace BattlePillars.Tests
         {
             var popup = new PopUp(_game) { ElementFile = "facebooklogoutpopup", InitialStateName = "appear" };
             popup.Setup();
+            Assert.Empty(popup.ChildElementComponents);
+            popup.Update();
 
             Assert.Equal(0.5f, Jalreza.Core.Screen.Scale);
             Assert.Equal(480f, popup.Width);

@@ -329,11 +329,9 @@ namespace Jalreza.XNA
             {
                 state = GetState("default") ?? (_states.Count > 0 ? _states[0] : null);
             }
-            if (state != null)
-            {
-                _newState = state;
-                ApplyNewState();
-            }
+            // Applied, and its children built, at the first update, so a subclass can finish its
+            // own setup after base.Setup() before its CreateChildElement runs.
+            _newState = state;
 
             Enabled = !DoNotEnableOnSetup;
         }
