@@ -17,6 +17,8 @@ namespace Jalreza.Core
         public float ScaleY { get; set; } = 1f;
         public float OriginX { get; set; }
         public float OriginY { get; set; }
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+        public VerticalAlignment VerticalAlignment { get; set; }
         public string State { get; set; }
         public List<KeyFrame> Frames { get; set; }
     }

@@ -313,6 +313,8 @@ namespace Jalreza.XNA
                 _scaleY *= ChildElement.ScaleY;
                 _originX = _originX == 0f ? ChildElement.OriginX : _originX;
                 _originY = _originY == 0f ? ChildElement.OriginY : _originY;
+                HorizontalAlignment = ChildElement.HorizontalAlignment == HorizontalAlignment.Left ? HorizontalAlignment : ChildElement.HorizontalAlignment;
+                VerticalAlignment = ChildElement.VerticalAlignment == VerticalAlignment.Top ? VerticalAlignment : ChildElement.VerticalAlignment;
             }
 
             PreFirstCalculations();

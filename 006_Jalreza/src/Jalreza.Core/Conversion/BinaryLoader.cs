@@ -20,7 +20,8 @@ namespace Jalreza.Core.Conversion
     //                  TextAlignment, HorizontalAlignment, VerticalAlignment, TextWrap,
     //                  IgnoreSpecialLanguageFlags, Frames }
     //   ChildElement { Name, Type, File (element file of the child), Left, Top, ScaleX, ScaleY,
-    //                  OriginX, OriginY, State (initial state), Frames }
+    //                  OriginX, OriginY, HorizontalAlignment, VerticalAlignment (in the parent),
+    //                  State (initial state), Frames }
     //   KeyFrame     { Frame, Left, Top, ScaleX, ScaleY, Rotate, Alpha, Texture }  placement at a
     //                  frame, interpolated between key frames; Texture switches the sprite's texture
     //   Bounds       { Name, Type, X, Y, Width, Height }    Event { Frame, Name, Parameter }
