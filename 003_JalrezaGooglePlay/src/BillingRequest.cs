@@ -6,19 +6,10 @@ using Android.Util;
 using Android.App;
 using Android.Runtime;
 using Android.Content.PM;
-using Java.Security;
-using Java.Security.Spec;
 using Java.Lang;
-using Android.Text;
-using Android.Provider;
-using Android.Database;
-using Java.Text;
 using Java.Util;
 using Android.Graphics;
-using Android.Media;
-using Android.Hardware;
 using Android.Net;
-using Java.Util.Zip;
 using Java.IO;
 
 namespace Jalreza.GooglePlay

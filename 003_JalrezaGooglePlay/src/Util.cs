@@ -4,28 +4,15 @@ namespace Jalreza.GooglePlay
     {
         public enum LogType
         {
-            Debug,
-            Info,
-            Error
+            Debug
         }
 
         /// <summary>
-        /// Writes to the Android log under the given tag, at the level the type names.
+        /// Writes to the Android log under the given tag, at debug level (the one level callers use).
         /// </summary>
         public static void Log(string message, LogType type, string tag)
         {
-            switch (type)
-            {
-                case LogType.Debug:
-                    Android.Util.Log.Debug(tag, message);
-                    break;
-                case LogType.Info:
-                    Android.Util.Log.Info(tag, message);
-                    break;
-                default:
-                    Android.Util.Log.Error(tag, message);
-                    break;
-            }
+            Android.Util.Log.Debug(tag, message);
         }
 
         /// <summary>

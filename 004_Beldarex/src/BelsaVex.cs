@@ -8,7 +8,6 @@ using Android.Net;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
-using Android.Provider;
 using Android.Widget;
 using Java.Lang;
 using Java.Util;

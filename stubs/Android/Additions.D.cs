@@ -45,11 +45,8 @@ namespace Android.Content
             Action = action;
         }
 
-        public string Type { get; private set; }
-
         public virtual Intent SetType(string type)
         {
-            Type = type;
             return this;
         }
 

@@ -46,8 +46,6 @@ namespace Android.App
     {
         public Notification(int icon, string tickerText, long when)
         {
-            Icon = icon;
-            TickerText = tickerText;
         }
     }
 }

@@ -6,8 +6,6 @@ namespace Android.App
 {
     public partial class Activity
     {
-        public Android.Content.Intent Intent { get; set; }
-
         public void PerformCreate(Bundle savedInstanceState) { OnCreate(savedInstanceState); }
         public void PerformStart() { OnStart(); }
         public void PerformResume() { OnResume(); }

@@ -45,9 +45,6 @@ namespace Android.App
         /// <summary>Set by the host: called when an activity finishes.</summary>
         public static Action<Activity> Finished;
 
-        /// <summary>Set by the host: called for StartActivityForResult.</summary>
-        public static Action<Activity, Intent, int> ActivityForResultStarter;
-
         readonly Window _window = new Window();
 
         public Activity()
@@ -63,12 +60,11 @@ namespace Android.App
             get { return _window; }
         }
 
-        public View ContentView { get; private set; }
         public bool IsFinishing { get; private set; }
 
+        /// <summary>No window here: the view is not shown.</summary>
         public virtual void SetContentView(View view)
         {
-            ContentView = view;
         }
 
         public virtual void Finish()
@@ -79,9 +75,9 @@ namespace Android.App
             Finished?.Invoke(this);
         }
 
+        /// <summary>The Google Play screens it opens are not here: nothing starts and no result comes.</summary>
         public virtual void StartActivityForResult(Intent intent, int requestCode)
         {
-            ActivityForResultStarter?.Invoke(this, intent, requestCode);
         }
 
         public void RunOnUiThread(Action action)
@@ -157,8 +153,6 @@ namespace Android.App
         {
         }
 
-        public string Message { get; internal set; }
-
         public partial class Builder : Java.Lang.Object
         {
             readonly AlertDialog _dialog;
@@ -170,7 +164,6 @@ namespace Android.App
 
             public virtual Builder SetMessage(string message)
             {
-                _dialog.Message = message;
                 return this;
             }
 
@@ -206,7 +199,7 @@ namespace Android.App
     }
 
     /// <summary>
-    /// Keeps the alarms that were set; nothing fires them on the desktop.
+    /// Fires each alarm on a timer, in this process.
     /// </summary>
     public partial class AlarmManager : Java.Lang.Object
     {
@@ -292,20 +285,14 @@ namespace Android.App
 
     public partial class Notification : Java.Lang.Object, IParcelable
     {
-        public int Icon { get; private set; }
-        public string TickerText { get; private set; }
-        public string ContentTitle { get; private set; }
         public string ContentText { get; private set; }
-        public PendingIntent ContentIntent { get; private set; }
         public NotificationDefaults Defaults { get; set; }
         public NotificationFlags Flags { get; set; }
         public Android.Net.Uri Sound { get; set; }
 
         public void SetLatestEventInfo(Context context, string contentTitle, string contentText, PendingIntent contentIntent)
         {
-            ContentTitle = contentTitle;
             ContentText = contentText;
-            ContentIntent = contentIntent;
         }
 
         public partial class Builder : Java.Lang.Object
@@ -329,13 +316,11 @@ namespace Android.App
 
             public Builder SetContentTitle(string title)
             {
-                _notification.ContentTitle = title;
                 return this;
             }
 
             public Builder SetTicker(string tickerText)
             {
-                _notification.TickerText = tickerText;
                 return this;
             }
 
@@ -348,7 +333,6 @@ namespace Android.App
 
             public virtual Builder SetContentIntent(PendingIntent intent)
             {
-                _notification.ContentIntent = intent;
                 return this;
             }
 
@@ -360,7 +344,6 @@ namespace Android.App
 
             public virtual Builder SetSmallIcon(int icon)
             {
-                _notification.Icon = icon;
                 return this;
             }
 

@@ -162,9 +162,7 @@ namespace Android.Content
 
         /// <summary>The activity or service class this intent names, if any.</summary>
         public Type Component { get; private set; }
-        public string ClassName { get; private set; }
         public Android.Net.Uri Data { get; private set; }
-        public ActivityFlags Flags { get; private set; }
         public virtual string Action { get; set; }
 
         public virtual Android.OS.Bundle Extras
@@ -174,13 +172,11 @@ namespace Android.Content
 
         public virtual Intent AddFlags(ActivityFlags flags)
         {
-            Flags |= flags;
             return this;
         }
 
         public virtual Intent SetClassName(Context packageContext, string className)
         {
-            ClassName = className;
             return this;
         }
 

@@ -19,11 +19,8 @@ namespace Android.Graphics
 
         public int Width { get; }
         public int Height { get; }
-        public bool IsRecycled { get; private set; }
-
         public void Recycle()
         {
-            IsRecycled = true;
         }
     }
 

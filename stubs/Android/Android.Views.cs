@@ -1,6 +1,5 @@
 // Stand-in of Android's API (Xamarin.Android's Mono.Android): android.views and android.widget.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Runtime;
 
@@ -63,37 +62,26 @@ namespace Android.Views
         {
         }
 
-        public Android.Graphics.Drawables.Drawable Background { get; private set; }
         public virtual StatusBarVisibility SystemUiVisibility { get; set; }
         public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
 
         public virtual void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable background)
         {
-            Background = background;
         }
     }
 
     public abstract partial class ViewGroup : View
     {
-        readonly List<View> _children = new List<View>();
-
         protected ViewGroup(Context context) : base(context)
         {
         }
 
-        public IReadOnlyList<View> Children
-        {
-            get { return _children; }
-        }
-
         public virtual void AddView(View child)
         {
-            _children.Add(child);
         }
 
         public virtual void RemoveAllViews()
         {
-            _children.Clear();
         }
 
         public partial class LayoutParams : Java.Lang.Object
@@ -101,18 +89,6 @@ namespace Android.Views
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
-            {
-                Width = width;
-                Height = height;
-            }
-
-            public int Width { get; set; }
-            public int Height { get; set; }
-        }
-
-        public partial class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height)
             {
             }
         }
@@ -122,8 +98,6 @@ namespace Android.Views
     {
         readonly View _decorView = new View();
 
-        public WindowManagerFlags Flags { get; private set; }
-
         public virtual View DecorView
         {
             get { return _decorView; }
@@ -131,12 +105,10 @@ namespace Android.Views
 
         public virtual void AddFlags(WindowManagerFlags flags)
         {
-            Flags |= flags;
         }
 
         public virtual void ClearFlags(WindowManagerFlags flags)
         {
-            Flags &= ~flags;
         }
     }
 }
@@ -151,7 +123,7 @@ namespace Android.Widget
         {
         }
 
-        public new partial class LayoutParams : ViewGroup.MarginLayoutParams
+        public new partial class LayoutParams : ViewGroup.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
             {
@@ -167,11 +139,8 @@ namespace Android.Widget
         {
         }
 
-        public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
-
         public virtual void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable)
         {
-            Drawable = drawable;
         }
 
         public virtual void SetScaleType(ScaleType scaleType)

@@ -49,7 +49,6 @@ namespace AndroidHost
         static void Start(Intent intent)
         {
             Activity activity = (Activity)Activator.CreateInstance(intent.Component);
-            activity.Intent = intent;
             _running.Add(activity);
             activity.PerformCreate(null);
             activity.PerformStart();

@@ -83,7 +83,6 @@ namespace Com.Android.Vending.Billing
         {
             var owned = _owned.ToArray();
             var bundle = Response(ResultOk);
-            bundle.PutStringArrayList("INAPP_PURCHASE_ITEM_LIST", owned.Select(o => o.Key).ToList());
             bundle.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", owned.Select(o => o.Value).ToList());
             bundle.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", owned.Select(o => string.Empty).ToList());
             return bundle;

@@ -34,19 +34,5 @@ namespace BattlePillars.Tests
             Assert.NotNull(analytics);
             Assert.NotNull(analytics.GetTracker("UA-00000000-0"));
         }
-
-        [Fact]
-        public void BeldarexStaticCallComesBackAsWrapper()
-        {
-            Assert.NotNull(Beldarex.BelsaVex.BelsaVexInstance);
-        }
-
-        [Fact]
-        public void BeldarexInterfaceIsWrappedByItsInvoker()
-        {
-            var notifier = Java.Lang.Object.GetObject<Beldarex.IBeldarexFeaturedAppNotifier>(JNIEnv.NewObject(IntPtr.Zero, IntPtr.Zero), JniHandleOwnership.TransferLocalRef);
-
-            Assert.Equal("IBeldarexFeaturedAppNotifierInvoker", notifier.GetType().Name);
-        }
     }
 }

@@ -486,9 +486,6 @@ namespace Jalreza.XNA
                     _newStateStartFrame = null;
                 }
             }
-            _frameTimer = 0f;
-            GeometryVersion++;
-            RenderColorInvalid = true;
         }
 
         /// <summary>
@@ -723,7 +720,11 @@ namespace Jalreza.XNA
         {
             if (_newState != null)
             {
+                // Done here rather than in ApplyNewState, which subclasses replace.
                 ApplyNewState();
+                _frameTimer = 0f;
+                GeometryVersion++;
+                RenderColorInvalid = true;
             }
             RefreshRender();
             if (_stateComponent != null)

@@ -4,16 +4,13 @@ using Com.Chartboost.Sdk;
 using Microsoft.Xna.Framework;
 using Jalreza.XNA;
 using Android.Graphics;
-using Android.Media;
 using Com.Chartboost.Sdk.Libraries;
 using Com.Chartboost.Sdk.Model;
-using Android.Preferences;
 using Android.Content;
 using Android.OS;
 using Android.Content.PM;
 using Android.Widget;
 using Android.Graphics.Drawables;
-using Android.Graphics.Drawables.Shapes;
 
 namespace BattlePillars.Droid
 {

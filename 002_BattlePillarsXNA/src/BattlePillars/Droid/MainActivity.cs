@@ -1,10 +1,8 @@
 using Microsoft.Xna.Framework;
 using Android.OS;
-using Android.Text;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework.Audio;
 using Android.Content;
-using Java.Security;
 namespace BattlePillars.Droid
 {
     using Android.App;
