@@ -199,22 +199,11 @@ namespace Jalreza.XNA
             {
                 texture = TextureRenamer(texture);
             }
-            Image = null;
-            if (!string.IsNullOrEmpty(texture) && _contentLoader != null)
+            Image = string.IsNullOrEmpty(texture) ? null : _contentLoader.LoadTexture(texture);
+            if (Image == null || Image.IsPlaceholder)
             {
-                try
-                {
-                    Image = _contentLoader.LoadTexture(texture);
-                }
-                catch (Exception)
-                {
-                    Image = null;
-                }
-            }
-            if (Image == null || Image.Texture == null || Image.IsPlaceholder)
-            {
-                Texture2D plain = Image != null && Image.Texture != null ? Image.Texture : _contentLoader.GetDebugTexture();
-                Image = new Image { Texture = plain, SpriteTile = new SpriteTile { File = texture ?? string.Empty, Width = 1, Height = 1 }, IsPlaceholder = true };
+                // A sprite without art is drawn as a plain rectangle of its own or its element's size.
+                Image = new Image { Texture = _contentLoader.GetDebugTexture(), SpriteTile = new SpriteTile { File = texture ?? string.Empty, Width = 1, Height = 1 }, IsPlaceholder = true };
                 _width = _width ?? (ParentElement != null ? ParentElement.Width : null);
                 _height = _height ?? (ParentElement != null ? ParentElement.Height : null);
             }
