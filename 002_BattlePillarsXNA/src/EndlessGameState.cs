@@ -26,7 +26,7 @@ namespace BattlePillars.XNA
 
             var segmentStats = new List<SegmentStats>();
             // Each enemy segment type is offered at several levels, which the enemy builder can
-            // choose from as difficulty rises. Fortify gets levels 1–3 and every other type levels
+            // choose from as difficulty rises. BasicHead gets levels 1–3 and every other type levels
             // 3–6.
             foreach (SegmentType type in Enum.GetValues(typeof(SegmentType)))
             {

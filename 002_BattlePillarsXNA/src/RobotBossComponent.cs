@@ -275,7 +275,7 @@ namespace BattlePillars.XNA
             }
 
             #region Actions
-            // Idle is the entrance walk: it moves at full speed for the first 20 frames, then at a
+            // Moving is the entrance walk: it moves at full speed for the first 20 frames, then at a
             // fifth of that speed, and at 50x while still behind the team 2 base face.
             if (CurrentAction == BossAction.Moving)
             {

@@ -2371,7 +2371,7 @@ namespace BattlePillars.XNA
         }
 
         /// <summary>
-        /// Records today (UTC date) as claimed before granting. Enum values below Gold5 are apple
+        /// Records today (UTC date) as claimed before granting. Enum values below Turtle are apple
         /// rewards of value*5+5. For example, the value 2 gives 15 apples. A full expendable stack
         /// (99) gets nothing, but the day is still used.
         /// </summary>

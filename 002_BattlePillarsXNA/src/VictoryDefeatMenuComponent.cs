@@ -124,7 +124,7 @@ namespace BattlePillars.XNA
 			if( childElement.Type == "rewardadsbutton" )
 			{
 				// The button is created only when reward ads are on, an ad is ready and the mode
-				// is Normal; otherwise the child is skipped by returning null.
+				// is Campaign; otherwise the child is skipped by returning null.
 				if( _bpGame.RewardAds && _adService.HasRewardAd && _battlefield.SetupConditions.GameMode == GameMode.Campaign )
 				{
 					Element element = _binaryLoader.LoadElement( childElement.File);

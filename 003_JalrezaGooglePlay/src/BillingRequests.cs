@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 namespace Jalreza.GooglePlay
 {
     /// <summary>
-    /// Owned purchases of one item type, which also go into the inventory.
+    /// Owned purchases of one item type whose signatures verify, which also go into the inventory.
     /// </summary>
     public class GetPurchasesRequest : BillingRequest<GetPurchasesResponse>
     {
@@ -35,6 +35,8 @@ namespace Jalreza.GooglePlay
                 var signatures = bundle.GetStringArrayList("INAPP_DATA_SIGNATURE_LIST");
                 for (int i = 0; i < data.Count; i++)
                 {
+                    if (!service.Verify(data[i], signatures[i]))
+                        continue;
                     var purchase = Purchase.Create(data[i], signatures[i]);
                     service.CurrentInventory.AddPurchase(purchase);
                     items.Add(purchase);
@@ -83,7 +85,7 @@ namespace Jalreza.GooglePlay
 
     /// <summary>
     /// Buys a product: the service hands out a buy intent, whose purchase screen ends the request through
-    /// InAppPurchasing.HandleActivityResult. A bought product goes into the inventory.
+    /// InAppPurchasing.HandleActivityResult. A bought product whose signature verifies goes into the inventory.
     /// </summary>
     public class BuyRequest : BillingRequest<Response>
     {
@@ -111,7 +113,7 @@ namespace Jalreza.GooglePlay
         /// <summary>
         /// The purchase screen's result: anything but Ok means the user backed out.
         /// </summary>
-        internal void Complete(int resultCode, Intent data, Inventory inventory)
+        internal void Complete(int resultCode, Intent data, InAppPurchasing service)
         {
             if (resultCode != (int)Result.Ok || data == null)
             {
@@ -120,8 +122,11 @@ namespace Jalreza.GooglePlay
             }
 
             int responseCode = data.GetIntExtra(InAppPurchasing.ResponseCodeKey, 0);
+            string purchaseData = data.GetStringExtra("INAPP_PURCHASE_DATA"), signature = data.GetStringExtra("INAPP_DATA_SIGNATURE");
+            if (responseCode == (int)InAppPurchasing.BillingResponseCodes.RESULT_OK && !service.Verify(purchaseData, signature))
+                responseCode = (int)InAppPurchasing.BillingResponseCodes.ERROR;
             if (responseCode == (int)InAppPurchasing.BillingResponseCodes.RESULT_OK)
-                inventory.AddPurchase(Purchase.Create(data.GetStringExtra("INAPP_PURCHASE_DATA"), data.GetStringExtra("INAPP_DATA_SIGNATURE")));
+                service.CurrentInventory.AddPurchase(Purchase.Create(purchaseData, signature));
             TaskSource.TrySetResult(new Response(responseCode));
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -35,11 +37,13 @@ namespace Jalreza.GooglePlay
         private readonly ConcurrentDictionary<int, BuyRequest> _pendingBuys = new ConcurrentDictionary<int, BuyRequest>();
 
         /// <summary>
-        /// The key is the app's licence key, which verifies purchase signatures; purchases are taken as the
-        /// service returns them, without that check, so it is not kept.
+        /// The app's licence key (base64 RSA public key) that each purchase's signature is verified with.
         /// </summary>
+        private readonly string _key;
+
         public InAppPurchasing(string key)
         {
+            _key = key;
             CurrentInventory = new Inventory();
         }
 
@@ -110,7 +114,27 @@ namespace Jalreza.GooglePlay
         {
             BuyRequest request;
             if (_pendingBuys.TryRemove(requestCode, out request))
-                request.Complete(resultCode, data, CurrentInventory);
+                request.Complete(resultCode, data, this);
+        }
+
+        /// <summary>
+        /// Whether Google Play signed the purchase data with the app's key (SHA1withRSA, base64 signature); a
+        /// purchase that does not verify is not taken.
+        /// </summary>
+        internal bool Verify(string purchaseData, string signature)
+        {
+            try
+            {
+                using (var rsa = RSA.Create())
+                {
+                    rsa.ImportSubjectPublicKeyInfo(Convert.FromBase64String(_key), out _);
+                    return rsa.VerifyData(Encoding.UTF8.GetBytes(purchaseData), Convert.FromBase64String(signature), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is CryptographicException || e is ArgumentNullException)
+            {
+                return false;
+            }
         }
 
         public void Dispose()

@@ -1,5 +1,6 @@
 // Stand-in of the Chartboost ad SDK binding (Com.Chartboost.Sdk): no ad is ever loaded, so every
-// cache or show request reports a failure to load through the delegate.
+// cache or show request reports a failure to load through the delegate. Only a test's own call to
+// CacheRewardedVideoForTest makes one rewarded video ready, which then plays to the end when shown.
 using Android.App;
 using Com.Chartboost.Sdk.Libraries;
 using Com.Chartboost.Sdk.Model;
@@ -9,6 +10,7 @@ namespace Com.Chartboost.Sdk
     public sealed class Chartboost : Java.Lang.Object
     {
         private static ChartboostDelegate _delegate;
+        private static bool _rewardedVideoReady;
 
         public static CBLogging.Level LoggingLevel { get; set; }
 
@@ -52,7 +54,15 @@ namespace Com.Chartboost.Sdk
 
         public static bool HasRewardedVideo(string location)
         {
-            return false;
+            return _rewardedVideoReady;
+        }
+
+        /// <summary>
+        /// For tests only: a rewarded video is cached, as after a successful load.
+        /// </summary>
+        public static void CacheRewardedVideoForTest()
+        {
+            _rewardedVideoReady = true;
         }
 
         public static void CacheInterstitial(string location)
@@ -74,7 +84,14 @@ namespace Com.Chartboost.Sdk
 
         public static void ShowRewardedVideo(string location)
         {
-            CacheRewardedVideo(location);
+            if (!_rewardedVideoReady || _delegate == null || !_delegate.ShouldDisplayRewardedVideo(location))
+            {
+                CacheRewardedVideo(location);
+                return;
+            }
+            _rewardedVideoReady = false;
+            _delegate.DidCompleteRewardedVideo(location, 0);
+            _delegate.DidDismissRewardedVideo(location);
         }
     }
 

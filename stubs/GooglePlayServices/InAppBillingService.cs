@@ -1,6 +1,6 @@
 // Stand-in of Google Play's in-app billing service (IInAppBillingService.aidl, billing API 3) and of binding to it.
 // The store lists every product asked for and sells nothing: the user owns no purchase and every buy ends
-// cancelled. Only a test's own call to SetPurchase gives the user a purchase.
+// cancelled. Only a test's own call to SetPurchase gives the user a purchase, signed as the test signs it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,8 +26,8 @@ namespace Com.Android.Vending.Billing
         const int ResultItemAlreadyOwned = 7;
         const int ResultItemNotOwned = 8;
 
-        /// <summary>Purchase JSON by product id: what the user owns and has not consumed.</summary>
-        static readonly ConcurrentDictionary<string, string> _owned = new ConcurrentDictionary<string, string>();
+        /// <summary>Purchase JSON and its signature by product id: what the user owns and has not consumed.</summary>
+        static readonly ConcurrentDictionary<string, Tuple<string, string>> _owned = new ConcurrentDictionary<string, Tuple<string, string>>();
 
         /// <summary>
         /// Stands in for Context.BindService with "com.android.vending.billing.InAppBillingService.BIND" and
@@ -39,13 +39,14 @@ namespace Com.Android.Vending.Billing
         }
 
         /// <summary>
-        /// For tests only: the user owns the product, as after a paid buy.
+        /// For tests only: the user owns the product, as after a paid buy; sign gives the purchase data's signature.
         /// </summary>
-        public static void SetPurchase(string packageName, string productId)
+        public static void SetPurchase(string packageName, string productId, Func<string, string> sign)
         {
-            _owned[productId] = "{\"orderId\":\"" + Guid.NewGuid().ToString("N") + "\",\"packageName\":\"" + packageName
+            string data = "{\"orderId\":\"" + Guid.NewGuid().ToString("N") + "\",\"packageName\":\"" + packageName
                 + "\",\"productId\":\"" + productId + "\",\"purchaseTime\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
                 + ",\"purchaseState\":0,\"developerPayload\":\"\",\"purchaseToken\":\"" + productId + "\"}";
+            _owned[productId] = Tuple.Create(data, sign(data));
         }
 
         public int IsBillingSupported(int apiVersion, string packageName, string type)
@@ -83,8 +84,8 @@ namespace Com.Android.Vending.Billing
         {
             var owned = _owned.ToArray();
             var bundle = Response(ResultOk);
-            bundle.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", owned.Select(o => o.Value).ToList());
-            bundle.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", owned.Select(o => string.Empty).ToList());
+            bundle.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", owned.Select(o => o.Value.Item1).ToList());
+            bundle.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", owned.Select(o => o.Value.Item2).ToList());
             return bundle;
         }
 
@@ -93,8 +94,8 @@ namespace Com.Android.Vending.Billing
         /// </summary>
         public int ConsumePurchase(int apiVersion, string packageName, string purchaseToken)
         {
-            string json;
-            return _owned.TryRemove(purchaseToken, out json) ? ResultOk : ResultItemNotOwned;
+            Tuple<string, string> purchase;
+            return _owned.TryRemove(purchaseToken, out purchase) ? ResultOk : ResultItemNotOwned;
         }
 
         static Bundle Response(int code)

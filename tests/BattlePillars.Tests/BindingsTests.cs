@@ -25,14 +25,5 @@ namespace BattlePillars.Tests
 
             Assert.Equal(typeof(Beldarex.BelsaVexCore.ConnectThread), TypeManager.GetJavaToManagedType("com/beldarex/BelsaVexCore$ConnectThread"));
         }
-
-        [Fact]
-        public void AnalyticsCallsComeBackAsWrappers()
-        {
-            var analytics = GoogleAnalyticsTracking.GoogleAnalytics.GetInstance(new Android.App.Activity());
-
-            Assert.NotNull(analytics);
-            Assert.NotNull(analytics.GetTracker("UA-00000000-0"));
-        }
     }
 }

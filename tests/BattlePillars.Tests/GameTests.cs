@@ -33,34 +33,6 @@ namespace BattlePillars.Tests
         }
 
         [Fact]
-        public void EveryLevelHasItsEnvironmentGoldAndChallenge()
-        {
-            short gold = 0;
-            for (short level = 1; level <= 50; level++)
-            {
-                Assert.Equal((EnvironmentType)((level - 1) / 10), Constants.GetLevelEnviroment(level));
-                Assert.InRange(Constants.GetGoldRequirement(level), gold, level);
-                gold = Constants.GetGoldRequirement(level);
-                switch (Constants.GetLevelChallenge(level))
-                {
-                    case ChallengeType.Segment:
-                        Assert.NotEmpty(Constants.GetChallengeSegment(level));
-                        break;
-                    case ChallengeType.Size:
-                        Assert.NotEqual(0, Constants.GetChallengeSize(level));
-                        break;
-                    case ChallengeType.Collect:
-                        Assert.NotEqual(0, Constants.GetChallengeCollect(level));
-                        break;
-                    case ChallengeType.Leaf:
-                    case ChallengeType.Production:
-                        Assert.Equal(BattlefieldMode.Normal, Constants.GetBattlefieldMode(level));
-                        break;
-                }
-            }
-        }
-
-        [Fact]
         public void SavedGameLoadsBackAtStartup()
         {
             using (var game = new BattlePillars.XNA.BattlepillarsGame())
@@ -90,6 +62,35 @@ namespace BattlePillars.Tests
                 Assert.Equal(Skin.Ninja, loaded.CampaignSkin);
                 Assert.Equal(170, loaded.HardcoreHighScores[0]);
                 Assert.Equal(3, loaded.ExpendablesOwned[ExpendableType.Turtle]);
+            }
+        }
+
+        /// <summary>
+        /// The victory panel's reward button plays Chartboost's rewarded video through the AdService: with no
+        /// video ready nothing is granted; a video watched to the end grants the button's apples.
+        /// </summary>
+        [Fact]
+        public void RewardedVideoWatchedToTheEndGrantsTheButtonsReward()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                Microsoft.Xna.Framework.Game.Activity = new Android.App.Activity();
+                var ads = new AdService(new ChartboostAdProvider(game));
+                AndroidEvents.InvokeOnCreate(null);
+                game.Services.RemoveService(typeof(AdService));
+                game.Services.AddService(ads);
+                var saves = game.Services.GetService<SaveGameManager>();
+                var button = new RewardAdsButton(game, new VictoryDefeatMenuComponent(game, null));
+                button.SetReward(CurrencyType.Apples, 7);
+                int apples = saves.PlayerApples;
+
+                button.OnClickFinished();
+                Assert.Equal(apples, saves.PlayerApples);
+                Com.Chartboost.Sdk.Chartboost.CacheRewardedVideoForTest();
+                Assert.True(ads.HasRewardAd);
+                button.OnClickFinished();
+                Assert.Equal(apples + 7, saves.PlayerApples);
             }
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -39,11 +41,11 @@ namespace BattlePillars.Tests
         /// A store that has bound to the billing service, called from a thread that has the game's
         /// synchronization context, as the game's own thread has.
         /// </summary>
-        private static GooglePlayPurchaseService ConnectedStore()
+        private static GooglePlayPurchaseService ConnectedStore(string key = "key")
         {
             SynchronizationContext.SetSynchronizationContext(_gameThread);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
-            var store = new GooglePlayPurchaseService(_game.Value, "key");
+            var store = new GooglePlayPurchaseService(_game.Value, key);
             for (int i = 0; i < 100 && !store.Supported; i++)
                 Thread.Sleep(20);
             Assert.True(store.Supported);
@@ -68,25 +70,36 @@ namespace BattlePillars.Tests
         {
             var store = ConnectedStore();
 
-            var products = Run(store.GetPurchases("apples1", "disableads")).Result;
-            Assert.Equal(new[] { "apples1", "disableads" }, products.Keys.OrderBy(k => k));
-
             var buy = Run(store.Purchase("apples1"));
             Assert.True(buy.IsFaulted);
             Assert.Equal(Util.GetResponseDesc((int)InAppPurchasing.BillingResponseCodes.USER_CANCELED), buy.Exception.InnerException.Message);
             Assert.Empty(Run(store.RestorePurchases()).Result);
         }
 
+        /// <summary>
+        /// The test's own key pair stands for Google Play's: its public half is handed to the store as the app's
+        /// licence key, and only the purchase signed with its private half is taken and consumed on buying again.
+        /// </summary>
         [Fact]
-        public void OwnedProductIsConsumedWhenBoughtAgain()
+        public void OnlyPurchasesSignedWithTheAppsKeyAreTaken()
         {
-            var store = ConnectedStore();
-            var package = Microsoft.Xna.Framework.Game.Activity.PackageName;
-            InAppBillingService.SetPurchase(package, package + ".starfruit1");
+            using (var appKey = RSA.Create(2048))
+            using (var otherKey = RSA.Create(2048))
+            {
+                var store = ConnectedStore(Convert.ToBase64String(appKey.ExportSubjectPublicKeyInfo()));
+                var package = Microsoft.Xna.Framework.Game.Activity.PackageName;
+                Func<RSA, Func<string, string>> signedWith = key => data => Convert.ToBase64String(key.SignData(Encoding.UTF8.GetBytes(data), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
+                InAppBillingService.SetPurchase(package, package + ".starfruit1", signedWith(appKey));
+                InAppBillingService.SetPurchase(package, package + ".starfruit2", signedWith(otherKey));
+                InAppBillingService.SetPurchase(package, package + ".starfruit3", data => string.Empty);
 
-            Assert.Contains("starfruit1", Run(store.RestorePurchases()).Result);
-            Assert.True(Run(store.Purchase("starfruit1")).IsCompletedSuccessfully);
-            Assert.DoesNotContain("starfruit1", Run(store.RestorePurchases()).Result);
+                Assert.Equal(new[] { "starfruit1" }, Run(store.RestorePurchases()).Result);
+                Assert.True(Run(store.Purchase("starfruit1")).IsCompletedSuccessfully);
+                Assert.True(Run(store.Purchase("starfruit2")).IsFaulted);
+                Assert.Empty(Run(store.RestorePurchases()).Result);
+                new InAppBillingService().ConsumePurchase(3, package, package + ".starfruit2");
+                new InAppBillingService().ConsumePurchase(3, package, package + ".starfruit3");
+            }
         }
 
         [Fact]

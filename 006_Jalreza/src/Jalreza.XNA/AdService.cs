@@ -7,7 +7,6 @@ namespace Jalreza.XNA
 {
     /// <summary>
     /// Shows ads through an IAdProvider. With no provider it is unsupported and shows nothing.
-    /// Providers have no reward videos, so a reward ad always answers "not rewarded".
     /// </summary>
     public class AdService
     {
@@ -22,6 +21,11 @@ namespace Jalreza.XNA
         {
             _provider = provider;
             Supported = provider != null;
+            if (provider != null)
+            {
+                provider.AdRewarded = () => AdRewarded?.Invoke(true);
+                provider.AdRewardedDeclined = () => AdRewarded?.Invoke(false);
+            }
         }
 
         /// <summary>
@@ -41,7 +45,7 @@ namespace Jalreza.XNA
 
         public bool HasRewardAd
         {
-            get { return false; }
+            get { return _provider != null && _provider.HasRewardAd; }
         }
 
         /// <summary>
@@ -78,7 +82,9 @@ namespace Jalreza.XNA
 
         public void ShowRewardAd()
         {
-            if (AdRewarded != null)
+            if (_provider != null)
+                _provider.ShowRewardedVideo();
+            else if (AdRewarded != null)
                 AdRewarded(false);
         }
     }

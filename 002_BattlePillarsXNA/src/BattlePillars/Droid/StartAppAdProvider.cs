@@ -80,6 +80,10 @@ namespace BattlePillars.Droid
         public string AppId { get; set; }
         public Action AdLoadedCallback { get; set; }
         public Action AdLoadedFailed { get; set; }
+        public Action AdRewarded { get; set; }
+        public Action AdRewardedDeclined { get; set; }
+        public bool HasRewardAd { get { return false; } }
+        public void ShowRewardedVideo() { }
 
         public FrameLayout View
         {
