@@ -1537,7 +1537,7 @@ namespace BattlePillars.XNA
                         {
                             NotEnoughApples();
                         }
-                        else if (t.Result == PurchaseResult.Success)
+                        else if (t.Result == PurchaseResult.Unlocked)
                         {
                             selectedSkin.SetState("default");
                             selectedSkin.Unlocked = true;
