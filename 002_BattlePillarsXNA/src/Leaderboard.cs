@@ -45,8 +45,11 @@ namespace BattlePillars.XNA
 	{
 		private XmlSerializer _serializer = new XmlSerializer (typeof(Leaderboards));
 		
+		/// <summary>
+		/// The address is the app's string resource LeaderboardUrl.
+		/// </summary>
 		public Task<Leaderboards> GetLeaderboard() { 
-			string url = "https://leaderboard-storage.example/leaderboard/Leaderboard.xml";
+			string url = Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.LeaderboardUrl);
 			var request = WebRequest.Create(url) as HttpWebRequest;
 			request.Method = "GET";
 			request.Timeout = 15000;

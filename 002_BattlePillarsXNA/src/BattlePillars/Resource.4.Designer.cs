@@ -15,6 +15,7 @@ namespace BattlePillars {
 			public const int FacebookId = 2131099742;
 			public const int InviteFriends = 2131099736;
 			public const int InvitesInbox = 2131099737;
+			public const int LeaderboardUrl = 2131100334;
 			public const int NotificationHubConnectionString = 2131100333;
 			public const int NotificationHubName = 2131100332;
 			public const int OK = 2131100052;
