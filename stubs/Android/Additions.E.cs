@@ -32,6 +32,15 @@ namespace Android.App
         {
             OnActivityResult(requestCode, Result.Canceled, null);
         }
+
+        /// <summary>
+        /// The activity manager's part: hands the activity the result of a screen it started (the Google Play
+        /// services stand-in's sign-in screen).
+        /// </summary>
+        public void DispatchActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            OnActivityResult(requestCode, resultCode, data);
+        }
     }
 
     public sealed partial class PendingIntent

@@ -1,6 +1,6 @@
-// Stand-in for the Facebook SDK (login and link sharing). Nobody is ever signed in here: login
-// is refused, logout succeeds, and nothing can be shared.
-using System.Threading;
+// Stand-in for the Facebook SDK (login and link sharing). A login the player asks for succeeds for the device's
+// local user, who stays signed in until logout; a share completes on the device, as nothing here posts it.
+using System;
 using System.Threading.Tasks;
 
 namespace Facebook
@@ -13,24 +13,23 @@ namespace Facebook
 
     public static class FacebookSdk
     {
-        public static FacebookUser CurrentUser
-        {
-            get { return null; }
-        }
+        public static FacebookUser CurrentUser { get; private set; }
 
         public static Task<FacebookUser> LogIn(params string[] permissions)
         {
-            return Task.FromCanceled<FacebookUser>(new CancellationToken(true));
+            CurrentUser = new FacebookUser { Id = Environment.UserName, Email = Environment.UserName + "@localhost" };
+            return Task.FromResult(CurrentUser);
         }
 
         public static Task LogOut()
         {
+            CurrentUser = null;
             return Task.CompletedTask;
         }
 
         public static Task ShareLink(string link, string picture, string name, string description)
         {
-            return Task.FromCanceled(new CancellationToken(true));
+            return Task.CompletedTask;
         }
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in of Google Play services (Xamarin binding, Android.Gms.Common): no Google account signs in here.
+// Stand-in of Google Play services (Xamarin binding, Android.Gms.Common): the device's Google account. Nobody is
+// signed in to the game at first, so a connect answers "sign-in required"; its resolution is Play services' sign-in
+// screen, which here signs in the device's local player and answers Ok, after which a connect succeeds.
 using System;
 using Android.App;
 using Android.Content;
@@ -18,26 +20,32 @@ namespace Android.Gms.Common
         }
 
         /// <summary>
-        /// No sign-in screen exists here to resolve a failure.
+        /// A missing sign-in is resolved by the sign-in screen.
         /// </summary>
         public virtual bool HasResolution
         {
-            get { return false; }
+            get { return _errorCode == SignInRequired; }
         }
 
+        /// <summary>
+        /// The sign-in screen: the player signs in as the device's local player, and the activity gets Ok.
+        /// </summary>
         public virtual void StartResolutionForResult(Activity activity, int requestCode)
         {
-            throw new InvalidOperationException("No resolution.");
+            if (!HasResolution)
+                throw new InvalidOperationException("No resolution.");
+            Apis.GoogleApiClientBuilder.SignedIn = true;
+            activity.DispatchActivityResult(requestCode, Result.Ok, null);
         }
 
         public override string ToString()
         {
-            return "ConnectionResult{statusCode=" + _errorCode + ", resolution=null}";
+            return "ConnectionResult{statusCode=" + _errorCode + ", resolution=" + (HasResolution ? "sign-in" : "null") + "}";
         }
     }
 
     /// <summary>
-    /// Play services count as installed, so callers go on to connect, and signing in is what fails.
+    /// Play services count as installed, so callers go on to connect.
     /// </summary>
     public sealed class GooglePlayServicesUtil : Java.Lang.Object
     {
@@ -96,10 +104,17 @@ namespace Android.Gms.Common.Apis
 
     public sealed class GoogleApiClientBuilder : Java.Lang.Object
     {
+        /// <summary>
+        /// Whether the player has signed in to the game on this device (through the sign-in screen).
+        /// </summary>
+        internal static bool SignedIn;
+
+        readonly IGoogleApiClientConnectionCallbacks _connectedListener;
         readonly IGoogleApiClientOnConnectionFailedListener _failedListener;
 
         public GoogleApiClientBuilder(Context context, IGoogleApiClientConnectionCallbacks connectedListener, IGoogleApiClientOnConnectionFailedListener connectionFailedListener)
         {
+            _connectedListener = connectedListener;
             _failedListener = connectionFailedListener;
         }
 
@@ -120,33 +135,41 @@ namespace Android.Gms.Common.Apis
 
         public IGoogleApiClient Build()
         {
-            return new SignedOutClient(_failedListener);
+            return new LocalClient(_connectedListener, _failedListener);
         }
 
         /// <summary>
-        /// Never connects: each Connect reports a sign-in failure that has no resolution.
+        /// Connects once the player has signed in; before that each Connect reports that a sign-in is required.
         /// </summary>
-        sealed class SignedOutClient : Java.Lang.Object, IGoogleApiClient
+        sealed class LocalClient : Java.Lang.Object, IGoogleApiClient
         {
+            readonly IGoogleApiClientConnectionCallbacks _connectedListener;
             readonly IGoogleApiClientOnConnectionFailedListener _failedListener;
 
-            public SignedOutClient(IGoogleApiClientOnConnectionFailedListener failedListener)
+            public LocalClient(IGoogleApiClientConnectionCallbacks connectedListener, IGoogleApiClientOnConnectionFailedListener failedListener)
             {
+                _connectedListener = connectedListener;
                 _failedListener = failedListener;
             }
 
-            public bool IsConnected
-            {
-                get { return false; }
-            }
+            public bool IsConnected { get; private set; }
 
             public void Connect()
             {
-                _failedListener.OnConnectionFailed(new ConnectionResult(ConnectionResult.SignInRequired));
+                if (IsConnected)
+                    return;
+                if (!SignedIn)
+                {
+                    _failedListener.OnConnectionFailed(new ConnectionResult(ConnectionResult.SignInRequired));
+                    return;
+                }
+                IsConnected = true;
+                _connectedListener.OnConnected(null);
             }
 
             public void Disconnect()
             {
+                IsConnected = false;
             }
         }
     }

@@ -1,5 +1,7 @@
-// Stand-in of Google Play services (Xamarin binding): Games, Plus and real-time multiplayer. Nobody is signed in,
-// so every call that needs a connected client fails as Play services does, with "not connected".
+// Stand-in of Google Play services (Xamarin binding): Games, Plus and real-time multiplayer. A call on a client
+// that is not connected fails as Play services does, with "not connected". Signed in, the player is the device's
+// local player; achievements are kept on the device; no invitation arrives, and a room that is created waits for an
+// opponent that never comes (there is no game server here), so a message finds no recipient.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -14,7 +16,7 @@ namespace Android.Gms.Games
 {
     public sealed class GamesClass : Java.Lang.Object
     {
-        static readonly SignedOutGames _games = new SignedOutGames();
+        static readonly LocalGames _games = new LocalGames();
 
         public static Api Api { get; } = new Api();
         public static IAchievements Achievements { get { return _games; } }
@@ -22,31 +24,116 @@ namespace Android.Gms.Games
         public static IPlayers Players { get { return _games; } }
         public static IRealTimeMultiplayer RealTimeMultiplayer { get { return _games; } }
 
-        sealed class SignedOutGames : Java.Lang.Object, IAchievements, IInvitations, IPlayers, IRealTimeMultiplayer
+        sealed class LocalGames : Java.Lang.Object, IAchievements, IInvitations, IPlayers, IRealTimeMultiplayer
         {
-            static InvalidOperationException NotConnected()
+            readonly HashSet<string> _unlocked = new HashSet<string>();
+            readonly Dictionary<string, int> _steps = new Dictionary<string, int>();
+
+            static void Connected(IGoogleApiClient apiClient)
             {
-                return new InvalidOperationException("GoogleApiClient is not connected yet.");
+                if (!apiClient.IsConnected)
+                    throw new InvalidOperationException("GoogleApiClient is not connected yet.");
             }
 
-            public void Increment(IGoogleApiClient apiClient, string id, int numSteps) { throw NotConnected(); }
-            public void Unlock(IGoogleApiClient apiClient, string id) { throw NotConnected(); }
-            public Intent GetInvitationInboxIntent(IGoogleApiClient apiClient) { throw NotConnected(); }
-            public void RegisterInvitationListener(IGoogleApiClient apiClient, IOnInvitationReceivedListener listener) { throw NotConnected(); }
-            public IPlayer GetCurrentPlayer(IGoogleApiClient apiClient) { throw NotConnected(); }
-            public Intent GetSelectOpponentsIntent(IGoogleApiClient apiClient, int minPlayers, int maxPlayers) { throw NotConnected(); }
-            public int SendReliableMessage(IGoogleApiClient apiClient, IRealTimeMultiplayerReliableMessageSentCallback callback, byte[] messageData, string roomId, string recipientParticipantId) { throw NotConnected(); }
-            public int SendUnreliableMessage(IGoogleApiClient apiClient, byte[] messageData, string roomId, string recipientParticipantId) { throw NotConnected(); }
-            public void Create(IGoogleApiClient apiClient, RoomConfig config) { throw NotConnected(); }
-            public void DeclineInvitation(IGoogleApiClient apiClient, string invitationId) { throw NotConnected(); }
-            public void Join(IGoogleApiClient apiClient, RoomConfig config) { throw NotConnected(); }
-            public void Leave(IGoogleApiClient apiClient, IRoomUpdateListener listener, string roomId) { throw NotConnected(); }
+            public void Increment(IGoogleApiClient apiClient, string id, int numSteps)
+            {
+                Connected(apiClient);
+                int steps;
+                _steps.TryGetValue(id, out steps);
+                _steps[id] = steps + numSteps;
+            }
+
+            public void Unlock(IGoogleApiClient apiClient, string id)
+            {
+                Connected(apiClient);
+                _unlocked.Add(id);
+            }
+
+            public Intent GetInvitationInboxIntent(IGoogleApiClient apiClient)
+            {
+                Connected(apiClient);
+                return new Intent("com.google.android.gms.games.SHOW_INVITATIONS");
+            }
+
+            public void RegisterInvitationListener(IGoogleApiClient apiClient, IOnInvitationReceivedListener listener)
+            {
+                Connected(apiClient);
+            }
+
+            public IPlayer GetCurrentPlayer(IGoogleApiClient apiClient)
+            {
+                Connected(apiClient);
+                return new LocalPlayer();
+            }
+
+            public Intent GetSelectOpponentsIntent(IGoogleApiClient apiClient, int minPlayers, int maxPlayers)
+            {
+                Connected(apiClient);
+                var intent = new Intent("com.google.android.gms.games.SELECT_OPPONENTS");
+                intent.PutExtra("min_automatch_players", minPlayers);
+                intent.PutExtra("max_automatch_players", maxPlayers);
+                return intent;
+            }
+
+            /// <summary>No opponent is in any room here: the message is not sent (-1, as Play services answers a failed send).</summary>
+            public int SendReliableMessage(IGoogleApiClient apiClient, IRealTimeMultiplayerReliableMessageSentCallback callback, byte[] messageData, string roomId, string recipientParticipantId)
+            {
+                Connected(apiClient);
+                return -1;
+            }
+
+            public int SendUnreliableMessage(IGoogleApiClient apiClient, byte[] messageData, string roomId, string recipientParticipantId)
+            {
+                Connected(apiClient);
+                return -1;
+            }
+
+            /// <summary>The room is created and waits for its opponent.</summary>
+            public void Create(IGoogleApiClient apiClient, RoomConfig config)
+            {
+                Connected(apiClient);
+                config.UpdateListener.OnRoomCreated(GamesStatusCodes.StatusOk, new WaitingRoom());
+            }
+
+            /// <summary>There is no invitation to decline.</summary>
+            public void DeclineInvitation(IGoogleApiClient apiClient, string invitationId)
+            {
+                Connected(apiClient);
+            }
+
+            /// <summary>No invitation exists here, so no room can be joined by one.</summary>
+            public void Join(IGoogleApiClient apiClient, RoomConfig config)
+            {
+                Connected(apiClient);
+                config.UpdateListener.OnJoinedRoom(GamesStatusCodes.StatusInvalidRealTimeRoomId, null);
+            }
+
+            public void Leave(IGoogleApiClient apiClient, IRoomUpdateListener listener, string roomId)
+            {
+                Connected(apiClient);
+                listener.OnLeftRoom(GamesStatusCodes.StatusOk, roomId);
+            }
+        }
+
+        sealed class LocalPlayer : Java.Lang.Object, IPlayer
+        {
+            public string DisplayName
+            {
+                get { return Environment.UserName; }
+            }
+        }
+
+        sealed class WaitingRoom : Java.Lang.Object, IRoom
+        {
+            public IList<IParticipant> Participants { get; } = new List<IParticipant>();
+            public string RoomId { get; } = Guid.NewGuid().ToString("N");
         }
     }
 
     public sealed class GamesStatusCodes : Java.Lang.Object
     {
         public const int StatusOk = 0;
+        public const int StatusInvalidRealTimeRoomId = 7002;
     }
 
     public interface IInvitations : IJavaObject
@@ -169,9 +256,11 @@ namespace Android.Gms.Games.MultiPlayer.RealTime
 
     public abstract class RoomConfig : Java.Lang.Object
     {
+        internal IRoomUpdateListener UpdateListener { get; private set; }
+
         public static Builder InvokeBuilder(IRoomUpdateListener listener)
         {
-            return new Builder();
+            return new Builder(listener);
         }
 
         /// <summary>
@@ -188,11 +277,14 @@ namespace Android.Gms.Games.MultiPlayer.RealTime
 
         public sealed class Builder : Java.Lang.Object
         {
-            internal Builder()
+            readonly IRoomUpdateListener _listener;
+
+            internal Builder(IRoomUpdateListener listener)
             {
+                _listener = listener;
             }
 
-            public RoomConfig Build() { return new Config(); }
+            public RoomConfig Build() { return new Config { UpdateListener = _listener }; }
             public Builder AddPlayersToInvite(IList<string> playerIds) { return this; }
             public Builder SetAutoMatchCriteria(Bundle autoMatchCriteria) { return this; }
             public Builder SetInvitationIdToAccept(string invitationId) { return this; }
