@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 namespace Jalreza.XNA
@@ -137,7 +138,15 @@ namespace Jalreza.XNA
             var sound = ContentLoader.LoadSound(name);
             if (sound != null)
             {
-                sound.Play(MathHelper.Clamp(volume, 0f, 1f), 0f, pan);
+                try
+                {
+                    sound.Play(MathHelper.Clamp(volume, 0f, 1f), 0f, pan);
+                }
+                catch (NoAudioHardwareException)
+                {
+                    // The audio device is gone (another game in this process shut it down): silent,
+                    // as on a machine that has none when the sound is loaded.
+                }
             }
         }
 

@@ -26,6 +26,8 @@ namespace Jalreza.XNA
         private readonly Camera _camera;
         private float? _width;
         private float? _height;
+        private bool _widthFromElement;
+        private bool _heightFromElement;
         private string _loadedTexture;
         private float _frameAlpha = 1f;
         private int _parentGeometryVersion = -1;
@@ -202,8 +204,11 @@ namespace Jalreza.XNA
             Image = string.IsNullOrEmpty(texture) ? null : _contentLoader.LoadTexture(texture);
             if (Image == null || Image.IsPlaceholder)
             {
-                // A sprite without art is drawn as a plain rectangle of its own or its element's size.
+                // A sprite without art is drawn as a plain rectangle of its own or its element's size;
+                // one that takes its element's size keeps following it when the element is resized.
                 Image = new Image { Texture = _contentLoader.GetDebugTexture(), SpriteTile = new SpriteTile { File = texture ?? string.Empty, Width = 1, Height = 1 }, IsPlaceholder = true };
+                _widthFromElement |= !_width.HasValue && ParentElement != null;
+                _heightFromElement |= !_height.HasValue && ParentElement != null;
                 _width = _width ?? (ParentElement != null ? ParentElement.Width : null);
                 _height = _height ?? (ParentElement != null ? ParentElement.Height : null);
             }
@@ -283,6 +288,14 @@ namespace Jalreza.XNA
             _spriteEffects = flipImage ? SpriteEffects.FlipHorizontally : SpriteEffects.None;
             _renderRotate = flipped ? -rotate : rotate;
 
+            if (_widthFromElement)
+            {
+                _width = ParentElement.Width;
+            }
+            if (_heightFromElement)
+            {
+                _height = ParentElement.Height;
+            }
             Vector2 position = parentPosition + new Vector2(x, y) * parentScale;
             float width = (_width ?? 0f) * scale.X;
             float height = (_height ?? 0f) * scale.Y;

@@ -1,0 +1,171 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using BattlePillars.XNA;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace BattlePillars.Tests
+{
+    /// <summary>
+    /// Campaign battles started as the stage map and segment screen start them, run frame by
+    /// frame. Saves go to a temporary data folder, as in GameTests.
+    /// </summary>
+    [Collection("Graphics")]
+    public class BattleTests : IDisposable
+    {
+        private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-tests").FullName;
+
+        /// <summary>
+        /// MonoGame's graphics thread: the first thread that used it, which need not be the one the
+        /// runner gives this class's tests.
+        /// </summary>
+        private static readonly FieldInfo _graphicsThread = typeof(Microsoft.Xna.Framework.Game).Assembly
+            .GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic);
+
+        private readonly object _previousGraphicsThread = _graphicsThread.GetValue(null);
+        private BattlepillarsGame _game;
+
+        public BattleTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+        }
+
+        public void Dispose()
+        {
+            _game?.Dispose();
+            _graphicsThread.SetValue(null, _previousGraphicsThread);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
+            Directory.Delete(_dataHome, true);
+        }
+
+        /// <summary>
+        /// The conditions StageSelectGameState.SelectStage and SegmentSelectGameState.StartLevel
+        /// build for a level, with the starting segments picked.
+        /// </summary>
+        private T StartLevel<T>(short level) where T : BattlefieldGameState
+        {
+            StartGame();
+            var saves = _game.Services.GetService<SaveGameManager>();
+            var stats = _game.Services.GetService<SegmentStatManager>();
+            // A new save would play the tutorial first.
+            saves.TipsShown.Add(Tips.Tutorial);
+            var conditions = new BattlefieldSetupConditions
+            {
+                Level = level,
+                Environment = Constants.GetLevelEnviroment(level),
+                Width = Constants.GetLevelWidth(level),
+                Weather = Constants.GetLevelWeather(level),
+                Team1 = new TeamProfile { Team = Team.Player1 },
+                Team2 = new StageSelectGameState(_game).GetGeneralProfile(level),
+                BattlefieldMode = Constants.GetBattlefieldMode(level)
+            };
+            var segments = saves.SelectedSegments.Select(type => stats.MakePlayerStats(type)).ToList();
+            stats.AddHeadsToAvailableState(segments, Team.Player1, saves.GetTeamSkin(Team.Player1, false));
+            conditions.Team1.AvailableSegments = segments;
+            _game.StartBattleField(conditions);
+            RunUntil(() => _game.GameState is T, 10);
+            return (T)_game.GameState;
+        }
+
+        /// <summary>
+        /// Made in the test itself, on the thread that runs it, which is the graphics thread for
+        /// the test.
+        /// </summary>
+        private void StartGame()
+        {
+            _graphicsThread.SetValue(null, Environment.CurrentManagedThreadId);
+            _game = new BattlepillarsGame();
+            _game.RunOneFrame();
+        }
+
+        private void RunUntil(Func<bool> done, double seconds)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < seconds)
+            {
+                _game.RunOneFrame();
+            }
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr display, bool discard);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
+
+        /// <summary>A tap on a window pixel (through the X server): down for a frame, then up.</summary>
+        private void Tap(int x, int y)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            foreach (bool down in new[] { true, false })
+            {
+                Mouse.SetPosition(x, y);
+                XTestFakeButtonEvent(display, 1, down, 0);
+                XSync(display, false);
+                _game.RunOneFrame();
+            }
+        }
+
+        [Fact]
+        public void LeafChallengeIsWonByDestroyingItsPresetPillars()
+        {
+            var battle = StartLevel<LeafChallengeGameState>(7);
+            // The leaf-challenge tip holds the battle until its OK button is tapped.
+            RunUntil(() => battle.PopupPaused, 5);
+            Assert.NotEmpty(battle.Team2Units);
+            Tap(480, 355);
+            RunUntil(() => !battle.PopupPaused, 2);
+
+            foreach (var pillar in battle.Team2Units.ToList())
+            {
+                pillar.Kill();
+            }
+            var saves = _game.Services.GetService<SaveGameManager>();
+            RunUntil(() => saves.LevelStates[7] == LevelState.JustCompleted, 10);
+
+            Assert.Equal(LevelState.JustCompleted, saves.LevelStates[7]);
+            Assert.Equal(battle.Team2, battle.BattleStats.Loser);
+        }
+
+        /// <summary>
+        /// Destroying the enemy base on a tenth level starts the boss cutscene, which brings the
+        /// boss in eight seconds later instead of ending the battle.
+        /// </summary>
+        [Fact]
+        public void BossAppearsOnLevel10OnceTheEnemyBaseFalls()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(10);
+            Assert.Equal(BossType.Garden, battle.Boss);
+
+            RunUntil(() => battle.Team2Base != null, 5);
+            battle.Team2Base.Hurt(battle.Team2Base.MaxHealth * 10);
+            RunUntil(() => battle.BossLaunched, 15);
+
+            Assert.IsType<GardenBossComponent>(Assert.Single(battle.Bosses));
+            Assert.NotEqual(LevelState.JustCompleted, _game.Services.GetService<SaveGameManager>().LevelStates[10]);
+        }
+
+        [Theory]
+        [InlineData(1, typeof(GardenGeneralProfile))]
+        [InlineData(10, typeof(GardenGeneralProfile))]
+        [InlineData(11, typeof(JungleGeneralProfile))]
+        [InlineData(21, typeof(SpookyGeneralProfile))]
+        [InlineData(31, typeof(JunkGeneralProfile))]
+        [InlineData(40, typeof(JunkGeneralProfile))]
+        [InlineData(41, typeof(RobotGeneralProfile))]
+        [InlineData(50, typeof(RobotGeneralProfile))]
+        public void EnemyGeneralFollowsTheLevelsEnvironment(short level, Type general)
+        {
+            StartGame();
+            Assert.IsType(general, new StageSelectGameState(_game).GetGeneralProfile(level));
+        }
+    }
+}
