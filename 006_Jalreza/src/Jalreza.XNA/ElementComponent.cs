@@ -568,7 +568,10 @@ namespace Jalreza.XNA
             WorldOrigin = parentPosition + new Vector2(x, y) * parentScale;
             float width = (_width ?? 0f) * WorldScale.X;
             float height = (_height ?? 0f) * WorldScale.Y;
-            WorldPosition = WorldOrigin - new Vector2(originX * width, _originY * height);
+            // The element's own scale works about the centre of its box, so a box placed by its
+            // unscaled size (Left = centre - PreScaledWidth / 2) keeps that centre when scaled.
+            Vector2 box = new Vector2(_width ?? 0f, _height ?? 0f) * parentScale;
+            WorldPosition = WorldOrigin + new Vector2((0.5f - originX) * box.X - width / 2f, (0.5f - _originY) * box.Y - height / 2f);
             _worldRectangle = new Rectangle((int)WorldPosition.X, (int)WorldPosition.Y, (int)width, (int)height);
             _center = WorldPosition + new Vector2(width / 2f, height / 2f);
             GeometryVersion++;
