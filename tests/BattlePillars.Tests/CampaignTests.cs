@@ -19,22 +19,31 @@ namespace BattlePillars.Tests
     {
         private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-campaign").FullName;
+
+        /// <summary>
+        /// MonoGame's graphics thread: the first thread that used it, which need not be the one the
+        /// runner gives this class's tests.
+        /// </summary>
+        private static readonly FieldInfo _graphicsThread = typeof(Microsoft.Xna.Framework.Game).Assembly
+            .GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic);
+
+        private readonly object _previousGraphicsThread = _graphicsThread.GetValue(null);
         private readonly BattlepillarsGame _game;
         private readonly SaveGameManager _saves;
 
         public CampaignTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+            _graphicsThread.SetValue(null, Environment.CurrentManagedThreadId);
             _game = new BattlepillarsGame();
             _game.RunOneFrame();
             _saves = _game.Services.GetService<SaveGameManager>();
-            // OpenAL's null device does not open again once an earlier test's game has closed it.
-            _game.Services.GetService<SoundManager>().MuteSFX();
         }
 
         public void Dispose()
         {
             _game.Dispose();
+            _graphicsThread.SetValue(null, _previousGraphicsThread);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
             Directory.Delete(_dataHome, true);
         }
