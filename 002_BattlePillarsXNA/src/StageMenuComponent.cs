@@ -710,7 +710,7 @@ namespace BattlePillars.XNA
             // level-completion popups again.
             LevelJustCompleted = 0;
 
-            SetState("default");
+            SetState("default", true);
         }
 
         public void Back(ElementComponent element)

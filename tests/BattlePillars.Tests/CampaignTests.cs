@@ -149,8 +149,8 @@ namespace BattlePillars.Tests
         }
 
         /// <summary>
-        /// Level 11 opens on the map only with enough gold flowers or a bypass bought with
-        /// starfruit; without starfruit the bypass is refused.
+        /// Level 11 is gold-locked on the map until enough challenges are done; the lock's pop-up
+        /// refuses the bypass without starfruit, sells it for 3, and the map then opens the level.
         /// </summary>
         [Fact]
         public void GoldLockedLevelOpensOnlyWithEnoughChallengesOrABoughtBypass()
@@ -164,18 +164,26 @@ namespace BattlePillars.Tests
             _saves.ChallengeLevelsCompleted.Add(1);
 
             StageSelectGameState stageSelect = OpenStageSelect();
+            GoldRequirementPopupComponent popup = stageSelect.StageMenuComponent.GoldRequirement;
             Assert.Equal("Locked_Gold", StageButton(stageSelect, 11).CurrentState.Name);
             stageSelect.StageMenuComponent.Map.SelectLevel(11);
             Assert.False(stageSelect.StageMenuComponent.Map.ZoomedIn);
-            Assert.True(stageSelect.StageMenuComponent.GoldRequirement.Enabled);
+            RunUntil(() => popup.IsState("available"));
 
-            Assert.Equal(PurchaseResult.NotEnoughCurrency, _saves.PurchaseGoldBypass(11).Result);
+            popup.PurchaseBypass(null);
+            RunUntil(() => popup.IsState("notenough"));
+            Assert.True(popup.IsState("notenough"));
+            Assert.DoesNotContain(11, _saves.GoldLocksBypassed);
+
             _saves.AddStarFruit(3);
             _saves.Save().Wait();
-            Assert.Equal(PurchaseResult.Success, _saves.PurchaseGoldBypass(11).Result);
-            Assert.Equal(0, _saves.PlayerStarFruit);
+            popup.PurchaseBypass(null);
+            RunUntil(() => popup.IsState("success"));
+            popup.Close();
+            RunUntil(() => !popup.Enabled);
 
-            stageSelect = OpenStageSelect();
+            Assert.Contains(11, _saves.GoldLocksBypassed);
+            Assert.Equal(0, _saves.PlayerStarFruit);
             Assert.NotEqual("Locked_Gold", StageButton(stageSelect, 11).CurrentState.Name);
             stageSelect.StageMenuComponent.Map.SelectLevel(11);
             Assert.True(stageSelect.StageMenuComponent.Map.ZoomedIn);
