@@ -250,7 +250,7 @@ namespace BattlePillars.XNA
                     }
                     else
                     {
-                        if (isInTop && CurrentAction != BossAction.Stopped)
+                        if (isInTop && CurrentAction != BossAction.Moving)
                         {
                             SetAction(BossAction.Moving);
                         }

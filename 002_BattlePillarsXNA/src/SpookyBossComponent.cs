@@ -178,7 +178,7 @@ namespace BattlePillars.XNA
 				}
 				else
 				{
-					if(goingFurther && CurrentAction != BossAction.Stopped)
+					if(goingFurther && CurrentAction != BossAction.Moving)
 					{
 						SetAction(BossAction.Moving);
 					}
