@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using BattlePillars.XNA;
+using Jalreza.XNA;
+using Newtonsoft.Json;
+using Xunit;
+
+
+namespace BattlePillars.Tests
+{
+    /// <summary>
+    /// Raid, credits, sign-in and multiplayer, each run through the game's own classes. Saves go to a
+    /// temporary data folder, as in GameTests.
+    /// </summary>
+    [Collection("Graphics")]
+    public class RaidMultiplayerTests : IDisposable
+    {
+        private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-tests").FullName;
+        private readonly SynchronizationContext _testContext = SynchronizationContext.Current;
+
+        public RaidMultiplayerTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
+            Directory.Delete(_dataHome, true);
+            // A game's first frame makes its own context the thread's; the test runner's comes back here.
+            SynchronizationContext.SetSynchronizationContext(_testContext);
+        }
+
+        /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
+        private class GameActivity : Activity
+        {
+            protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+            {
+                AndroidEvents.InvokeActivityResult(requestCode, resultCode, data);
+            }
+        }
+
+        /// <summary>
+        /// One side of a match: what BattlepillarsMultiplayerService sends is written as JSON and read back
+        /// by the other side as the type that side registered for the message id.
+        /// </summary>
+        private class LoopbackMultiplayerService : TestMultiplayerService
+        {
+            public LoopbackMultiplayerService Peer;
+            public readonly List<int> Sent = new List<int>();
+
+            public override Task Send(int messageId, object message, bool reliable = false)
+            {
+                Sent.Add(messageId);
+                Peer.OnReceived(messageId, JsonConvert.DeserializeObject(JsonConvert.SerializeObject(message), Peer.MessageTypes[messageId]));
+                return Task.CompletedTask;
+            }
+        }
+
+        private static void WinLevels(SaveGameManager saves, short count)
+        {
+            for (short level = 1; level <= count; level++)
+            {
+                saves.OnLevelDefeated(new BattleStats { BattleDuration = TimeSpan.FromMinutes(3) }, level);
+            }
+        }
+
+        [Fact]
+        public void RaidWonSavesItsFruit()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var saves = game.Services.GetService<SaveGameManager>();
+                WinLevels(saves, 3);
+                saves.Save().Wait();
+                int apples = saves.PlayerApples;
+                int starfruit = saves.PlayerStarFruit;
+
+                var setup = new RaidSetupGameState(game);
+                game.SwitchGameState(setup);
+                setup.RaidSetupMenu.StartRaid(null);
+                var raid = Assert.IsType<RaidGameState>(game.GameState);
+                int battleflies = raid.Battleflies.Count;
+                Assert.True(battleflies > 0);
+
+                game.Services.GetService<SoundManager>().MuteSFX();
+                raid.CollectFruit(FruitType.Gold);
+                raid.CollectFruit(FruitType.Starfruit);
+                raid.Victory();
+                raid.Continue();
+
+                Assert.IsType<RaidSetupGameState>(game.GameState);
+                var loaded = new SaveGameManager(game);
+                loaded.LoadGameStartup().Wait();
+                // 25 for the gold apple and half of that as the victory bonus.
+                Assert.Equal(apples + 25 + 12, loaded.PlayerApples);
+                Assert.Equal(starfruit + 1, loaded.PlayerStarFruit);
+                Assert.Equal(battleflies, loaded.SurvivingBattleflies);
+                Assert.True(loaded.TimeOfLastRaid > DateTime.UtcNow.AddMinutes(-1));
+            }
+        }
+
+        [Fact]
+        public void RetreatLeavesTheWoundedBattleflyBehind()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var saves = game.Services.GetService<SaveGameManager>();
+                WinLevels(saves, 3);
+                var raid = new RaidGameState(game, saves.GetRaidConditions());
+                game.SwitchGameState(raid);
+                int battleflies = raid.Battleflies.Count;
+
+                game.Services.GetService<SoundManager>().MuteSFX();
+                raid.Battleflies[0].Hurt(1f);
+                raid.Retreat();
+
+                Assert.Equal(battleflies - 1, saves.SurvivingBattleflies);
+            }
+        }
+
+        [Fact]
+        public void CreditsEndOnTheTitle()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var credits = new CreditsGameState(game, new BattleStats());
+                game.SwitchGameState(credits);
+                game.RunOneFrame();
+                Assert.False(credits.Victory.Enabled);
+
+                // The script runs for minutes of wall-clock time; its last step shows the victory panel.
+                credits.Victory.Enabled = true;
+                credits.Victory.Victory();
+                game.RunOneFrame();
+
+                credits.Victory.Continue(null);
+                Assert.IsType<StartGameState>(game.GameState);
+            }
+        }
+
+        [Fact]
+        public void SignInAskedForOpensTheLobby()
+        {
+            Microsoft.Xna.Framework.Game.Activity = new GameActivity();
+            using (var game = new BattlePillars.Droid.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var multiplayer = game.Services.GetService<MultiplayerService>();
+                game.SwitchGameState(new ModeSelectGameState(game));
+                var menu = (ModeSelectMenuComponent)typeof(ModeSelectGameState)
+                    .GetField("_modeSelectMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.GameState);
+
+                menu.GoogleSignIn();
+                game.RunOneFrame();
+
+                Assert.True(multiplayer.IsSignedIn);
+                Assert.IsType<GameLobbyGameState>(game.GameState);
+            }
+        }
+
+        [Fact]
+        public void EachMessageSentIsReadBackByTheOtherSide()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var saves = game.Services.GetService<SaveGameManager>();
+                var one = new LoopbackMultiplayerService();
+                var two = new LoopbackMultiplayerService { Peer = one };
+                one.Peer = two;
+                game.Services.RemoveService(typeof(MultiplayerService));
+                game.Services.AddService<MultiplayerService>(one);
+                var player = new BattlepillarsMultiplayerService(game);
+                game.Services.RemoveService(typeof(MultiplayerService));
+                game.Services.AddService<MultiplayerService>(two);
+                var host = new BattlepillarsMultiplayerService(game);
+                var received = new List<MessageEventArgs>();
+                two.Received += (s, e) => received.Add(e);
+
+                var info = player.RequestOpponentInfo();
+                Assert.Equal(saves.SegmentSlots, info.Result.UnlockedSlots);
+                Assert.Equal(saves.GetUnlockedSegmentLevels(), info.Result.SegmentLevels);
+
+                var conditions = new BattlefieldSetupConditions { GameMode = GameMode.Multiplayer, Level = 7, RandomSeed = 42 };
+                var setup = player.RequestBattlefieldSetupConditions();
+                host.SetSetupConditions(conditions);
+                Assert.Equal(42, setup.Result.RandomSeed);
+                Assert.Equal(7, setup.Result.Level);
+
+                host.SelectedSegmentStats = new SegmentStats[0];
+                var picks = player.RequestSelectedSegmentStats();
+                Assert.Equal(saves.Team1Skin, picks.Result.Skin);
+
+                player.QueueBattlepillar(new List<SegmentType> { SegmentType.BasicHead }, TimeSpan.FromSeconds(3));
+                player.KillUnits(new List<IntWithTeam> { new IntWithTeam { Value = 5, Team = Team.Player2 } });
+                player.SyncBaseHealth(80f, Team.Player1);
+                player.AllyUsed(ExpendableType.Turtle);
+                player.SendTestMessage(9);
+
+                Assert.Equal(new[] { 16, 1, 3, 5, 7, 8, 10, 18 }, one.Sent);
+                Assert.Equal(new[] { 17, 2, 4 }, two.Sent);
+                Assert.Equal(TimeSpan.FromSeconds(3), ((Message<QueuedPillar>)received[3].Message).Value.SpawnTime);
+                Assert.Equal(5, ((Message<List<IntWithTeam>>)received[4].Message).Value[0].Value);
+                Assert.Equal(80f, ((Message<FloatWithTeam>)received[5].Message).Value.Value);
+                Assert.Equal(ExpendableType.Turtle, ((Message<ExpendableType>)received[6].Message).Value);
+                Assert.Equal(9, ((Message<int>)received[7].Message).Value);
+            }
+        }
+    }
+}
