@@ -721,14 +721,7 @@ namespace Jalreza.XNA
 
         public override void Update()
         {
-            if (_newState != null)
-            {
-                // Done here rather than in ApplyNewState, which subclasses replace.
-                ApplyNewState();
-                _frameTimer = 0f;
-                GeometryVersion++;
-                RenderColorInvalid = true;
-            }
+            ApplyPendingState();
             RefreshRender();
             if (_stateComponent != null)
             {
@@ -747,8 +740,25 @@ namespace Jalreza.XNA
             }
         }
 
+        private void ApplyPendingState()
+        {
+            if (_newState != null)
+            {
+                // Done here rather than in ApplyNewState, which subclasses replace.
+                ApplyNewState();
+                _frameTimer = 0f;
+                GeometryVersion++;
+                RenderColorInvalid = true;
+            }
+        }
+
         public override void Draw()
         {
+            // An element that a paused parent never updates is still drawn in its first state.
+            if (CurrentState == null)
+            {
+                ApplyPendingState();
+            }
             if (!Enabled || _stateComponent == null)
             {
                 return;
