@@ -19,22 +19,12 @@ namespace BattlePillars.Tests
     {
         private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-campaign").FullName;
-
-        /// <summary>
-        /// MonoGame's graphics thread: the first thread that used it, which need not be the one the
-        /// runner gives this class's tests.
-        /// </summary>
-        private static readonly FieldInfo _graphicsThread = typeof(Microsoft.Xna.Framework.Game).Assembly
-            .GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic);
-
-        private readonly object _previousGraphicsThread = _graphicsThread.GetValue(null);
         private readonly BattlepillarsGame _game;
         private readonly SaveGameManager _saves;
 
         public CampaignTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-            _graphicsThread.SetValue(null, Environment.CurrentManagedThreadId);
             _game = new BattlepillarsGame();
             _game.RunOneFrame();
             _saves = _game.Services.GetService<SaveGameManager>();
@@ -43,7 +33,6 @@ namespace BattlePillars.Tests
         public void Dispose()
         {
             _game.Dispose();
-            _graphicsThread.SetValue(null, _previousGraphicsThread);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
             Directory.Delete(_dataHome, true);
         }
@@ -181,6 +170,7 @@ namespace BattlePillars.Tests
             RunUntil(() => popup.IsState("success"));
             popup.Close();
             RunUntil(() => !popup.Enabled);
+            _game.RunOneFrame();
 
             Assert.Contains(11, _saves.GoldLocksBypassed);
             Assert.Equal(0, _saves.PlayerStarFruit);
