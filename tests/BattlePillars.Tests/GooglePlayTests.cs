@@ -90,13 +90,14 @@ namespace BattlePillars.Tests
         }
 
         [Fact]
-        public async Task ResponseCodeOtherThanOkFailsTheRequest()
+        public void ResponseCodeOtherThanOkFailsTheRequest()
         {
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
             var billing = new InAppPurchasing("key");
-            await billing.Connect();
+            billing.Connect().Wait();
 
-            var response = await billing.SendRequest(new ConsumePurchaseRequest(new Jalreza.GooglePlay.Purchase { Token = "not-owned" }));
+            // Waited for, not awaited: the graphics tests after it must stay on this thread.
+            var response = billing.SendRequest(new ConsumePurchaseRequest(new Jalreza.GooglePlay.Purchase { Token = "not-owned" })).Result;
             Assert.False(response.Success);
             Assert.Equal((int)InAppPurchasing.BillingResponseCodes.ITEM_NOT_OWNED, response.ResponseCode);
         }
