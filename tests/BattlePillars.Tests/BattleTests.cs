@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using BattlePillars.XNA;
 using Microsoft.Xna.Framework.Input;
@@ -20,14 +19,6 @@ namespace BattlePillars.Tests
         private readonly string _previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-tests").FullName;
 
-        /// <summary>
-        /// MonoGame's graphics thread: the first thread that used it, which need not be the one the
-        /// runner gives this class's tests.
-        /// </summary>
-        private static readonly FieldInfo _graphicsThread = typeof(Microsoft.Xna.Framework.Game).Assembly
-            .GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic);
-
-        private readonly object _previousGraphicsThread = _graphicsThread.GetValue(null);
         private BattlepillarsGame _game;
 
         public BattleTests()
@@ -38,7 +29,6 @@ namespace BattlePillars.Tests
         public void Dispose()
         {
             _game?.Dispose();
-            _graphicsThread.SetValue(null, _previousGraphicsThread);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _previousDataHome);
             Directory.Delete(_dataHome, true);
         }
@@ -72,13 +62,8 @@ namespace BattlePillars.Tests
             return (T)_game.GameState;
         }
 
-        /// <summary>
-        /// Made in the test itself, on the thread that runs it, which is the graphics thread for
-        /// the test.
-        /// </summary>
         private void StartGame()
         {
-            _graphicsThread.SetValue(null, Environment.CurrentManagedThreadId);
             _game = new BattlepillarsGame();
             _game.RunOneFrame();
         }

@@ -29,11 +29,6 @@ namespace BattlePillars.Tests
         public EndlessTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-            // MonoGame takes the first thread that touched it for its UI thread and makes graphics
-            // devices only there; xunit may run this class on another of its threads.
-            typeof(Microsoft.Xna.Framework.Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
-                .GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Environment.CurrentManagedThreadId);
             Microsoft.Xna.Framework.Game.Activity = new MainActivity();
             _previousUrl = Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.LeaderboardUrl);
         }
