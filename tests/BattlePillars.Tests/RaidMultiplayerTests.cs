@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using BattlePillars.XNA;
+using Jalreza.GooglePlay;
 using Jalreza.XNA;
 using Newtonsoft.Json;
 using Xunit;
@@ -36,6 +37,11 @@ namespace BattlePillars.Tests
             Directory.Delete(_dataHome, true);
             // A game's first frame makes its own context the thread's; the test runner's comes back here.
             SynchronizationContext.SetSynchronizationContext(_testContext);
+            // MonoGame deletes a disposed game's GL context when the next game's loop starts, after its window
+            // is gone, which crashes the process (the Android game's loop in GameTests); the context went
+            // with its window.
+            var contexts = typeof(Microsoft.Xna.Framework.Graphics.GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static);
+            ((List<IntPtr>)contexts.GetValue(null)).Clear();
         }
 
         /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
@@ -153,10 +159,12 @@ namespace BattlePillars.Tests
         public void SignInAskedForOpensTheLobby()
         {
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
-            using (var game = new BattlePillars.Droid.BattlepillarsGame())
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
             {
+                // Registered before the game's setup, as the Android game does.
+                var multiplayer = new GooglePlayMultiplayerService(game);
+                game.Services.AddService<MultiplayerService>(multiplayer);
                 game.RunOneFrame();
-                var multiplayer = game.Services.GetService<MultiplayerService>();
                 game.SwitchGameState(new ModeSelectGameState(game));
                 var menu = (ModeSelectMenuComponent)typeof(ModeSelectGameState)
                     .GetField("_modeSelectMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.GameState);
