@@ -238,6 +238,7 @@ namespace BattlePillars.Tests
                 offerWall.GetSpendPointsResponse("apples", 0);
 
                 Assert.Equal(30, saves.PlayerApples);
+                Settle(saves);
             }
         }
 
