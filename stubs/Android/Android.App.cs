@@ -75,9 +75,19 @@ namespace Android.App
             Finished?.Invoke(this);
         }
 
-        /// <summary>The Google Play screens it opens are not here: nothing starts and no result comes.</summary>
+        /// <summary>
+        /// Screens of other apps that answer with a result, by intent action, filled by those apps' stand-ins
+        /// (Play services' player picker and invitation inbox): each gives the result's data, or null when the
+        /// user backs out.
+        /// </summary>
+        public static readonly Dictionary<string, Func<Intent, Intent>> ResultScreens = new Dictionary<string, Func<Intent, Intent>>();
+
+        /// <summary>The screen answers at once; a screen that is not here comes back Canceled.</summary>
         public virtual void StartActivityForResult(Intent intent, int requestCode)
         {
+            Func<Intent, Intent> screen;
+            Intent data = intent.Action != null && ResultScreens.TryGetValue(intent.Action, out screen) ? screen(intent) : null;
+            OnActivityResult(requestCode, data != null ? Result.Ok : Result.Canceled, data);
         }
 
         public void RunOnUiThread(Action action)

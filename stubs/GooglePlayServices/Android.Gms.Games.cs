@@ -18,6 +18,26 @@ namespace Android.Gms.Games
     {
         static readonly LocalGames _games = new LocalGames();
 
+        /// <summary>
+        /// Play services' screens: the player picker, with no friends to invite, auto-picks as many opponents as it
+        /// allows; the inbox holds no invitation, so the user backs out of it.
+        /// </summary>
+        static GamesClass()
+        {
+            Android.App.Activity.ResultScreens[SelectOpponents] = request =>
+            {
+                var data = new Intent();
+                data.Extras.PutStringArrayList("players", new List<string>());
+                data.Extras.PutInt("min_automatch_players", request.Extras.GetInt("max_automatch_players"));
+                data.Extras.PutInt("max_automatch_players", request.Extras.GetInt("max_automatch_players"));
+                return data;
+            };
+            Android.App.Activity.ResultScreens[ShowInvitations] = request => null;
+        }
+
+        const string SelectOpponents = "com.google.android.gms.games.SELECT_OPPONENTS";
+        const string ShowInvitations = "com.google.android.gms.games.SHOW_INVITATIONS";
+
         public static Api Api { get; } = new Api();
         public static IAchievements Achievements { get { return _games; } }
         public static IInvitations Invitations { get { return _games; } }
@@ -52,7 +72,7 @@ namespace Android.Gms.Games
             public Intent GetInvitationInboxIntent(IGoogleApiClient apiClient)
             {
                 Connected(apiClient);
-                return new Intent("com.google.android.gms.games.SHOW_INVITATIONS");
+                return new Intent(ShowInvitations);
             }
 
             public void RegisterInvitationListener(IGoogleApiClient apiClient, IOnInvitationReceivedListener listener)
@@ -69,7 +89,7 @@ namespace Android.Gms.Games
             public Intent GetSelectOpponentsIntent(IGoogleApiClient apiClient, int minPlayers, int maxPlayers)
             {
                 Connected(apiClient);
-                var intent = new Intent("com.google.android.gms.games.SELECT_OPPONENTS");
+                var intent = new Intent(SelectOpponents);
                 intent.PutExtra("min_automatch_players", minPlayers);
                 intent.PutExtra("max_automatch_players", maxPlayers);
                 return intent;
