@@ -84,11 +84,13 @@ namespace BattlePillars.Tests
         }
 
         /// <summary>
-        /// A purchase answers before its save has written; a player's next tap comes after it.
+        /// A purchase answers before its own save has written; a player's next tap comes after it. That save
+        /// runs beside this one and commits its totals on a pool thread, which is given time to.
         /// </summary>
         private static void Settle(SaveGameManager saves)
         {
             saves.Save().Wait();
+            Thread.Sleep(200);
         }
 
         private static UpgradeMenuComponent OpenUpgradeMenu(BattlePillars.XNA.BattlepillarsGame game)
