@@ -110,97 +110,89 @@ namespace BattlePillars.Tests
         [Fact]
         public void SegmentUpgradePaysApplesBelowLevelThreeAndStarfruitFromThere()
         {
-            {
-                var saves = Saves;
-                saves.PlayerSegmentLevels[SegmentType.Gun] = 2;
-                saves.AddApples(Constants.SegmentCostApples[SegmentType.Gun][3]);
-                saves.AddStarFruit(Constants.SegmentCostStarFruit[SegmentType.Gun][4]);
-                var menu = OpenUpgradeMenu(game);
-                var carousel = Field<UpgradeSegmentCarousel>(menu, "_segmentCarousel");
-                carousel.SelectedElement = carousel.Children.OfType<UpgradeSegmentButtonComponent>().Single(b => b.SegmentStats.Type == SegmentType.Gun);
+            var saves = Saves;
+            saves.PlayerSegmentLevels[SegmentType.Gun] = 2;
+            saves.AddApples(Constants.SegmentCostApples[SegmentType.Gun][3]);
+            saves.AddStarFruit(Constants.SegmentCostStarFruit[SegmentType.Gun][4]);
+            var menu = OpenUpgradeMenu(game);
+            var carousel = Field<UpgradeSegmentCarousel>(menu, "_segmentCarousel");
+            carousel.SelectedElement = carousel.Children.OfType<UpgradeSegmentButtonComponent>().Single(b => b.SegmentStats.Type == SegmentType.Gun);
 
-                menu.PurchaseSelectedSegmentUpgrade();
-                RunUntil(game, () => !menu.SpinnerPaused);
-                Settle(saves);
-                Assert.Equal(3, saves.PlayerSegmentLevels[SegmentType.Gun]);
-                Assert.Equal(0, saves.PlayerApples);
-                Assert.Equal(Constants.SegmentCostStarFruit[SegmentType.Gun][4], saves.PlayerStarFruit);
+            menu.PurchaseSelectedSegmentUpgrade();
+            RunUntil(game, () => !menu.SpinnerPaused);
+            Settle(saves);
+            Assert.Equal(3, saves.PlayerSegmentLevels[SegmentType.Gun]);
+            Assert.Equal(0, saves.PlayerApples);
+            Assert.Equal(Constants.SegmentCostStarFruit[SegmentType.Gun][4], saves.PlayerStarFruit);
 
-                menu.PurchaseSelectedSegmentUpgrade();
-                RunUntil(game, () => !menu.SpinnerPaused);
-                Settle(saves);
-                Assert.Equal(4, saves.PlayerSegmentLevels[SegmentType.Gun]);
-                Assert.Equal(0, saves.PlayerStarFruit);
+            menu.PurchaseSelectedSegmentUpgrade();
+            RunUntil(game, () => !menu.SpinnerPaused);
+            Settle(saves);
+            Assert.Equal(4, saves.PlayerSegmentLevels[SegmentType.Gun]);
+            Assert.Equal(0, saves.PlayerStarFruit);
 
-                // Nothing left to pay with: refused, and the not-enough pop-up opens.
-                menu.PurchaseSelectedSegmentUpgrade();
-                RunUntil(game, () => !menu.SpinnerPaused);
-                Settle(saves);
-                Assert.Equal(4, saves.PlayerSegmentLevels[SegmentType.Gun]);
-                Assert.True(menu.PopUpPaused);
-            }
+            // Nothing left to pay with: refused, and the not-enough pop-up opens.
+            menu.PurchaseSelectedSegmentUpgrade();
+            RunUntil(game, () => !menu.SpinnerPaused);
+            Settle(saves);
+            Assert.Equal(4, saves.PlayerSegmentLevels[SegmentType.Gun]);
+            Assert.True(menu.PopUpPaused);
         }
 
         [Fact]
         public void BaseUpgradeStopsAtGold()
         {
-            {
-                var saves = Saves;
-                var costs = Constants.CostToLevelBaseUpgrade[BaseUpgradeType.Gun];
-                saves.AddApples(costs[1]);
-                Assert.Equal(PurchaseResult.Unlocked, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
-                Settle(saves);
-                Assert.Equal(0, saves.PlayerApples);
+            var saves = Saves;
+            var costs = Constants.CostToLevelBaseUpgrade[BaseUpgradeType.Gun];
+            saves.AddApples(costs[1]);
+            Assert.Equal(PurchaseResult.Unlocked, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
+            Settle(saves);
+            Assert.Equal(0, saves.PlayerApples);
 
-                saves.PlayerBaseUpgradeLevels[BaseUpgradeType.Gun] = 2;
-                saves.AddApples(costs[3] * 2);
-                Assert.Equal(PurchaseResult.Success, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
-                Settle(saves);
-                Assert.Equal(PurchaseResult.MaxedOut, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
-                Settle(saves);
-                Assert.Equal((int)GunLevel.Gold, saves.GetPlayerBaseUpgradeLevel(BaseUpgradeType.Gun));
-                Assert.Equal(costs[3], saves.PlayerApples);
-            }
+            saves.PlayerBaseUpgradeLevels[BaseUpgradeType.Gun] = 2;
+            saves.AddApples(costs[3] * 2);
+            Assert.Equal(PurchaseResult.Success, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
+            Settle(saves);
+            Assert.Equal(PurchaseResult.MaxedOut, saves.PurchaseBaseUpgrade(BaseUpgradeType.Gun).Result);
+            Settle(saves);
+            Assert.Equal((int)GunLevel.Gold, saves.GetPlayerBaseUpgradeLevel(BaseUpgradeType.Gun));
+            Assert.Equal(costs[3], saves.PlayerApples);
         }
 
         [Fact]
         public void AlliesAreBoughtUpToNinetyNine()
         {
-            {
-                var saves = Saves;
-                int cost = Constants.ExpendableCost[ExpendableType.Turtle];
-                saves.ExpendablesOwned[ExpendableType.Turtle] = 98;
-                saves.AddApples(cost * 2 - 1);
+            var saves = Saves;
+            int cost = Constants.ExpendableCost[ExpendableType.Turtle];
+            saves.ExpendablesOwned[ExpendableType.Turtle] = 98;
+            saves.AddApples(cost * 2 - 1);
 
-                Assert.Equal(PurchaseResult.Success, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
-                Settle(saves);
-                Assert.Equal(PurchaseResult.MaxedOut, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
-                Assert.Equal(99, saves.ExpendablesOwned[ExpendableType.Turtle]);
-                saves.ExpendablesOwned[ExpendableType.Turtle] = 0;
-                Assert.Equal(PurchaseResult.NotEnoughCurrency, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
-                Settle(saves);
-                Assert.Equal(cost - 1, saves.PlayerApples);
-            }
+            Assert.Equal(PurchaseResult.Success, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
+            Settle(saves);
+            Assert.Equal(PurchaseResult.MaxedOut, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
+            Assert.Equal(99, saves.ExpendablesOwned[ExpendableType.Turtle]);
+            saves.ExpendablesOwned[ExpendableType.Turtle] = 0;
+            Assert.Equal(PurchaseResult.NotEnoughCurrency, saves.PurchaseExpendable(ExpendableType.Turtle).Result);
+            Settle(saves);
+            Assert.Equal(cost - 1, saves.PlayerApples);
         }
 
         [Fact]
         public void BoughtSkinIsWornInTheCampaign()
         {
-            {
-                var saves = Saves;
-                saves.AddApples(Constants.GetSkinCost(Skin.Purple, true));
-                var menu = OpenUpgradeMenu(game);
-                var carousel = Field<UpgradeSkinCarousel>(menu, "_skinCarousel");
-                carousel.SelectedElement = carousel.Children.OfType<UpgradeSkinButtonComponent>().Single(b => b.Skin == Skin.Purple);
+            var saves = Saves;
+            saves.AddApples(Constants.GetSkinCost(Skin.Purple, true));
+            var menu = OpenUpgradeMenu(game);
+            var carousel = Field<UpgradeSkinCarousel>(menu, "_skinCarousel");
+            carousel.SelectedElement = carousel.Children.OfType<UpgradeSkinButtonComponent>().Single(b => b.Skin == Skin.Purple);
 
-                menu.PurchaseSelectedSkin();
-                RunUntil(game, () => !menu.SpinnerPaused);
-                Settle(saves);
+            menu.PurchaseSelectedSkin();
+            RunUntil(game, () => !menu.SpinnerPaused);
+            Settle(saves);
 
-                Assert.Contains(Skin.Purple, saves.SkinsOwned);
-                Assert.Equal(Skin.Purple, saves.CampaignSkin);
-                Assert.Equal(0, saves.PlayerApples);
-            }
+            Assert.Contains(Skin.Purple, saves.SkinsOwned);
+            Assert.Equal(Skin.Purple, saves.CampaignSkin);
+            Assert.Equal(0, saves.PlayerApples);
         }
 
         /// <summary>
@@ -210,62 +202,56 @@ namespace BattlePillars.Tests
         [Fact]
         public void StoreThatLeavesTheBuyUnpaidGrantsNothing()
         {
-            {
-                var saves = Saves;
-                var menu = OpenUpgradeMenu(game);
-                menu.TabApples(null);
-                RunUntil(game, () => Field<object>(menu, "_purchases") != null);
-                var apples = menu.AppleCarousel.Children.OfType<UpgradeAppleButtonComponent>().Single(b => b.PurchaseType == PurchaseType.Apples1);
-                Assert.NotEqual("N/A", apples._textPrice);
-                menu.AppleCarousel.SelectedElement = apples;
+            var saves = Saves;
+            var menu = OpenUpgradeMenu(game);
+            menu.TabApples(null);
+            RunUntil(game, () => Field<object>(menu, "_purchases") != null);
+            var apples = menu.AppleCarousel.Children.OfType<UpgradeAppleButtonComponent>().Single(b => b.PurchaseType == PurchaseType.Apples1);
+            Assert.NotEqual("N/A", apples._textPrice);
+            menu.AppleCarousel.SelectedElement = apples;
 
-                menu.ApplePurchaseClicked();
-                var popup = Field<UpgradeBuyApplesPopUp>(menu, "_buyApplesPopUp");
-                RunUntil(game, () => popup.IsState("failure"));
+            menu.ApplePurchaseClicked();
+            var popup = Field<UpgradeBuyApplesPopUp>(menu, "_buyApplesPopUp");
+            RunUntil(game, () => popup.IsState("failure"));
 
-                Assert.Equal(0, saves.PlayerApples);
-                Assert.False(saves.VIP);
-            }
+            Assert.Equal(0, saves.PlayerApples);
+            Assert.False(saves.VIP);
         }
 
         [Fact]
         public void OfferWallApplesAreAdded()
         {
-            {
-                var saves = Saves;
-                var offerWall = game.Services.GetService<BeldarexService>();
+            var saves = Saves;
+            var offerWall = game.Services.GetService<BeldarexService>();
 
-                // The offer-wall SDK answers CheckForCurrency with the balance, then confirms the spend.
-                offerWall.GetUpdatePoints("apples", 30);
-                offerWall.GetSpendPointsResponse("apples", 0);
+            // The offer-wall SDK answers CheckForCurrency with the balance, then confirms the spend.
+            offerWall.GetUpdatePoints("apples", 30);
+            offerWall.GetSpendPointsResponse("apples", 0);
 
-                Assert.Equal(30, saves.PlayerApples);
-                Settle(saves);
-            }
+            Assert.Equal(30, saves.PlayerApples);
+            Settle(saves);
         }
 
         [Fact]
         public void DailyRewardIsGrantedOncePerDay()
         {
-            {
-                var saves = Saves;
-                Func<int> held = () => saves.PlayerApples + saves.PlayerStarFruit + saves.ExpendablesOwned.Values.Sum();
-                saves.TotalLevelsDefeated = 1;
-                saves.LastDailyReward = DateTime.UtcNow.Date.AddDays(-1);
-                saves.Save().Wait();
-                int before = held();
+            var saves = Saves;
+            Func<int> held = () => saves.PlayerApples + saves.PlayerStarFruit + saves.ExpendablesOwned.Values.Sum();
+            saves.TotalLevelsDefeated = 1;
+            saves.LastDailyReward = DateTime.UtcNow.Date.AddDays(-1);
+            saves.Save().Wait();
+            int before = held();
 
-                game.SwitchGameState(new StartGameState(game));
-                RunUntil(game, () => saves.LastDailyReward == DateTime.UtcNow.Date);
-                Settle(saves);
-                int rewarded = held();
-                Assert.True(rewarded > before);
+            game.SwitchGameState(new StartGameState(game));
+            RunUntil(game, () => saves.LastDailyReward == DateTime.UtcNow.Date);
+            Settle(saves);
+            int rewarded = held();
+            Assert.True(rewarded > before);
 
-                var again = new StartGameState(game);
-                game.SwitchGameState(again);
-                RunUntil(game, () => Field<bool>(again, "_checkedForReward"));
-                Assert.Equal(rewarded, held());
-            }
+            var again = new StartGameState(game);
+            game.SwitchGameState(again);
+            RunUntil(game, () => Field<bool>(again, "_checkedForReward"));
+            Assert.Equal(rewarded, held());
         }
     }
 }
