@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using BattlePillars.XNA;
-using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace BattlePillars.Tests
@@ -77,26 +75,11 @@ namespace BattlePillars.Tests
             }
         }
 
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11.so.6")]
-        private static extern int XSync(IntPtr display, bool discard);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
-
         /// <summary>A tap on a window pixel (through the X server): down for a frame, then up.</summary>
         private void Tap(int x, int y)
         {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            foreach (bool down in new[] { true, false })
-            {
-                Mouse.SetPosition(x, y);
-                XTestFakeButtonEvent(display, 1, down, 0);
-                XSync(display, false);
-                _game.RunOneFrame();
-            }
+            XPointer.Touch(_game, x, y, true);
+            XPointer.Touch(_game, x, y, false);
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Jalreza.Core;
 using Jalreza.Core.Conversion;
@@ -161,26 +160,6 @@ namespace BattlePillars.Tests
             }
         }
 
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11.so.6")]
-        private static extern int XSync(IntPtr display, bool discard);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
-
-        private static readonly Lazy<IntPtr> _display = new Lazy<IntPtr>(() => XOpenDisplay(IntPtr.Zero));
-
-        /// <summary>Pointer on a window pixel, left button down or up (through the X server), for a frame.</summary>
-        private void Touch(int x, int y, bool down)
-        {
-            Mouse.SetPosition(x, y);
-            XTestFakeButtonEvent(_display.Value, 1, down, 0);
-            XSync(_display.Value, false);
-            _game.RunOneFrame();
-        }
-
         [Fact]
         public void ClickReachesTheElementUnderItThroughTheScreenMatrix()
         {
@@ -195,15 +174,15 @@ namespace BattlePillars.Tests
             graphics.ApplyChanges();
 
             // The window is twice the layout: the button's box (100,100)-(200,135) is at twice that.
-            Touch(150, 117, true);
-            Touch(150, 117, false);
+            XPointer.Touch(_game, 150, 117, true);
+            XPointer.Touch(_game, 150, 117, false);
             Assert.Empty(clicks);
-            Touch(300, 235, true);
-            Touch(300, 235, false);
+            XPointer.Touch(_game, 300, 235, true);
+            XPointer.Touch(_game, 300, 235, false);
             Assert.Equal(new[] { "click" }, clicks);
             for (int i = 0; i < 20; i++)
             {
-                Touch(300, 235, false);
+                XPointer.Touch(_game, 300, 235, false);
             }
             Assert.Equal(new[] { "click", "finished" }, clicks);
             Assert.True(button.IsState("default"));

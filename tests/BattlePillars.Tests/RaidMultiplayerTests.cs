@@ -104,8 +104,14 @@ namespace BattlePillars.Tests
                 raid.Continue();
 
                 Assert.IsType<RaidSetupGameState>(game.GameState);
-                var loaded = new SaveGameManager(game);
-                loaded.LoadGameStartup().Wait();
+                // Victory's save and the switch's save run beside the game: load until the last has landed.
+                SaveGameManager loaded = null;
+                for (int i = 0; i < 100 && (loaded == null || loaded.PlayerApples != apples + 25 + 12); i++)
+                {
+                    Thread.Sleep(50);
+                    loaded = new SaveGameManager(game);
+                    loaded.LoadGameStartup().Wait();
+                }
                 // 25 for the gold apple and half of that as the victory bonus.
                 Assert.Equal(apples + 25 + 12, loaded.PlayerApples);
                 Assert.Equal(starfruit + 1, loaded.PlayerStarFruit);

@@ -12,6 +12,7 @@ namespace Jalreza.XNA
     {
         private readonly string _directory;
         private readonly object _lock = new object();
+        private Task _last = Task.CompletedTask;
 
         public FileService(string appName)
         {
@@ -23,14 +24,11 @@ namespace Jalreza.XNA
         /// </summary>
         public Task Read(string name, Action<Stream> action)
         {
-            return Task.Run(() =>
+            return Queue(() =>
             {
-                lock (_lock)
+                using (var stream = File.OpenRead(Path.Combine(_directory, name)))
                 {
-                    using (var stream = File.OpenRead(Path.Combine(_directory, name)))
-                    {
-                        action(stream);
-                    }
+                    action(stream);
                 }
             });
         }
@@ -45,28 +43,32 @@ namespace Jalreza.XNA
         /// </summary>
         public Task Write(string name, Action<Stream> action)
         {
-            return Task.Run(() =>
+            return Queue(() =>
             {
-                lock (_lock)
+                Directory.CreateDirectory(_directory);
+                using (var stream = File.Create(Path.Combine(_directory, name)))
                 {
-                    Directory.CreateDirectory(_directory);
-                    using (var stream = File.Create(Path.Combine(_directory, name)))
-                    {
-                        action(stream);
-                    }
+                    action(stream);
                 }
             });
         }
 
         public Task Delete(string name)
         {
-            return Task.Run(() =>
+            return Queue(() => File.Delete(Path.Combine(_directory, name)));
+        }
+
+        /// <summary>
+        /// File work runs one at a time in the order it is asked for, so the last write asked for is
+        /// the one left on disk.
+        /// </summary>
+        private Task Queue(Action work)
+        {
+            lock (_lock)
             {
-                lock (_lock)
-                {
-                    File.Delete(Path.Combine(_directory, name));
-                }
-            });
+                _last = _last.ContinueWith(_ => work(), TaskScheduler.Default);
+                return _last;
+            }
         }
 
         /// <summary>

@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+
+namespace BattlePillars.Tests
+{
+    /// <summary>The mouse as a player moves it: pointer and left button through the X server.</summary>
+    internal static class XPointer
+    {
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XSync(IntPtr display, bool discard);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
+
+        private static readonly Lazy<IntPtr> _display = new Lazy<IntPtr>(() => XOpenDisplay(IntPtr.Zero));
+
+        /// <summary>
+        /// Pointer on a window pixel, left button down or up, for a frame. The pointer is put there again
+        /// until MonoGame reads it back, so that the frame sees it where and as it was put.
+        /// </summary>
+        public static void Touch(Game game, int x, int y, bool down)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                Mouse.SetPosition(x, y);
+                XTestFakeButtonEvent(_display.Value, 1, down, 0);
+                XSync(_display.Value, false);
+                var mouse = Mouse.GetState();
+                if (mouse.X == x && mouse.Y == y && (mouse.LeftButton == ButtonState.Pressed) == down)
+                {
+                    break;
+                }
+                Thread.Sleep(10);
+            }
+            game.RunOneFrame();
+        }
+    }
+}
