@@ -62,7 +62,7 @@ namespace BattlePillars.Tests
 
         private void StartGame()
         {
-            _game = new BattlepillarsGame();
+            _game = XPointer.NewGame(() => new BattlepillarsGame());
             _game.RunOneFrame();
         }
 

@@ -19,7 +19,7 @@ namespace BattlePillars.Tests
     }
 
     [Collection("Graphics")]
-    public class FrameworkTests : IClassFixture<FrameworkTests.TestGame>
+    public class FrameworkTests : IClassFixture<FrameworkTests.GameFixture>
     {
         private class ScreenLog : GoogleAnalyticsService
         {
@@ -107,11 +107,22 @@ namespace BattlePillars.Tests
             }
         }
 
+        /// <summary>The class's one game, on the X server.</summary>
+        public class GameFixture : IDisposable
+        {
+            public readonly TestGame Game = XPointer.NewGame(() => new TestGame());
+
+            public void Dispose()
+            {
+                ((IDisposable)Game).Dispose();
+            }
+        }
+
         private readonly TestGame _game;
 
-        public FrameworkTests(TestGame game)
+        public FrameworkTests(GameFixture fixture)
         {
-            _game = game;
+            _game = fixture.Game;
         }
 
         [Fact]
