@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
@@ -40,24 +39,12 @@ namespace BattlePillars.Tests
             }
         }
 
-        /// <summary>
-        /// Pointer on a window pixel, left button down or up, for a frame. The pointer is put there again
-        /// until MonoGame reads it back, so that the frame sees it where and as it was put.
-        /// </summary>
+        /// <summary>Pointer on a window pixel, left button down or up, for a frame.</summary>
         public static void Touch(Game game, int x, int y, bool down)
         {
-            for (int i = 0; i < 100; i++)
-            {
-                Mouse.SetPosition(x, y);
-                XTestFakeButtonEvent(_display.Value, 1, down, 0);
-                XSync(_display.Value, false);
-                var mouse = Mouse.GetState();
-                if (mouse.X == x && mouse.Y == y && (mouse.LeftButton == ButtonState.Pressed) == down)
-                {
-                    break;
-                }
-                Thread.Sleep(10);
-            }
+            Mouse.SetPosition(x, y);
+            XTestFakeButtonEvent(_display.Value, 1, down, 0);
+            XSync(_display.Value, false);
             game.RunOneFrame();
         }
     }
