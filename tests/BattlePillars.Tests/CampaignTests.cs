@@ -21,12 +21,19 @@ namespace BattlePillars.Tests
         private readonly string _dataHome = Directory.CreateTempSubdirectory("battlepillars-campaign").FullName;
         private readonly BattlepillarsGame _game;
         private readonly SaveGameManager _saves;
+        private readonly SynchronizationContext _gameThread;
 
         public CampaignTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+            var testThread = SynchronizationContext.Current;
             _game = new BattlepillarsGame();
             _game.RunOneFrame();
+            // The first frame makes the game's context the thread's. After a test body, xunit waits for the work
+            // posted through the context the body started with, and a game's context runs work only in a frame:
+            // the body starts with the test runner's and takes the game's when it drives the game.
+            _gameThread = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(testThread);
             _saves = _game.Services.GetService<SaveGameManager>();
         }
 
@@ -42,6 +49,7 @@ namespace BattlePillars.Tests
         /// </summary>
         private PlayerVsAIGameState StartCampaign()
         {
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
             var modeSelect = new ModeSelectGameState(_game);
             _game.SwitchGameState(modeSelect);
             _game.RunOneFrame();
@@ -181,6 +189,7 @@ namespace BattlePillars.Tests
 
         private StageSelectGameState OpenStageSelect()
         {
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
             var stageSelect = new StageSelectGameState(_game);
             _game.SwitchGameState(stageSelect);
             _game.RunOneFrame();
@@ -204,6 +213,7 @@ namespace BattlePillars.Tests
             _saves.Save().Wait();
             byte slots = _saves.SegmentSlots;
             var conditions = new BattlefieldSetupConditions { Level = 2, Team1 = new TeamProfile { Team = Team.Player1 } };
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
             var segmentSelect = new SegmentSelectGameState(_game, conditions);
             _game.SwitchGameState(segmentSelect);
             _game.RunOneFrame();

@@ -110,7 +110,17 @@ namespace BattlePillars.Tests
         /// <summary>The class's one game, on the X server.</summary>
         public class GameFixture : IDisposable
         {
-            public readonly TestGame Game = XPointer.NewGame(() => new TestGame());
+            public readonly TestGame Game;
+
+            public GameFixture()
+            {
+                var testThread = System.Threading.SynchronizationContext.Current;
+                Game = XPointer.NewGame(() => new TestGame());
+                // The first frame makes the game's context the thread's. After a test body, xunit waits for the work
+                // posted through the context the body started with, and a game's context runs work only in a frame:
+                // the body starts with the test runner's.
+                System.Threading.SynchronizationContext.SetSynchronizationContext(testThread);
+            }
 
             public void Dispose()
             {

@@ -59,12 +59,16 @@ namespace BattlePillars.Tests
         /// </summary>
         public UpgradeTests()
         {
+            var testThread = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(_gameThread);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
             var saves = game.Services.GetService<SaveGameManager>();
             saves.DeleteSave().Wait();
             Settle(saves);
             saves.TipsShown.Add(Tips.UpgradeFirstVisit);
+            // The body starts with the test runner's context and takes the game's when it drives the game, as in
+            // CampaignTests.
+            SynchronizationContext.SetSynchronizationContext(testThread);
         }
 
         private static T Field<T>(object owner, string name)
@@ -95,6 +99,7 @@ namespace BattlePillars.Tests
 
         private static UpgradeMenuComponent OpenUpgradeMenu(BattlePillars.XNA.BattlepillarsGame game)
         {
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
             var state = new UpgradeMenuGameState(game, null);
             game.SwitchGameState(state);
             var menu = Field<UpgradeMenuComponent>(state, "_upgradeMenuComponent");
