@@ -38,6 +38,7 @@ namespace BattlePillars.Tests
         private static readonly Lazy<BattlePillars.XNA.BattlepillarsGame> _game = new Lazy<BattlePillars.XNA.BattlepillarsGame>(() =>
         {
             string previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            var testThread = SynchronizationContext.Current;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("battlepillars-tests").FullName);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
             var game = new BattlePillars.XNA.BattlepillarsGame();
@@ -45,6 +46,7 @@ namespace BattlePillars.Tests
             game.Services.AddService<PurchaseService>(new GooglePlayPurchaseService(game, "key"));
             game.RunOneFrame();
             _gameThread = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(testThread);
             game.Services.GetService<SoundManager>().MuteSFX();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", previousDataHome);
             return game;
