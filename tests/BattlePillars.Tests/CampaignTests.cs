@@ -26,14 +26,8 @@ namespace BattlePillars.Tests
         public CampaignTests()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-            var testThread = SynchronizationContext.Current;
             _game = new BattlepillarsGame();
-            _game.RunOneFrame();
-            // The first frame makes the game's context the thread's. After a test body, xunit waits for the work
-            // posted through the context the body started with, and a game's context runs work only in a frame:
-            // the body starts with the test runner's and takes the game's when it drives the game.
-            _gameThread = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(testThread);
+            _gameThread = GameThread.FirstFrame(_game);
             _saves = _game.Services.GetService<SaveGameManager>();
         }
 

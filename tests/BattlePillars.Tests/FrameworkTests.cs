@@ -87,7 +87,6 @@ namespace BattlePillars.Tests
                 graphics.PreferredBackBufferWidth = 400;
                 graphics.PreferredBackBufferHeight = 300;
                 Services.AddService<GoogleAnalyticsService>(new ScreenLog());
-                RunOneFrame();
             }
 
             protected override void CreateComponents()
@@ -114,12 +113,8 @@ namespace BattlePillars.Tests
 
             public GameFixture()
             {
-                var testThread = System.Threading.SynchronizationContext.Current;
                 Game = XPointer.NewGame(() => new TestGame());
-                // The first frame makes the game's context the thread's. After a test body, xunit waits for the work
-                // posted through the context the body started with, and a game's context runs work only in a frame:
-                // the body starts with the test runner's.
-                System.Threading.SynchronizationContext.SetSynchronizationContext(testThread);
+                GameThread.FirstFrame(Game);
             }
 
             public void Dispose()

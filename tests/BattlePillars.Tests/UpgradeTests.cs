@@ -38,15 +38,12 @@ namespace BattlePillars.Tests
         private static readonly Lazy<BattlePillars.XNA.BattlepillarsGame> _game = new Lazy<BattlePillars.XNA.BattlepillarsGame>(() =>
         {
             string previousDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            var testThread = SynchronizationContext.Current;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("battlepillars-tests").FullName);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
             var game = new BattlePillars.XNA.BattlepillarsGame();
             game.Services.AddService<GoogleAnalyticsService>(new AndroidGoogleAnalyticsService());
             game.Services.AddService<PurchaseService>(new GooglePlayPurchaseService(game, "key"));
-            game.RunOneFrame();
-            _gameThread = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(testThread);
+            _gameThread = GameThread.FirstFrame(game);
             game.Services.GetService<SoundManager>().MuteSFX();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", previousDataHome);
             return game;
@@ -68,8 +65,7 @@ namespace BattlePillars.Tests
             saves.DeleteSave().Wait();
             Settle(saves);
             saves.TipsShown.Add(Tips.UpgradeFirstVisit);
-            // The body starts with the test runner's context and takes the game's when it drives the game, as in
-            // CampaignTests.
+            // The body starts with the test runner's context (see GameThread).
             SynchronizationContext.SetSynchronizationContext(testThread);
         }
 
