@@ -143,7 +143,7 @@ namespace BattlePillars.XNA
         /// </summary>
         protected void AddToAvailableSegments(SegmentType segmentType)
         {
-            if (segmentType != SegmentType.None)
+            if (segmentType != SegmentType.BasicHead)
             {
                 AvailableSegments.Add(MakeStats(segmentType));
             }

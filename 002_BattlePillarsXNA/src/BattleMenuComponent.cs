@@ -166,11 +166,11 @@ namespace BattlePillars.XNA
 
 			_statsManager = _game.Services.GetService<SegmentStatManager>();
 
-			// Only segments whose Type is not None get a button. The indexes kept here are into
+			// Heads get no button: the pillar builder adds them. The indexes kept here are into
 			// AvailableSegments, not into SegmentButtons.
 			for (int i = 0; i < AvailableSegments.Count; i++)
 			{
-				if (AvailableSegments[i].Type != SegmentType.None)
+				if (AvailableSegments[i].Type != SegmentType.BasicHead)
 				{
 					_segmentButtonIndexes.Add(i);
 				}
@@ -774,7 +774,7 @@ namespace BattlePillars.XNA
 
 							SegmentStats stats = AvailableSegments[index];
 
-							if (stats.Type != SegmentType.None)
+							if (stats.Type != SegmentType.BasicHead)
 							{
 								component = new SegmentButtonComponent(_game as BattlepillarsGame, this, stats);
 

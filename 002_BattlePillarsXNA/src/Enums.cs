@@ -180,8 +180,7 @@ namespace BattlePillars.XNA
 		Bellows,
 		Mines,
 		FlameThrower,
-		Missile,
-		None
+		Missile
 	}
 
 	public enum SegmentCategory

@@ -59,7 +59,7 @@ namespace BattlePillars.XNA
 
 	            foreach (var segment in segmentLevels)
 	            {
-		            if (segment.Key != SegmentType.None && segment.Key != SegmentType.DevHead)
+		            if (segment.Key != SegmentType.BasicHead && segment.Key != SegmentType.DevHead)
 		            {
 			            var stat = _statManager.MakeStats(segment.Key, Team1, segment.Value, true, skin);
 			            stats.Add(stat);

@@ -112,11 +112,11 @@ namespace BattlePillars.XNA
 							Team team2 = BattlefieldSetup.Team2.Team;
 							Skin team2Skin = saveGameManager.GetTeamSkin(team2, Multiplayer);
 							foreach (SegmentStats mpStats in statsList) {
-								// The opponent's list is filtered here: placeholders and nulls are
+								// The opponent's list is filtered here: heads and nulls are
 								// skipped, the count is capped at the agreed slot count, each type
 								// must be in the agreed set at or below its agreed level, and a
 								// type is taken only once.
-								if (mpStats == null || mpStats.Type == SegmentType.None) {
+								if (mpStats == null || mpStats.Type == SegmentType.BasicHead) {
 									continue;
 								}
 								if (BattlefieldSetup.Team2.AvailableSegments.Count >= bpMultiplayer.UnlockedSlots) {

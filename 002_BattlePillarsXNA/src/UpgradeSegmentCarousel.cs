@@ -32,7 +32,7 @@ namespace BattlePillars.XNA
            List<SegmentStats> segments = new List<SegmentStats>();
             foreach (SegmentType type in Enum.GetValues(typeof(SegmentType)))
             {
-                if (type == SegmentType.None || type == SegmentType.DevHead)
+                if (type == SegmentType.BasicHead || type == SegmentType.DevHead)
                     continue;
 
                 bool corpseUnlocked = _saveGameManager.UnlockedSegments.Contains(type);

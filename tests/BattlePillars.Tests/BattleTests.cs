@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using BattlePillars.XNA;
 using Xunit;
 
@@ -37,7 +39,10 @@ namespace BattlePillars.Tests
         /// </summary>
         private T StartLevel<T>(short level) where T : BattlefieldGameState
         {
-            StartGame();
+            if (_game == null)
+            {
+                StartGame();
+            }
             var saves = _game.Services.GetService<SaveGameManager>();
             var stats = _game.Services.GetService<SegmentStatManager>();
             // A new save would play the tutorial first.
@@ -119,6 +124,53 @@ namespace BattlePillars.Tests
 
             Assert.IsType<GardenBossComponent>(Assert.Single(battle.Bosses));
             Assert.NotEqual(LevelState.JustCompleted, _game.Services.GetService<SaveGameManager>().LevelStates[10]);
+        }
+
+        /// <summary>
+        /// Heads come from the pillar builder, not the bar: with a fourth slot and four picks, the
+        /// bar holds the four picks and no head, and the battle starts.
+        /// </summary>
+        [Fact]
+        public void FourPickedSegmentsTakeTheBarWithoutHeads()
+        {
+            StartGame();
+            var saves = _game.Services.GetService<SaveGameManager>();
+            saves.SegmentSlots = 4;
+            saves.SelectedSegments = new List<SegmentType> { SegmentType.Gun, SegmentType.Armor, SegmentType.Feet, SegmentType.Cannon };
+            var battle = StartLevel<PlayerVsAIGameState>(3);
+            _game.RunOneFrame();
+
+            var menu = (BattleMenuComponent)typeof(PlayerVsAIGameState).GetField("_battleMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(battle);
+            var types = menu.SegmentButtons.Where(button => button != null).Select(button => button.SegmentStats.Type);
+            Assert.Equal(saves.SelectedSegments.OrderBy(type => type), types.OrderBy(type => type));
+        }
+
+        /// <summary>A swipe across the battlefield pans the camera against the finger, both ways.</summary>
+        [Fact]
+        public void SwipePansTheBattleCameraBothWays()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(3);
+            RunUntil(() => false, 2);
+            var camera = _game.Services.GetService<Jalreza.XNA.Camera>();
+            float start = camera.Center.X;
+
+            Swipe(480, 240);
+            float left = camera.Center.X;
+            Swipe(240, 480);
+
+            Assert.True(left > start + 100);
+            Assert.True(camera.Center.X < left - 100);
+            Assert.True(battle.CameraControl.FirstSwipe);
+        }
+
+        private void Swipe(int fromX, int toX)
+        {
+            for (int step = 0; step <= 30; step++)
+            {
+                XPointer.Touch(_game, fromX + (toX - fromX) * step / 30, 300, true);
+            }
+            XPointer.Touch(_game, toX, 300, false);
+            _game.RunOneFrame();
         }
 
         [Theory]
