@@ -173,6 +173,36 @@ namespace BattlePillars.Tests
             _game.RunOneFrame();
         }
 
+        /// <summary>
+        /// On the map a locked level takes no tap, while the next open level opens its preview.
+        /// </summary>
+        [Fact]
+        public void LockedMapLevelTakesNoTap()
+        {
+            StartGame();
+            var saves = _game.Services.GetService<SaveGameManager>();
+            saves.LevelStates[1] = saves.LevelStates[2] = LevelState.Completed;
+            saves.LevelStates[3] = LevelState.Unlocked;
+            saves.TotalLevelsDefeated = 2;
+            var stageSelect = new StageSelectGameState(_game);
+            _game.SwitchGameState(stageSelect);
+            RunUntil(() => stageSelect.StageMenuComponent?.Map?.Ready == true, 5);
+            var map = stageSelect.StageMenuComponent.Map;
+
+            TapLevel(map, 5);
+            Assert.False(map.ZoomedIn);
+            TapLevel(map, 3);
+            Assert.True(map.ZoomedIn);
+        }
+
+        private void TapLevel(StageMapComponent map, short level)
+        {
+            var box = map.ChildElementComponents.OfType<StageButtonComponent>().Single(button => button.Level == level).WorldRectangle;
+            var screen = _game.Services.GetService<Jalreza.XNA.ScreenManager>().AdjustedMatrix;
+            var window = Microsoft.Xna.Framework.Vector2.Transform(box.Center.ToVector2(), screen);
+            Tap((int)window.X, (int)window.Y);
+        }
+
         [Theory]
         [InlineData(1, typeof(GardenGeneralProfile))]
         [InlineData(10, typeof(GardenGeneralProfile))]

@@ -9,6 +9,7 @@ using Android.Content;
 using BattlePillars.XNA;
 using Jalreza.GooglePlay;
 using Jalreza.XNA;
+using Microsoft.Xna.Framework.Input;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -180,6 +181,17 @@ namespace BattlePillars.Tests
 
                 Assert.True(multiplayer.IsSignedIn);
                 Assert.IsType<GameLobbyGameState>(game.GameState);
+
+                // The Back key, held for a few frames as a finger holds it, goes back one screen.
+                var keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                keys.Add(Keys.Escape);
+                for (int i = 0; i < 4; i++)
+                {
+                    game.RunOneFrame();
+                }
+                keys.Remove(Keys.Escape);
+                game.RunOneFrame();
+                Assert.IsType<ModeSelectGameState>(game.GameState);
             }
         }
 

@@ -12,6 +12,7 @@ namespace Jalreza.Core
         public bool Loops { get; set; }
         public string ClickState { get; set; }
         public string NextState { get; set; }
+        public bool Tappable { get; set; } = true;
         public List<Sprite> Sprites { get; set; } = new List<Sprite>();
         public List<TextObject> TextObjects { get; set; } = new List<TextObject>();
         public List<ChildElement> ChildElements { get; set; } = new List<ChildElement>();

@@ -671,7 +671,7 @@ namespace Jalreza.XNA
 
         private void UpdateInput()
         {
-            if (_inputManager == null || !(_overridesClick || OnClickAction != null || OnClickFinishedAction != null || _clickState != null))
+            if (_inputManager == null || (CurrentState != null && !CurrentState.Tappable) || !(_overridesClick || OnClickAction != null || OnClickFinishedAction != null || _clickState != null))
             {
                 return;
             }

@@ -16,7 +16,7 @@ namespace Jalreza.XNA
 
         public FileService(string appName)
         {
-            _directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), appName);
+            _directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), appName);
         }
 
         /// <summary>

@@ -121,6 +121,8 @@ namespace Jalreza.XNA
                 _gameState.Destroy();
             }
             _gameState = newGameState;
+            // The press that left the last state is not taken again by the new one's setup.
+            _inputManager.Update();
             StartGameState();
         }
 

@@ -10,8 +10,8 @@ namespace Jalreza.Core.Conversion
     // that deserialises straight into Element (property names as in the classes; omitted = default).
     //   Element      { Name, Width, Height, States } starting in "default" (else the first state)
     //   ElementState { Name, MaxFrame (last frame, 0 = still), Loops, ClickState (state played when
-    //                  clicked), NextState (state that follows once this one has played), Sprites,
-    //                  TextObjects, ChildElements, Bounds, Events }
+    //                  clicked), NextState (state that follows once this one has played), Tappable
+    //                  (false: no tap in this state), Sprites, TextObjects, ChildElements, Bounds, Events }
     //   Sprite       { Type, Texture, Left, Top, Width, Height, OriginX, OriginY, ScaleX, ScaleY,
     //                  Rotate (radians), Alpha, Red, Green, Blue (0-255), FlipHorizontal,
     //                  HorizontalAlignment, VerticalAlignment, Frames }
