@@ -62,9 +62,12 @@ namespace Android.App
 
         public bool IsFinishing { get; private set; }
 
-        /// <summary>No window here: the view is not shown.</summary>
+        /// <summary>The view the host shows: a game's view runs its game's frames.</summary>
+        public View ContentView { get; private set; }
+
         public virtual void SetContentView(View view)
         {
+            ContentView = view;
         }
 
         public virtual void Finish()

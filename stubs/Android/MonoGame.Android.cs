@@ -1,4 +1,4 @@
-// Stand-in of Android's API: MonoGame's Android-only members (AndroidGameActivity, Game.Activity).
+// Stand-in of Android's API: MonoGame's Android-only members (AndroidGameActivity, AndroidGameView, Game.Activity).
 using Android.OS;
 
 namespace Microsoft.Xna.Framework
@@ -13,6 +13,19 @@ namespace Microsoft.Xna.Framework
             base.OnCreate(savedInstanceState);
             Game.Activity = this;
         }
+    }
+
+    /// <summary>
+    /// A game's view: set as an activity's content, the app's main loop runs the game's frames in it.
+    /// </summary>
+    public class AndroidGameView : Android.Views.View
+    {
+        public AndroidGameView(Game game)
+        {
+            Game = game;
+        }
+
+        public Game Game { get; private set; }
     }
 }
 

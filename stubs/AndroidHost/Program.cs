@@ -2,12 +2,15 @@
 // binding assembly's Java type mappings as the Android runtime does, starts the launcher activity
 // (SplashActivity) and drives each activity's life cycle: OnCreate, OnStart, OnResume when it starts, then
 // OnPause, OnStop, OnDestroy when it finishes. Starting an activity is queued, as on Android, and runs on the
-// main thread after the caller returns.
+// main thread after the caller returns. A game's view, an activity's content, runs its frames from the main
+// loop, which runs what is queued between them; closing the game's window ends the loop.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.Content;
+using Microsoft.Xna.Framework;
 
 namespace AndroidHost
 {
@@ -35,14 +38,38 @@ namespace AndroidHost
             };
             Activity.Finished = activity => _looper.Enqueue(() => Finish(activity));
             Start(new Intent(null, typeof(BattlePillars.Droid.SplashActivity)));
-            while (_looper.Count > 0)
+            RunQueued();
+            AndroidGameView view = _running.Select(activity => activity.ContentView).OfType<AndroidGameView>().FirstOrDefault();
+            if (view != null)
             {
-                _looper.Dequeue()();
+                view.Game.Components.Add(new MainLoop(view.Game));
+                view.Game.Run();
             }
             // The app's window has closed: Android tears down what is still running.
             foreach (Activity activity in _running.ToArray())
             {
                 Finish(activity);
+            }
+        }
+
+        static void RunQueued()
+        {
+            while (_looper.Count > 0)
+            {
+                _looper.Dequeue()();
+            }
+        }
+
+        /// <summary>Runs what is queued on the main loop between the game's frames.</summary>
+        class MainLoop : GameComponent
+        {
+            public MainLoop(Game game) : base(game)
+            {
+            }
+
+            public override void Update(GameTime gameTime)
+            {
+                RunQueued();
             }
         }
 

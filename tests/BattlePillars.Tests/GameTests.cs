@@ -95,35 +95,29 @@ namespace BattlePillars.Tests
         }
 
         /// <summary>
-        /// Started as Android starts MainActivity: its OnCreate runs the game until the window
-        /// closes, so a watchdog closes it once the splash has handed over to the title screen
-        /// and the title screen's first load, finding no save, has written a new one.
+        /// Started as Android starts MainActivity: OnCreate initializes the game and returns, OnStart's
+        /// subscribers run before play (Play services' connect at start signs the player in), and the game's
+        /// frames then go from the splash to the title screen, whose first load, finding no save, writes one.
         /// </summary>
         [Fact]
         public void MainActivityRunsTheAndroidGameFromSplashToTitle()
         {
             var activity = new MainActivity();
-            var gameField = typeof(MainActivity).GetField("_game", BindingFlags.NonPublic | BindingFlags.Instance);
             string save = Path.Combine(_dataHome, "Battlepillars", SaveGameManager.BattlepillarsSave);
-            GameState reached = null;
-            var watchdog = Task.Run(() =>
-            {
-                JalrezaGame game = null;
-                for (int i = 0; i < 600 && !(reached is StartGameState && File.Exists(save)); i++)
-                {
-                    Thread.Sleep(100);
-                    game = game ?? (JalrezaGame)gameField.GetValue(activity);
-                    reached = game?.GameState;
-                }
-                game?.Exit();
-            });
 
             activity.PerformCreate(null);
-            watchdog.Wait();
+            activity.PerformStart();
+            activity.PerformResume();
 
-            using (var game = (JalrezaGame)gameField.GetValue(activity))
+            using (var game = (JalrezaGame)Assert.IsType<Microsoft.Xna.Framework.AndroidGameView>(activity.ContentView).Game)
             {
-                Assert.IsType<StartGameState>(reached);
+                Assert.True(game.Services.GetService<MultiplayerService>().IsSignedIn);
+                for (int i = 0; i < 600 && !(game.GameState is StartGameState && File.Exists(save)); i++)
+                {
+                    game.RunOneFrame();
+                    Thread.Sleep(10);
+                }
+                Assert.IsType<StartGameState>(game.GameState);
                 Assert.True(File.Exists(save));
                 Assert.IsType<GooglePlayPurchaseService>(game.Services.GetService<PurchaseService>());
             }

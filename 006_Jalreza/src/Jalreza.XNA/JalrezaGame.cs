@@ -114,6 +114,16 @@ namespace Jalreza.XNA
             contentLoader.Setup();
         }
 
+        /// <summary>
+        /// As MonoGame on Android: initializes the game (Initialize, LoadContent) and returns. Its view, a
+        /// service, is then the activity's content, in which the app's main loop runs the frames.
+        /// </summary>
+        public new void Run()
+        {
+            RunOneFrame();
+            Services.AddService<Android.Views.View>(new AndroidGameView(this));
+        }
+
         public virtual void SwitchGameState(GameState newGameState, bool destroyLast = true)
         {
             if (destroyLast && _gameState != null)
