@@ -1,6 +1,6 @@
 // Stand-in of Google Play services (Xamarin binding): Games, Plus and real-time multiplayer. A call on a client
 // that is not connected fails as Play services does, with "not connected". Signed in, the player is the device's
-// local player; achievements are kept on the device; no invitation arrives, and a room that is created waits for an
+// local player; achievements go nowhere; no invitation arrives, and a room that is created waits for an
 // opponent that never comes (there is no game server here), so a message finds no recipient.
 using System;
 using System.Collections.Generic;
@@ -46,9 +46,6 @@ namespace Android.Gms.Games
 
         sealed class LocalGames : Java.Lang.Object, IAchievements, IInvitations, IPlayers, IRealTimeMultiplayer
         {
-            readonly HashSet<string> _unlocked = new HashSet<string>();
-            readonly Dictionary<string, int> _steps = new Dictionary<string, int>();
-
             static void Connected(IGoogleApiClient apiClient)
             {
                 if (!apiClient.IsConnected)
@@ -58,15 +55,11 @@ namespace Android.Gms.Games
             public void Increment(IGoogleApiClient apiClient, string id, int numSteps)
             {
                 Connected(apiClient);
-                int steps;
-                _steps.TryGetValue(id, out steps);
-                _steps[id] = steps + numSteps;
             }
 
             public void Unlock(IGoogleApiClient apiClient, string id)
             {
                 Connected(apiClient);
-                _unlocked.Add(id);
             }
 
             public Intent GetInvitationInboxIntent(IGoogleApiClient apiClient)

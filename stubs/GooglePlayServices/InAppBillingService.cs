@@ -1,6 +1,6 @@
 // Stand-in of Google Play's in-app billing service (IInAppBillingService.aidl, billing API 3) and of binding to it.
 // The store lists every product asked for and sells nothing: the user owns no purchase and every buy ends
-// cancelled. Only a test's own call to SetPurchase gives the user a purchase, signed as the test signs it.
+// cancelled. Only a test's own call to SetPurchase gives the user a purchase, with the signature the test gives.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -39,14 +39,14 @@ namespace Com.Android.Vending.Billing
         }
 
         /// <summary>
-        /// For tests only: the user owns the product, as after a paid buy; sign gives the purchase data's signature.
+        /// For tests only: the user owns the product, as after a paid buy, with signature as the purchase data's signature.
         /// </summary>
-        public static void SetPurchase(string packageName, string productId, Func<string, string> sign)
+        public static void SetPurchase(string packageName, string productId, string signature)
         {
             string data = "{\"orderId\":\"" + Guid.NewGuid().ToString("N") + "\",\"packageName\":\"" + packageName
                 + "\",\"productId\":\"" + productId + "\",\"purchaseTime\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
                 + ",\"purchaseState\":0,\"developerPayload\":\"\",\"purchaseToken\":\"" + productId + "\"}";
-            _owned[productId] = Tuple.Create(data, sign(data));
+            _owned[productId] = Tuple.Create(data, signature);
         }
 
         public int IsBillingSupported(int apiVersion, string packageName, string type)

@@ -1,10 +1,12 @@
 // Stand-in of the leaderboard storage host that LeaderBoardService reads: a plain HTTP file server
 // on this machine that serves one Leaderboard.xml, given as input, gzip-compressed, at
-// /leaderboard/<file name>. Start: dotnet LeaderboardServer.dll <path to Leaderboard.xml> <port>
+// /leaderboard/<file name>. Start: dotnet LeaderboardServer.dll <path to Leaderboard.xml> <port>; it serves
+// until it is ended with Ctrl+C or a signal.
 using System;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace LeaderboardServer
@@ -87,8 +89,8 @@ namespace LeaderboardServer
             using (var server = new LeaderboardServer(Path.GetFullPath(args[0]), int.Parse(args[1])))
             {
                 server.Start();
-                Console.WriteLine("Serving " + args[0] + " at http://127.0.0.1:" + args[1] + "/leaderboard/" + Path.GetFileName(args[0]) + " (Enter stops)");
-                Console.ReadLine();
+                Console.WriteLine("Serving " + args[0] + " at http://127.0.0.1:" + args[1] + "/leaderboard/" + Path.GetFileName(args[0]) + " (Ctrl+C stops)");
+                Thread.Sleep(Timeout.Infinite);
             }
         }
     }

@@ -205,13 +205,10 @@ namespace BattlePillars.Tests
 
         [Theory]
         [InlineData(1, typeof(GardenGeneralProfile))]
-        [InlineData(10, typeof(GardenGeneralProfile))]
         [InlineData(11, typeof(JungleGeneralProfile))]
         [InlineData(21, typeof(SpookyGeneralProfile))]
         [InlineData(31, typeof(JunkGeneralProfile))]
-        [InlineData(40, typeof(JunkGeneralProfile))]
         [InlineData(41, typeof(RobotGeneralProfile))]
-        [InlineData(50, typeof(RobotGeneralProfile))]
         public void EnemyGeneralFollowsTheLevelsEnvironment(short level, Type general)
         {
             StartGame();

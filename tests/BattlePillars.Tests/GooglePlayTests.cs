@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
-using Com.Android.Vending.Billing;
 using Jalreza.GooglePlay;
 using Jalreza.XNA;
 using Xunit;
@@ -41,11 +38,11 @@ namespace BattlePillars.Tests
         /// A store that has bound to the billing service, called from a thread that has the game's
         /// synchronization context, as the game's own thread has.
         /// </summary>
-        private static GooglePlayPurchaseService ConnectedStore(string key = "key")
+        private static GooglePlayPurchaseService ConnectedStore()
         {
             SynchronizationContext.SetSynchronizationContext(_gameThread);
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
-            var store = new GooglePlayPurchaseService(_game.Value, key);
+            var store = new GooglePlayPurchaseService(_game.Value, Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.BillingKey));
             for (int i = 0; i < 100 && !store.Supported; i++)
                 Thread.Sleep(20);
             Assert.True(store.Supported);
@@ -66,7 +63,7 @@ namespace BattlePillars.Tests
         }
 
         [Fact]
-        public void StoreListsProductsAndLeavesABuyUnpaid()
+        public void StoreLeavesABuyUnpaidAndRestoresNothing()
         {
             var store = ConnectedStore();
 
@@ -76,37 +73,11 @@ namespace BattlePillars.Tests
             Assert.Empty(Run(store.RestorePurchases()).Result);
         }
 
-        /// <summary>
-        /// The test's own key pair stands for Google Play's: its public half is handed to the store as the app's
-        /// licence key, and only the purchase signed with its private half is taken and consumed on buying again.
-        /// </summary>
-        [Fact]
-        public void OnlyPurchasesSignedWithTheAppsKeyAreTaken()
-        {
-            using (var appKey = RSA.Create(2048))
-            using (var otherKey = RSA.Create(2048))
-            {
-                var store = ConnectedStore(Convert.ToBase64String(appKey.ExportSubjectPublicKeyInfo()));
-                var package = Microsoft.Xna.Framework.Game.Activity.PackageName;
-                Func<RSA, Func<string, string>> signedWith = key => data => Convert.ToBase64String(key.SignData(Encoding.UTF8.GetBytes(data), HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1));
-                InAppBillingService.SetPurchase(package, package + ".starfruit1", signedWith(appKey));
-                InAppBillingService.SetPurchase(package, package + ".starfruit2", signedWith(otherKey));
-                InAppBillingService.SetPurchase(package, package + ".starfruit3", data => string.Empty);
-
-                Assert.Equal(new[] { "starfruit1" }, Run(store.RestorePurchases()).Result);
-                Assert.True(Run(store.Purchase("starfruit1")).IsCompletedSuccessfully);
-                Assert.True(Run(store.Purchase("starfruit2")).IsFaulted);
-                Assert.Empty(Run(store.RestorePurchases()).Result);
-                new InAppBillingService().ConsumePurchase(3, package, package + ".starfruit2");
-                new InAppBillingService().ConsumePurchase(3, package, package + ".starfruit3");
-            }
-        }
-
         [Fact]
         public void ResponseCodeOtherThanOkFailsTheRequest()
         {
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
-            var billing = new InAppPurchasing("key");
+            var billing = new InAppPurchasing(Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.BillingKey));
             billing.Connect().Wait();
 
             // Waited for, not awaited: the graphics tests after it must stay on this thread.

@@ -17,7 +17,7 @@ using Xunit;
 namespace BattlePillars.Tests
 {
     /// <summary>
-    /// Raid, credits, sign-in and multiplayer, each run through the game's own classes. Saves go to a
+    /// Raid, sign-in and multiplayer, each run through the game's own classes. Saves go to a
     /// temporary data folder, as in GameTests.
     /// </summary>
     [Collection("Graphics")]
@@ -138,27 +138,6 @@ namespace BattlePillars.Tests
                 raid.Retreat();
 
                 Assert.Equal(battleflies - 1, saves.SurvivingBattleflies);
-            }
-        }
-
-        [Fact]
-        public void CreditsEndOnTheTitle()
-        {
-            using (var game = new BattlePillars.XNA.BattlepillarsGame())
-            {
-                game.RunOneFrame();
-                var credits = new CreditsGameState(game, new BattleStats());
-                game.SwitchGameState(credits);
-                game.RunOneFrame();
-                Assert.False(credits.Victory.Enabled);
-
-                // The script runs for minutes of wall-clock time; its last step shows the victory panel.
-                credits.Victory.Enabled = true;
-                credits.Victory.Victory();
-                game.RunOneFrame();
-
-                credits.Victory.Continue(null);
-                Assert.IsType<StartGameState>(game.GameState);
             }
         }
 

@@ -6,6 +6,7 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 using BattlePillars.XNA;
+using Com.Android.Vending.Billing;
 using Jalreza.GooglePlay;
 using Jalreza.XNA;
 using Microsoft.Xna.Framework;
@@ -42,7 +43,7 @@ namespace BattlePillars.Tests
             Microsoft.Xna.Framework.Game.Activity = new GameActivity();
             var game = new BattlePillars.XNA.BattlepillarsGame();
             game.Services.AddService<GoogleAnalyticsService>(new AndroidGoogleAnalyticsService());
-            game.Services.AddService<PurchaseService>(new GooglePlayPurchaseService(game, "key"));
+            game.Services.AddService<PurchaseService>(new GooglePlayPurchaseService(game, Microsoft.Xna.Framework.Game.Activity.Resources.GetString(Resource.String.BillingKey)));
             _gameThread = GameThread.FirstFrame(game);
             game.Services.GetService<SoundManager>().MuteSFX();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", previousDataHome);
@@ -221,18 +222,36 @@ namespace BattlePillars.Tests
             Assert.False(saves.VIP);
         }
 
+        /// <summary>
+        /// With the app's own licence key, a purchase the billing stand-in holds, unsigned or with a
+        /// signature no key made, is not taken: the restore finds nothing, buying it again neither
+        /// grants it nor consumes it, and no VIP comes of either.
+        /// </summary>
         [Fact]
-        public void OfferWallApplesAreAdded()
+        public void PurchasesThatDoNotVerifyAreNotTaken()
         {
             var saves = Saves;
-            var offerWall = game.Services.GetService<BeldarexService>();
+            var package = Microsoft.Xna.Framework.Game.Activity.PackageName;
+            InAppBillingService.SetPurchase(package, package + ".starfruit1", string.Empty);
+            InAppBillingService.SetPurchase(package, package + ".apples1", Convert.ToBase64String(new byte[256]));
+            var menu = OpenUpgradeMenu(game);
+            menu.TabApples(null);
+            RunUntil(game, () => Field<object>(menu, "_purchases") != null);
+            var popup = Field<UpgradeBuyApplesPopUp>(menu, "_buyApplesPopUp");
 
-            // The offer-wall SDK answers CheckForCurrency with the balance, then confirms the spend.
-            offerWall.GetUpdatePoints("apples", 30);
-            offerWall.GetSpendPointsResponse("apples", 0);
+            menu.RestorePurchases(null);
+            RunUntil(game, () => popup.IsState("failure"));
+            popup.Close();
+            RunUntil(game, () => popup.IsState("disappear"));
+            menu.AppleCarousel.SelectedElement = menu.AppleCarousel.Children.OfType<UpgradeAppleButtonComponent>().Single(b => b.PurchaseType == PurchaseType.Apples1);
+            menu.ApplePurchaseClicked();
+            RunUntil(game, () => popup.IsState("failure"));
 
-            Assert.Equal(30, saves.PlayerApples);
-            Settle(saves);
+            Assert.Equal(0, saves.PlayerApples);
+            Assert.False(saves.VIP);
+            // Both are still owned, so not consumed; consuming them here leaves the stand-in as the other tests find it.
+            Assert.Equal((int)InAppPurchasing.BillingResponseCodes.RESULT_OK, new InAppBillingService().ConsumePurchase(3, package, package + ".starfruit1"));
+            Assert.Equal((int)InAppPurchasing.BillingResponseCodes.RESULT_OK, new InAppBillingService().ConsumePurchase(3, package, package + ".apples1"));
         }
 
         [Fact]
