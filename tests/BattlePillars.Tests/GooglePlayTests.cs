@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
-using Android.Content;
 using Jalreza.GooglePlay;
 using Jalreza.XNA;
 using Xunit;
@@ -13,15 +12,6 @@ namespace BattlePillars.Tests
     [Collection("Graphics")]
     public class GooglePlayTests
     {
-        /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
-        private class GameActivity : Activity
-        {
-            protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
-            {
-                AndroidEvents.InvokeActivityResult(requestCode, resultCode, data);
-            }
-        }
-
         private class TestGame : JalrezaGame
         {
             public TestGame() : base("GooglePlayTests")

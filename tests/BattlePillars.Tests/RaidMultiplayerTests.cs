@@ -4,8 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using Android.App;
-using Android.Content;
 using BattlePillars.XNA;
 using Jalreza.GooglePlay;
 using Jalreza.XNA;
@@ -43,15 +41,6 @@ namespace BattlePillars.Tests
             // with its window.
             var contexts = typeof(Microsoft.Xna.Framework.Graphics.GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static);
             ((List<IntPtr>)contexts.GetValue(null)).Clear();
-        }
-
-        /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
-        private class GameActivity : Activity
-        {
-            protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
-            {
-                AndroidEvents.InvokeActivityResult(requestCode, resultCode, data);
-            }
         }
 
         /// <summary>

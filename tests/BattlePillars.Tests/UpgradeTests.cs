@@ -3,8 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using Android.App;
-using Android.Content;
 using BattlePillars.XNA;
 using Com.Android.Vending.Billing;
 using Jalreza.GooglePlay;
@@ -21,15 +19,6 @@ namespace BattlePillars.Tests
     [Collection("Graphics")]
     public class UpgradeTests
     {
-        /// <summary>Passes activity results on to the services, as the game's MainActivity does.</summary>
-        private class GameActivity : Activity
-        {
-            protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
-            {
-                AndroidEvents.InvokeActivityResult(requestCode, resultCode, data);
-            }
-        }
-
         /// <summary>
         /// One game for the class, with the store the Android game registers. It is never
         /// disposed: disposing a game shuts MonoGame's audio down for the whole process, and a game
