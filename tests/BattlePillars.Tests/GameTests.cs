@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using BattlePillars.Droid;
 using BattlePillars.XNA;
 using Jalreza.GooglePlay;
