@@ -181,6 +181,44 @@ namespace BattlePillars.Tests
             Assert.True(stageSelect.StageMenuComponent.Map.ZoomedIn);
         }
 
+        /// <summary>
+        /// For a player without VIP, the map's Nightmare toggle offers VIP: its buy button opens the store,
+        /// the store leaves the value bundle's buy unpaid, and back on the map Nightmare is still off.
+        /// </summary>
+        [Fact]
+        public void NightmareWithoutVIPOffersItAndStaysOffWhenTheBuyIsUnpaid()
+        {
+            // The toggle shows after a challenge and a store visit; the bundle is on offer, as the title's
+            // value-bundle pop-up leaves it.
+            _saves.ChallengeLevelsCompleted.Add(1);
+            _saves.VisitedStore = true;
+            _saves.BundleAvailable = true;
+            _saves.LastStoreVisit = DateTime.UtcNow.Date;
+            _saves.TipsShown.Add(Tips.UpgradeFirstVisit);
+            StageSelectGameState stageSelect = OpenStageSelect();
+            GoldRequirementPopupComponent popup = stageSelect.StageMenuComponent.GoldRequirement;
+
+            stageSelect.StageMenuComponent.NightmareButton.OnClick();
+            RunUntil(() => popup.IsState("availablenightmarelocked"));
+            Assert.True(popup.IsState("availablenightmarelocked"));
+            popup.ChildElementComponents.Single(c => c.Type == "buybutton").OnClick();
+            var upgrade = Assert.IsType<UpgradeMenuGameState>(_game.GameState);
+            var store = (UpgradeMenuComponent)Field(upgrade, "_upgradeMenuComponent");
+            RunUntil(() => store.Tab == UpgradeMenuTabType.Apples);
+            store.AppleCarousel.SelectedElement = store.AppleCarousel.Children.OfType<UpgradeAppleButtonComponent>().Single(b => b.PurchaseType == PurchaseType.Bundle);
+            store.ApplePurchaseClicked();
+            var buy = (UpgradeBuyApplesPopUp)Field(store, "_buyApplesPopUp");
+            RunUntil(() => buy.IsState("failure"));
+            Assert.True(buy.IsState("failure"));
+            Assert.False(_saves.VIP);
+
+            upgrade.Back(null);
+            stageSelect = Assert.IsType<StageSelectGameState>(_game.GameState);
+            _game.RunOneFrame();
+            Assert.False(stageSelect.Nightmare);
+            Assert.False(_saves.NightmareSelected);
+        }
+
         private StageSelectGameState OpenStageSelect()
         {
             SynchronizationContext.SetSynchronizationContext(_gameThread);

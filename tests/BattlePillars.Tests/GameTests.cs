@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using BattlePillars.Droid;
 using BattlePillars.XNA;
@@ -90,6 +92,60 @@ namespace BattlePillars.Tests
                 button.OnClickFinished();
                 Assert.Equal(apples + 7, saves.PlayerApples);
             }
+        }
+
+        /// <summary>
+        /// A start that the title's first load counts as the third asks for a review; NO THANKS is saved, and
+        /// the next start that would ask again (the fifth, in a new game that loads the save) asks no more.
+        /// </summary>
+        [Fact]
+        public void ReviewDeclinedIsNotAskedAgain()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                var review = Field<ReviewPopUpComponent>(StartTitle(game, 2), "_reviewPopup");
+                Assert.True(review.IsState("appear"));
+                review.ChildElementComponents.Single(c => c.Type == "decline").OnClickFinished();
+                var loaded = new SaveGameManager(game);
+                for (int i = 0; i < 300 && !loaded.AppReviewDeclined; i++)
+                {
+                    game.RunOneFrame();
+                    Thread.Sleep(10);
+                    loaded.LoadGameStartup().Wait();
+                }
+                Assert.True(loaded.AppReviewDeclined);
+            }
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                var title = StartTitle(game, 4);
+                Assert.Equal(5, game.Services.GetService<SaveGameManager>().TimesAppStarted);
+                Assert.False(Field<bool>(title, "_reviewPopupPresent"));
+            }
+        }
+
+        /// <summary>
+        /// The title of a new game whose save holds the given start count, run until its start-up pop-ups
+        /// have reached the review.
+        /// </summary>
+        private static StartGameState StartTitle(BattlePillars.XNA.BattlepillarsGame game, int timesStarted)
+        {
+            game.RunOneFrame();
+            var saves = game.Services.GetService<SaveGameManager>();
+            saves.TimesAppStarted = timesStarted;
+            saves.Save().Wait();
+            var title = new StartGameState(game);
+            game.SwitchGameState(title);
+            for (int i = 0; i < 300 && !Field<bool>(title, "_checkedForReview"); i++)
+            {
+                game.RunOneFrame();
+                Thread.Sleep(10);
+            }
+            return title;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -160,6 +161,55 @@ namespace BattlePillars.Tests
                 keys.Remove(Keys.Escape);
                 game.RunOneFrame();
                 Assert.IsType<ModeSelectGameState>(game.GameState);
+            }
+        }
+
+        /// <summary>
+        /// Mode select's Facebook button logs in through the Facebook stand-in, and the save then holds its
+        /// user; pressed again it asks to log out, and that pop-up's OK logs out and resets the save to a new game.
+        /// </summary>
+        [Fact]
+        public void FacebookLoginSavesItsUserAndLogoutResetsTheSave()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                var saves = game.Services.GetService<SaveGameManager>();
+                var facebook = game.Services.GetService<FacebookService>();
+                WinLevels(saves, 3);
+                saves.Save().Wait();
+                game.SwitchGameState(new ModeSelectGameState(game));
+                var menu = (ModeSelectMenuComponent)typeof(ModeSelectGameState)
+                    .GetField("_modeSelectMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.GameState);
+                Func<string, object> field = name => typeof(ModeSelectMenuComponent).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+
+                ((ElementComponent)field("_facebookButton")).OnClickFinished();
+                for (int i = 0; i < 100 && !((ElementComponent)field("_facebookButton")).IsState("logout"); i++)
+                {
+                    game.RunOneFrame();
+                    Thread.Sleep(10);
+                }
+                var loaded = new SaveGameManager(game);
+                loaded.LoadGameStartup().Wait();
+                Assert.Equal(facebook.Email, loaded.Email);
+                Assert.Equal(3, loaded.TotalLevelsDefeated);
+
+                ((ElementComponent)field("_facebookButton")).OnClickFinished();
+                game.RunOneFrame();
+                var logOut = (ModeSelectFacebookLogout)field("_facebookLogOut");
+                Assert.True(logOut.Visible);
+                logOut.StateComponent.Children.OfType<ElementComponent>().Single(c => c.Type == "confirm").OnClick();
+                for (int i = 0; i < 100 && loaded.TotalLevelsDefeated != 0; i++)
+                {
+                    game.RunOneFrame();
+                    Thread.Sleep(10);
+                    loaded = new SaveGameManager(game);
+                    loaded.LoadGameStartup().Wait();
+                }
+                Assert.Null(facebook.UserId);
+                Assert.Equal(0, saves.TotalLevelsDefeated);
+                Assert.Equal(0, loaded.TotalLevelsDefeated);
+                Assert.Empty(loaded.Email);
             }
         }
 

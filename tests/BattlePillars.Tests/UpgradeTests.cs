@@ -264,5 +264,32 @@ namespace BattlePillars.Tests
             RunUntil(game, () => Field<bool>(again, "_checkedForReward"));
             Assert.Equal(rewarded, held());
         }
+
+        /// <summary>
+        /// The title's pop-out INFO button plays the credits; with their timeline brought forward, the
+        /// credits show their own victory panel at the end, and its Continue goes back to the title.
+        /// </summary>
+        [Fact]
+        public void CreditsFromTheTitleEndOnTheirVictoryPanel()
+        {
+            SynchronizationContext.SetSynchronizationContext(_gameThread);
+            var title = new StartGameState(game);
+            game.SwitchGameState(title);
+            var popOut = Field<StartMenuComponent>(title, "_startMenu").ChildElementComponents.OfType<StartMenuPopOutComponent>().Single();
+            popOut.OnClick();
+            RunUntil(game, () => popOut.IsState("opened"));
+            popOut.ChildElementComponents.Single(c => c.Type == "info").OnClick();
+            var credits = Assert.IsAssignableFrom<CreditsGameState>(game.GameState);
+
+            var now = DateTime.UtcNow;
+            credits.CelebratorInstructions.ForEach(c => c.SpawnTime = now);
+            credits.CreditTimes = credits.CreditTimes.ConvertAll(t => now);
+            credits.CelebratorsLeave = credits.AdditionalCreditsStart = credits.CreditsEnd = now;
+            RunUntil(game, () => credits.Victory.Enabled);
+            Assert.True(credits.TurtleFinished);
+
+            credits.Victory.ChildElementComponents.Single(c => c.Type == "startButton").OnClick();
+            Assert.IsType<StartGameState>(game.GameState);
+        }
     }
 }
