@@ -145,6 +145,19 @@ namespace BattlePillars.Tests
             Assert.Equal(saves.SelectedSegments.OrderBy(type => type), types.OrderBy(type => type));
         }
 
+        /// <summary>The turtle ally, used from the player's stock, flies in and turtles the enemy.</summary>
+        [Fact]
+        public void TurtleAllyTurtlesTheEnemy()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(3);
+            _game.Services.GetService<SaveGameManager>().ExpendablesOwned[ExpendableType.Turtle] = 1;
+
+            battle.UseExpendable(ExpendableType.Turtle, battle.Team1);
+            RunUntil(() => battle.Team2Turtled > 0, 5);
+
+            Assert.Equal(1, battle.Team2Turtled);
+        }
+
         /// <summary>A swipe across the battlefield pans the camera against the finger, both ways.</summary>
         [Fact]
         public void SwipePansTheBattleCameraBothWays()
