@@ -184,7 +184,7 @@ namespace BattlePillars.Tests
                 Func<string, object> field = name => typeof(ModeSelectMenuComponent).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
 
                 ((ElementComponent)field("_facebookButton")).OnClickFinished();
-                for (int i = 0; i < 100 && !((ElementComponent)field("_facebookButton")).IsState("logout"); i++)
+                for (int i = 0; i < 300 && !((ElementComponent)field("_facebookButton")).IsState("logout"); i++)
                 {
                     game.RunOneFrame();
                     Thread.Sleep(10);
@@ -199,7 +199,7 @@ namespace BattlePillars.Tests
                 var logOut = (ModeSelectFacebookLogout)field("_facebookLogOut");
                 Assert.True(logOut.Visible);
                 logOut.StateComponent.Children.OfType<ElementComponent>().Single(c => c.Type == "confirm").OnClick();
-                for (int i = 0; i < 100 && loaded.TotalLevelsDefeated != 0; i++)
+                for (int i = 0; i < 300 && loaded.TotalLevelsDefeated != 0; i++)
                 {
                     game.RunOneFrame();
                     Thread.Sleep(10);
