@@ -158,6 +158,22 @@ namespace BattlePillars.Tests
             Assert.Equal(1, battle.Team2Turtled);
         }
 
+        /// <summary>
+        /// An enemy pillar walks left, mirrored whole: its head segment is drawn at its left, face
+        /// end, not at its rear.
+        /// </summary>
+        [Fact]
+        public void EnemyPillarLeadsWithItsHead()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(3);
+            RunUntil(() => battle.Team2Units.OfType<BattlepillarComponent>().Any(pillar => pillar.Head != null), 30);
+            var enemy = battle.Team2Units.OfType<BattlepillarComponent>().First(pillar => pillar.Head != null);
+            _game.RunOneFrame();
+
+            Assert.Equal(Facing.Left, enemy.Facing);
+            Assert.InRange(enemy.Head.WorldRectangle.X - enemy.FaceX, 0, enemy.Head.WorldRectangle.Width);
+        }
+
         /// <summary>A swipe across the battlefield pans the camera against the finger, both ways.</summary>
         [Fact]
         public void SwipePansTheBattleCameraBothWays()

@@ -90,7 +90,8 @@ namespace Jalreza.XNA
         }
 
         /// <summary>
-        /// When flipped, the sprites' images are mirrored but not their places.
+        /// When flipped, the element's own sprites' images are mirrored but not their places; its
+        /// child elements still take mirrored places, as a unit's segments do.
         /// </summary>
         public bool AltFlip { get; set; }
 
@@ -539,7 +540,7 @@ namespace Jalreza.XNA
                 parentScale = IgnoreParentScale ? Vector2.One : ParentElement.WorldScale;
                 containerWidth = ParentElement.Width ?? 0f;
                 containerHeight = ParentElement.Height ?? 0f;
-                parentFlipped = ParentElement.WorldFlipped && !ParentElement.AltFlip;
+                parentFlipped = ParentElement.WorldFlipped;
                 _parentGeometryVersion = ParentElement.GeometryVersion;
                 if (ChildElement != null && ParentElement.StateComponent != null)
                 {
