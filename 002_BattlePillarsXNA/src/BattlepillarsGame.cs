@@ -202,9 +202,9 @@ namespace BattlePillars.XNA
                 }
             }
 
-            // destroyLast is not passed on, so the base call always uses its default for that
+            // destroyLast is passed on, so the base call uses the caller's choice for that
             // parameter.
-            base.SwitchGameState(newGameState);
+            base.SwitchGameState(newGameState, destroyLast);
         }
 
         protected override void TrackScreen()
