@@ -320,11 +320,14 @@ namespace BattlePillars.XNA
 
         public void Shake(float amount, float decay)
         {
-            // Amount is in screen units. The delta is cleared so Update does not subtract an
-            // offset that was never added.
+            // Amount is in screen units. The delta is cleared only when no shake is active, so
+            // Update does not subtract an offset that was never added.
+            if (_shakeAmount == 0f)
+            {
+                _shakeDelta = Vector2.Zero;
+            }
             _shakeAmount = (float)new ScreenUnit(amount);
             _shakeDecay = decay;
-            _shakeDelta = Vector2.Zero;
         }
 
         public void MoveX(float pos, float amount, bool zoom = false)

@@ -192,6 +192,25 @@ namespace BattlePillars.Tests
             Assert.True(battle.CameraControl.FirstSwipe);
         }
 
+        /// <summary>A shake started while another is still on leaves the camera where it was once both end.</summary>
+        [Fact]
+        public void OverlappingShakesLeaveTheCameraWhereItWas()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(3);
+            RunUntil(() => false, 2);
+            var camera = _game.Services.GetService<Jalreza.XNA.Camera>();
+            Swipe(480, 240);
+            RunUntil(() => false, 3);
+            Microsoft.Xna.Framework.Vector2 start = camera.Center;
+
+            battle.CameraControl.Shake(25f, .95f);
+            _game.RunOneFrame();
+            battle.CameraControl.Shake(25f, .95f);
+            RunUntil(() => false, 3);
+
+            Assert.InRange(Microsoft.Xna.Framework.Vector2.Distance(start, camera.Center), 0, 1);
+        }
+
         private void Swipe(int fromX, int toX)
         {
             for (int step = 0; step <= 30; step++)
