@@ -412,8 +412,7 @@ namespace BattlePillars.XNA
             _unitCount = Children.Count;
             _minPosition = 0;
             _maxPosition = _unitCount-1;
-            // Clamps the selection when children change; with no children left the index would
-            // become -1 and the lookup fails.
+            // Clamps the selection when children change.
             _currentIndex = _currentIndex > _maxPosition ? (int)_maxPosition : _currentIndex;
             SelectedElement = Children[_currentIndex] as ElementComponent;
             PositionElements();
@@ -424,8 +423,8 @@ namespace BattlePillars.XNA
             _unitCount = Children.Count;
             _minPosition = 0;
             _maxPosition = _unitCount-1;
-            _currentIndex = _currentIndex > _maxPosition ? (int)_maxPosition : _currentIndex;
-            SelectedElement = Children[_currentIndex] as ElementComponent;
+            _currentIndex = _currentIndex > _maxPosition ? Math.Max((int)_maxPosition, 0) : _currentIndex;
+            SelectedElement = _unitCount > 0 ? Children[_currentIndex] as ElementComponent : null;
             PositionElements();
         }
     }
