@@ -182,9 +182,9 @@ namespace BattlePillars.XNA
             else
                 level = 3;
 
-            // The head is always the last child.
-            var head = Children.LastOrDefault() as DetailsPreviewSegmentComponent;
-            // The replacement head is appended at the end, so it stays the last child.
+            // The head is the segment of type BasicHead, wherever it sits among the children.
+            var head = Children.OfType<DetailsPreviewSegmentComponent>().LastOrDefault(c => c.Stats.Type == SegmentType.BasicHead);
+            // The replacement head is appended at the end.
             if (head.Stats.Level != level && head.Index < Children.Count)
             {
                 Children.RemoveAt(head.Index);
