@@ -296,13 +296,15 @@ namespace BattlePillars.XNA
                 _pauseMenu.ShowHide(_pauseMenu);
             }
 
-            // The K key sets a random score between 50 and 499 and destroys the player's base,
-            // ending the run through the normal defeat path.
+            // In debug builds, the K key sets a random score between 50 and 499 and destroys the
+            // player's base, ending the run through the normal defeat path.
+#if DEBUG
             if (_inputManager.IsKeyDown(Keys.K))
             {
                 Score = _random.Next(50, 500);
                 BaseDestroyed(Team1);
             }
+#endif
 
             // Once the camera is allowed to move freely, follow mode is dropped and the camera
             // stops its horizontal motion so the two do not fight.
