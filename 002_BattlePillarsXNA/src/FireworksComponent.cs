@@ -43,9 +43,9 @@ namespace BattlePillars.XNA
 		{
 			if (Showing)
 			{
-				// The bound stops one short of the list's end, so the last entry never fires;
+				// Every time that has a position fires in turn (the lists may differ in length);
 				// _times must exist, so Show must run before Showing is set another way.
-				if (id < _times.Count - 1 && DateTime.UtcNow > _times[id])
+				if (id < _times.Count && id < _positions.Count && DateTime.UtcNow > _times[id])
 				{
 					// Offsets are in screen units from the screen centre, minus half the size so
 					// the burst is centred on that point.
