@@ -128,6 +128,7 @@ namespace BattlePillars.XNA
             this.Enabled = true;
             SetState("appear");
             _nightmare = nightmare;
+            _disableOnDefault = false;
             _refreshOnDisable = false;
         }
 
