@@ -208,6 +208,10 @@ namespace BattlePillars.XNA
             else
             {
                 Target = Battlefield.ClosestTeam1Unit;
+                if (dead)
+                {
+                    Target = Battlefield.Team1Base;
+                }
                 if (Target != null)
                 {
                     RangeFromTarget = FaceX - Target.FaceX;
@@ -328,7 +332,7 @@ namespace BattlePillars.XNA
                     break;
 
                 case BossAction.Biting:
-                    if (CurrentState.Name == "bite" && StateComponent.CurrentFrame > _biteFrame && !_justBit)
+                    if (CurrentState.Name == "bite" && StateComponent.CurrentFrame > _biteFrame && !_justBit && Target != null)
                     {
                         Target.Hurt(_biteDamage, DamageType.Normal);
                         _justBit = true;
@@ -339,7 +343,7 @@ namespace BattlePillars.XNA
                     // The shot starts from the centre of the honey bounds, offset from the boss's
                     // top-left.
                     _shootOffset = new Vector2(Left + _honeyBounds.X + _honeyBounds.Width * 0.5f, Top + _honeyBounds.Y + _honeyBounds.Height * 0.5f);
-                    if (StateComponent.CurrentFrame % StateComponent.MaxFrame >= _honeyFireFrame && !_justHoneyed)
+                    if (StateComponent.CurrentFrame % StateComponent.MaxFrame >= _honeyFireFrame && !_justHoneyed && Target != null)
                     {
                         _projectileManager.SpawnProjectile(_shootOffset, new Vector2(Target.Center.X, _honeyY), Target, _honeyStats);
                         _justHoneyed = true;
