@@ -262,8 +262,8 @@ namespace BattlePillars.XNA
                 }
             }
 
-            // Bite damage lands once the bite animation passes frame 15; _justBit is not set here,
-            // so it can repeat on later frames.
+            // Bite damage lands once the bite animation passes frame 15; _justBit keeps it to once
+            // per bite.
             if (CurrentAction == BossAction.Biting && CurrentState.Name == "bite" && StateComponent.CurrentFrame > 15 && !_justBit && Target != null)
             {
                 if(Target is BaseCityComponent)
@@ -286,6 +286,7 @@ namespace BattlePillars.XNA
                     }
                 }
 
+                _justBit = true;
             }
 
             if (CurrentAction == BossAction.Magma && CurrentState.Name=="magma")

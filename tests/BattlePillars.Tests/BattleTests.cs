@@ -126,6 +126,24 @@ namespace BattlePillars.Tests
             Assert.NotEqual(LevelState.JustCompleted, _game.Services.GetService<SaveGameManager>().LevelStates[10]);
         }
 
+        /// <summary>The level-40 boss, once at the player's base, bites it for its bite damage once a bite.</summary>
+        [Fact]
+        public void JunkBossBitesTheBaseOnceABite()
+        {
+            var battle = StartLevel<PlayerVsAIGameState>(40);
+            RunUntil(() => battle.Team2Base != null, 5);
+            battle.Team2Base.Hurt(battle.Team2Base.MaxHealth * 10);
+            RunUntil(() => battle.BossLaunched, 15);
+            var boss = Assert.IsType<JunkBossComponent>(Assert.Single(battle.Bosses));
+
+            boss.Left = battle.Team1Base.FaceX;
+            RunUntil(() => boss.CurrentState?.Name == "bite", 5);
+            float health = battle.Team1Base.Health;
+            RunUntil(() => boss.CurrentState.Name != "bite", 5);
+
+            Assert.InRange(health - battle.Team1Base.Health, 1, 45);
+        }
+
         /// <summary>
         /// Heads come from the pillar builder, not the bar: with a fourth slot and four picks, the
         /// bar holds the four picks and no head, and the battle starts.
