@@ -245,19 +245,26 @@ namespace BattlePillars.XNA
         /// </summary>
         public override void Restart()
         {
-            // Restart builds fresh menus and calls Setup on each directly, and the pause and
-            // victory/defeat menus are not added to the always-update lists again.
+            _gameOver = false;
+            _outOfLeaves = false;
+
+            // Restart builds fresh menus and calls Setup on each directly, and the new pause and
+            // victory/defeat menus take the old ones' places in the always-update list.
             _battleMenu = new BattleMenuComponent(_battlepillarsGame, this);
             _battleMenu.ElementFile = @"battlemenu";
             _battleMenu.Setup();
 
+            _alwaysUpdateAndDraw.Remove(_pauseMenu);
             _pauseMenu = new PauseMenuComponent(_battlepillarsGame, this);
             _pauseMenu.ElementFile = @"pausemenu";
             _pauseMenu.Setup();
+            _alwaysUpdateAndDraw.Add(_pauseMenu);
 
+            _alwaysUpdateAndDraw.Remove(_victoryDefeatMenu);
             _victoryDefeatMenu = new VictoryDefeatMenuComponent(_battlepillarsGame, this);
             _victoryDefeatMenu.ElementFile = @"victorydefeatmenu";
             _victoryDefeatMenu.Setup();
+            _alwaysUpdateAndDraw.Add(_victoryDefeatMenu);
 
             // The base restart runs last, after the new menus exist.
             base.Restart();
