@@ -81,9 +81,9 @@ namespace BattlePillars.XNA
             _targetPoint.X += _random.Next(-(int)Constants.SegmentSize, (int)Constants.SegmentSize + 1);
             _targetPoint.Y += _random.Next(-(int)Constants.SegmentSize, (int)Constants.SegmentSize + 1);
 
-            // Keeps the landing point at least one segment inside the base faces; the Team2 clamp
-            // also runs for Team1 when the Team1 clamp did not apply.
-            if (team == _battlefield.Team1 && _targetPoint.X < _battlefield.Team1Base.FaceX)
+            // Keeps the landing point at least one segment inside the base faces, whichever team
+            // drops the mine.
+            if (_targetPoint.X < _battlefield.Team1Base.FaceX)
             {
                 _targetPoint.X = _battlefield.Team1Base.FaceX + Constants.SegmentSize;
             }
