@@ -384,12 +384,16 @@ namespace BattlePillars.XNA
             _battleMenu.ElementFile = "battlemenu";
             _battleMenu.Setup();
 
+            _alwaysUpdateAndDraw.Remove(_pauseMenu);
             _pauseMenu = new PauseMenuComponent(this._battlepillarsGame, this);
             _pauseMenu.ElementFile = "pausemenu";
             _pauseMenu.Setup();
+            _alwaysUpdateAndDraw.Add(_pauseMenu);
 
+            _alwaysUpdateAndDraw.Remove(_victoryDefeatMenu);
             _victoryDefeatMenu = new MultiplayerVictoryDefeat(this._battlepillarsGame, this);
             _victoryDefeatMenu.Setup();
+            _alwaysUpdateAndDraw.Add(_victoryDefeatMenu);
 
             base.Restart();
         }
@@ -620,7 +624,10 @@ namespace BattlePillars.XNA
             BattlepillarComponent b = Lanes.AddBattlepillar(layoutElement, segments, team);
             // IDs are handed out in spawn order, which both devices share; that order is what
             // makes KillUnitID match units across the two devices.
-            b.ID = _nextUnitID;
+            if (b != null)
+            {
+                b.ID = _nextUnitID;
+            }
             _nextUnitID++;
 
             if (b != null)
