@@ -738,11 +738,15 @@ namespace BattlePillars.XNA
             _battleMenu.Setup();
             
             //Reset Pause menu
+            _alwaysUpdateAndDraw.Remove(_pauseMenu);
             _pauseMenu = new PauseMenuComponent(_battlepillarsGame, this) { ElementFile = "pausemenu" };
+            _alwaysUpdateAndDraw.Add(_pauseMenu);
             _pauseMenu.Setup();
 
             //Reset Victory Defeat menu
+            _alwaysUpdateAndDraw.Remove(_victoryDefeatMenu);
             _victoryDefeatMenu = new VictoryDefeatMenuComponent(_battlepillarsGame, this) { ElementFile = "victorydefeatmenu" };
+            _alwaysUpdateAndDraw.Add(_victoryDefeatMenu);
             _victoryDefeatMenu.Setup();
 
             base.Restart();
