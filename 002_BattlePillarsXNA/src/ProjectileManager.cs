@@ -41,6 +41,8 @@ namespace BattlePillars.XNA
 
 			foreach( ProjectileType projectileType in _requiredProjectiles )
 			{
+				if( projectileType == ProjectileType.Poop )
+					continue;
 				List<ProjectileComponent> newProjectileList = new List<ProjectileComponent>();
 				// Ten of each required type are created up front; more are added on demand when
 				// all are in flight.
