@@ -143,17 +143,17 @@ namespace BattlePillars.XNA
                 SetCanopyColor();
             }
 
-            // Rebuilding the state recreates cocoons and texts from the new counts.
-            if (_stateComponent != null)
-            {
-                SetState("default", true);
-            }
-
             var raidConditions = _setupMenu.RaidConditions;
 
             // E.g. 3.4 battleflies gives 3 hatched cocoons and 0.4 progress on the fourth.
             _availableBattleflies = (int) Math.Floor(raidConditions.CurrentBattleflies);
             _nextBattleflyProgress = raidConditions.CurrentBattleflies % 1;
+
+            // Rebuilding the state recreates cocoons and texts from the new counts.
+            if (_stateComponent != null)
+            {
+                SetState("default", true);
+            }
         }
 
         public override TextObjectComponent CreateTextObject(TextObject textObject)
@@ -205,6 +205,7 @@ namespace BattlePillars.XNA
                     // tree is rebuilt.
                     if (secondsRemaining > _lastSeconds)
                     {
+                        _lastSeconds = secondsRemaining;
                         UpdateInfo();
                     }
 
