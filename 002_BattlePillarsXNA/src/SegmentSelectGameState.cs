@@ -177,7 +177,8 @@ namespace BattlePillars.XNA
 			foreach (SegmentStats stat in stats) {
 				// A segment whose type or level has no cost entry adds nothing; the skin cost read
 				// before the loop is overwritten by each lookup and never added on its own.
-				if (Constants.SegmentCostApples.TryGetValue(stat.Type, out upgradeCostsByLevel) &&
+				if (stat != null &&
+				    Constants.SegmentCostApples.TryGetValue(stat.Type, out upgradeCostsByLevel) &&
 				    upgradeCostsByLevel.TryGetValue(stat.Level, out segmentCost)) {
 					total += segmentCost;
 				}
