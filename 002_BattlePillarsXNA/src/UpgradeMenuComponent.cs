@@ -104,7 +104,7 @@ namespace BattlePillars.XNA
 
             // The sale flag is captured once, at construction. Update clears it when the sale-end
             // time passes while the store tab is open.
-            _saleActive = DateTime.Now < _saveGameManager.SaleEnds;
+            _saleActive = DateTime.UtcNow < _saveGameManager.SaleEnds;
         }
         #endregion
 
