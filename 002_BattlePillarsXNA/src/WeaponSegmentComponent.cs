@@ -156,8 +156,8 @@ namespace BattlePillars.XNA
                     var targetsAttacked = 0;
                     // Repeats the sweep over the closest enemies while the last sweep found
                     // anyone, until Multitarget hits are reached, so one unit can be hit more than
-                    // once when there are fewer valid targets than Multitarget. The count is
-                    // checked only between sweeps, so a single sweep can go past Multitarget.
+                    // once when there are fewer valid targets than Multitarget. A sweep stops as
+                    // soon as Multitarget hits are reached.
                     for (bool firstLoop = true; (firstLoop || targetsAttacked > 0) && targetCount < Stats.Multitarget; firstLoop = false)
                     {
                         targetsAttacked = 0;
@@ -181,6 +181,8 @@ namespace BattlePillars.XNA
                                     _parentBattlepillar.Battlefield.ExplosionManager.SpawnExplosion(target.DamagePoint, Stats.HitGraphic, target.DrawOrder + 1);
 
                                 targetCount++;
+                                if (targetCount >= Stats.Multitarget)
+                                    break;
                             }
 
                         }
