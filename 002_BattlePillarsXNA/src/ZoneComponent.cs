@@ -161,11 +161,11 @@ namespace BattlePillars.XNA
                     unit.Hurt(_stats.Amount, _stats.DamageType);
                     break;
                 case EffectType.Explode:
-                    if (_stats.ExplosionStats != null)
+                    if (_stats.ExplosionStats != null && Enabled)
                     {
                         _battlefield.ExplosionManager.SpawnExplosion(new Vector2(Center.X, _worldRectangle.Bottom), _stats.ExplosionStats, DrawOrder + 1);
                         // Explode disables and removes the zone on the first hit, so later targets
-                        // in the same check can still trigger more explosions in that pass.
+                        // in the same check find it disabled and trigger nothing more.
                         Enabled = false;
                         _battlefield.Lanes.Remove(this);
                     }
@@ -242,6 +242,10 @@ namespace BattlePillars.XNA
             else if (_stats.OngoingEffectStats != null)
             {
                 _ongoingEffectStats = _stats.OngoingEffectStats;
+            }
+            else
+            {
+                _ongoingEffectStats = null;
             }
 
             _prestige = stats.Prestige;
