@@ -32,6 +32,7 @@ namespace BattlePillars.XNA
             // Prebuilds 10 zones for each type the battlefield needs, all sharing one loaded
             // element.
             foreach (var r in _requiredZones) {
+                if (r == ZoneType.Poop) continue;
                 var zoneList = new List<ZoneComponent>();
                 var element = NewZoneElement(r);
                 for (int i = 0; i < 10; i++) {
