@@ -486,9 +486,8 @@ namespace Jalreza.GooglePlay
             IParticipant self = null;
             foreach (var p in room.Participants)
             {
-                // Participants are split by display name, not by id. With two players sharing a
-                // display name, self or _opponent stays null and the host comparison below throws.
-                if (p.DisplayName != me.DisplayName)
+                // Participants are split by participant id, looked up from the current player's id.
+                if (p.ParticipantId != room.GetParticipantId(me.PlayerId))
                     _opponent = p;
                 else
                     self = p;
@@ -496,7 +495,7 @@ namespace Jalreza.GooglePlay
 
             // Both peers sort the same two participant ids and only one compares greater, so
             // exactly one side becomes host without any message exchange. This needs self and
-            // _opponent both set; the display-name match above must find one of each.
+            // _opponent both set; the id match above must find one of each.
             _isHost = string.Compare(self.ParticipantId, _opponent.ParticipantId) > 0;
 
             // A room reached through an invite is reported through OnInviteReceived instead of

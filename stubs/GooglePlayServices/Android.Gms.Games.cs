@@ -134,12 +134,23 @@ namespace Android.Gms.Games
             {
                 get { return Environment.UserName; }
             }
+
+            public string PlayerId
+            {
+                get { return Environment.MachineName + "/" + Environment.UserName; }
+            }
         }
 
         sealed class WaitingRoom : Java.Lang.Object, IRoom
         {
             public IList<IParticipant> Participants { get; } = new List<IParticipant>();
             public string RoomId { get; } = Guid.NewGuid().ToString("N");
+
+            /// <summary>No player has joined the waiting room, so none has a participant id in it.</summary>
+            public string GetParticipantId(string playerId)
+            {
+                return null;
+            }
         }
     }
 
@@ -158,6 +169,7 @@ namespace Android.Gms.Games
     public interface IPlayer : IJavaObject
     {
         string DisplayName { get; }
+        string PlayerId { get; }
     }
 
     public interface IPlayers : IJavaObject
@@ -225,6 +237,7 @@ namespace Android.Gms.Games.MultiPlayer.RealTime
     {
         IList<IParticipant> Participants { get; }
         string RoomId { get; }
+        string GetParticipantId(string playerId);
     }
 
     public interface IRealTimeMessageReceivedListener : IJavaObject
