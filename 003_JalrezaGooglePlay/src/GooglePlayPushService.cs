@@ -10,6 +10,7 @@ namespace Jalreza.GooglePlay
     {
         const string PUSHPREFERENCES = "GooglePlayPushService";
         const string AZUREHUB = "AzureHubRegistrationId";
+        const string GCMREGISTRATION = "GcmRegistrationId";
         private WindowsAzure.Messaging.NotificationHub _hub;
 
         public GooglePlayPushService() : base()
@@ -36,7 +37,7 @@ namespace Jalreza.GooglePlay
 
         /// <summary>
         /// Once a hub registration id is stored in private preferences, later calls skip
-        /// registering and the new registrationId is not sent. Errors are swallowed.
+        /// registering unless registrationId differs from the one last sent. Errors are swallowed.
         /// </summary>
         public void RegisterHub(string registrationId)
         {
@@ -48,11 +49,12 @@ namespace Jalreza.GooglePlay
                 {
                     //Get current registration id
                     var hub = preferences.GetString(AZUREHUB, string.Empty);
-                    if(String.IsNullOrEmpty(hub))
+                    var sent = preferences.GetString(GCMREGISTRATION, string.Empty);
+                    if(String.IsNullOrEmpty(hub) || sent != registrationId)
                     {
                         // _hub is created in Start's continuation just before this call.
                         var reg = _hub.Register(registrationId, null);
-                        preferences.Edit().PutString(AZUREHUB, reg.RegistrationId).Commit();
+                        preferences.Edit().PutString(AZUREHUB, reg.RegistrationId).PutString(GCMREGISTRATION, registrationId).Commit();
                     }
                 }
                 catch (Exception)
@@ -128,10 +130,9 @@ namespace Jalreza.GooglePlay
             NotificationId = id;
             
 			AlarmManager alarmManager = AlarmManager.FromContext(Microsoft.Xna.Framework.Game.Activity);
-			// Intent equality ignores extras, and the request code is always 0. Every call
-			// therefore reuses one PendingIntent, and a new notification replaces the pending
-			// alarm rather than adding one.
-			PendingIntent pendingIntent = PendingIntent.GetBroadcast(Microsoft.Xna.Framework.Game.Activity, 0, notificationIntent, PendingIntentFlags.UpdateCurrent);
+			// Intent equality ignores extras, so the id is the request code. Each id gets its
+			// own PendingIntent, and scheduling the same id again replaces its pending alarm.
+			PendingIntent pendingIntent = PendingIntent.GetBroadcast(Microsoft.Xna.Framework.Game.Activity, id, notificationIntent, PendingIntentFlags.UpdateCurrent);
             // API 19 and later treat Set as inexact, so SetExact is used there to fire at the
             // given second.
             if(Android.OS.Build.VERSION.SdkInt > Android.OS.BuildVersionCodes.JellyBeanMr2)
@@ -143,7 +144,10 @@ namespace Jalreza.GooglePlay
 		public override void CancellLocalNotification(int id)
 		{
 			base.CancellLocalNotification(id);
-			// Here only a notification already shown with this id is removed.
+			// The pending alarm for this id is cancelled, and a notification already shown with this id is removed.
+			Intent notificationIntent = new Intent(Microsoft.Xna.Framework.Game.Activity, typeof(LocalNotificationReceiver));
+			PendingIntent pendingIntent = PendingIntent.GetBroadcast(Microsoft.Xna.Framework.Game.Activity, id, notificationIntent, PendingIntentFlags.UpdateCurrent);
+			AlarmManager.FromContext(Microsoft.Xna.Framework.Game.Activity).Cancel(pendingIntent);
 			NotificationManager notificationManager = NotificationManager.FromContext(Microsoft.Xna.Framework.Game.Activity);
 			notificationManager.Cancel(id);
 		}

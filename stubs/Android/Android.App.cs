@@ -225,13 +225,18 @@ namespace Android.App
 
         readonly Dictionary<string, System.Threading.Timer> _alarms = new Dictionary<string, System.Threading.Timer>();
 
+        static string Key(PendingIntent operation)
+        {
+            return operation.Intent.Component + "|" + operation.Intent.Action + "|" + operation.RequestCode;
+        }
+
         /// <summary>
-        /// At the trigger time the alarm sends its broadcast. An alarm for an equal intent (same
-        /// receiver and action; extras aside) replaces the one pending.
+        /// At the trigger time the alarm sends its broadcast. An alarm for an equal pending intent
+        /// (same receiver, action and request code; extras aside) replaces the one pending.
         /// </summary>
         public virtual void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
         {
-            string key = operation.Intent.Component + "|" + operation.Intent.Action;
+            string key = Key(operation);
             long delay = Math.Max(0, triggerAtMillis - Java.Lang.JavaSystem.CurrentTimeMillis());
             lock (_alarms)
             {
@@ -245,6 +250,18 @@ namespace Android.App
         {
             Set(type, triggerAtMillis, operation);
         }
+
+        /// <summary>
+        /// The pending alarm for an equal pending intent, if any, never fires.
+        /// </summary>
+        public virtual void Cancel(PendingIntent operation)
+        {
+            lock (_alarms)
+            {
+                if (_alarms.Remove(Key(operation), out System.Threading.Timer pending))
+                    pending.Dispose();
+            }
+        }
     }
 
     [Flags]
@@ -257,13 +274,16 @@ namespace Android.App
     {
         readonly Context _context;
 
-        PendingIntent(Context context, Intent intent)
+        PendingIntent(Context context, int requestCode, Intent intent)
         {
             _context = context;
+            RequestCode = requestCode;
             Intent = intent;
         }
 
         public Intent Intent { get; }
+
+        public int RequestCode { get; }
 
         /// <summary>
         /// Delivers a broadcast intent to a new instance of its receiver.
@@ -275,12 +295,12 @@ namespace Android.App
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent(context, intent);
+            return new PendingIntent(context, requestCode, intent);
         }
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent(context, intent);
+            return new PendingIntent(context, requestCode, intent);
         }
     }
 

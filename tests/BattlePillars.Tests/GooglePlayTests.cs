@@ -92,6 +92,14 @@ namespace BattlePillars.Tests
 
             push.CancellLocalNotification(5);
             Assert.False(shown.ContainsKey(5));
+
+            // Each id keeps its own alarm, and cancelling one that has not fired yet stops it.
+            push.CreateLocalNotification(6, "Claim your daily reward!", DateTime.Now.AddSeconds(1));
+            push.CreateLocalNotification(7, "40% Bonus Sale ends in 2hrs", DateTime.Now.AddSeconds(1));
+            push.CancellLocalNotification(7);
+            Assert.True(SpinWait.SpinUntil(() => shown.ContainsKey(6), 5000));
+            Thread.Sleep(500);
+            Assert.False(shown.ContainsKey(7));
         }
     }
 }
