@@ -1346,10 +1346,10 @@ namespace BattlePillars.XNA
 			Element element = _binaryLoader.LoadElement(file);
 			BattlepillarComponent toSpawn = Lanes.AddBattlepillar(element, segments, team, null, lane);
 			unitID = _nextUnitID;
-			toSpawn.ID = unitID;
 			_nextUnitID++;
 			if (toSpawn != null)
 			{
+				toSpawn.ID = unitID;
 				if (team == SetupConditions.Team1.Team)
 				{
 					// && binds tighter than ||, so in Multiplayer every Team 1 unit is flagged as
