@@ -1,331 +1,314 @@
 using System;
-using Android.Graphics.Drawables;
-using System.Threading.Tasks;
+using System.Linq;
+using Jalreza.Core;
 using Jalreza.XNA;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Graphics;
-using AnimationState = Jalreza.XNA.AnimationState;
+using Microsoft.Xna.Framework.Input;
+using System.Threading.Tasks;
+using Screen = Jalreza.XNA.Screen;
 
 namespace BattlePillars.XNA
 {
     /// <summary>
-    /// Popup with a single confirm button. It disables itself once its disappear animation has
-    /// finished.
+    /// Root menu of the raid setup screen; routes child elements to the tree, stats, buttons and
+    /// popups, and gates input while a popup or spinner is active.
     /// </summary>
-    public class RaidNoBattlefliesPopupComponent : ElementComponent
+    public class RaidSetupMenuComponent : ElementComponent
     {
-        private RaidSetupMenuComponent _menu;
+        readonly SaveGameManager _saveGameManager;
+        ElementComponent _spinner;
+        public bool _spinning = false;
+        public RaidConditions RaidConditions;
+        RaidNoBattlefliesPopupComponent _noBattleflies;
+        RaidNotEnoughComponent _notEnoughPopup;
+        public bool drawBlack = false;
+        RaidSetupTreeComponent _tree;
+        RaidSetupStatsWindowComponent _stats;
+        ElementComponent _backButton;
+        RaidSetupGameState _raidSetupGameState;
 
-        public RaidNoBattlefliesPopupComponent(JalrezaGame game, RaidSetupMenuComponent menu) : base(game)
+        public RaidSetupMenuComponent(JalrezaGame game, RaidSetupGameState gameState)
+            : base(game)
         {
-            _menu = menu;
+            _saveGameManager = game.Services.GetService<SaveGameManager>();
+            // Read here in the constructor because the tree and stats children read RaidConditions
+            // while they are created in Setup.
+            RaidConditions = _saveGameManager.GetRaidConditions();
+
+            _spinner = new ElementComponent(_game)
+                           {
+                               ElementFile = "loadingspinner",
+                               HorizontalAlignment = HorizontalAlignment.Centered,
+                               VerticalAlignment = VerticalAlignment.Middle,
+                               Top = new ScreenUnit(80)
+                           };
+
+            // The spinner is set up but disabled until a purchase starts.
+            _spinner.Setup();
+            _spinner.Enabled = false;
+
+            _raidSetupGameState = gameState;
         }
 
-        public override ElementComponent CreateChildElement(Jalreza.Core.ChildElement childElement)
+        public override ElementComponent CreateChildElement(ChildElement childElement)
         {
-            ElementComponent childElementComponent = _builder.CreateElementComponent(childElement, this);
-            if (childElement.Type == "confirmbutton")
+            ElementComponent element = null;
+
+            //Get linked element either from cache or disk
+            var linkedElement = _binaryLoader.LoadElement(childElement.File);
+
+            //Get type and instantiate proper derived composite component class
+            switch (childElement.Type)
             {
-                childElementComponent.OnClickFinishedAction = Close;
+                case "raidNotEnoughPopup":
+                    // The popups are not added as state children; this menu updates and draws them
+                    // itself so they sit above everything else.
+                    _notEnoughPopup = new RaidNotEnoughComponent(_game as BattlepillarsGame, this);
+                    _notEnoughPopup.Element = linkedElement;
+                    _notEnoughPopup.ChildElement = childElement;
+                    _notEnoughPopup.ParentElement = this;
+                    // Popups stay hidden after Setup and are shown only on demand.
+                    _notEnoughPopup.DoNotEnableOnSetup = true;
+                    _notEnoughPopup.Setup();
+                    break;
+                case "backButton":
+                    _backButton = new ElementComponent(_game)
+                                      {
+                                          OnClickFinishedAction = Back
+                                      };
+                    element = _backButton; 
+                    break;
+                case "confirm":
+                    element = new ElementComponent(_game)
+                    {
+                        OnClickFinishedAction = StartRaid
+                    };
+                    break;
+                case "upgrade":
+                    element = new RaidUpgradeButton(_game)
+                                  {
+                                      OnClickFinishedAction = Upgrade
+                                  };
+                    break;
+                case "noBattleflies":
+                    _noBattleflies =  new RaidNoBattlefliesPopupComponent(_game, this);
+                    _noBattleflies.Element = linkedElement;
+                    _noBattleflies.ChildElement = childElement;
+                    _noBattleflies.ParentElement = this;
+                    _noBattleflies.DoNotEnableOnSetup = true;
+                    _noBattleflies.Setup();
+                    break;
+                case "tree":
+                    // Kept so later refreshes can reach the tree.
+                    element = _tree = new RaidSetupTreeComponent(_game as BattlepillarsGame, this);
+                    break;
+                case "stats":
+                    element = _stats = new RaidSetupStatsWindowComponent(_game as BattlepillarsGame, this);
+                    break;
+                default:
+                    element = new ElementComponent(_game);
+                    break;
             }
-            _stateComponent.Children.Add(childElementComponent);
-            _childElementComponents.Add(childElementComponent);
-            RefreshChildElement(childElementComponent);
-            return childElementComponent;
+
+            if (element != null)
+            {
+                //Set element properties based on the linked element
+                element.Element = linkedElement;
+                element.ChildElement = childElement;
+                //Set parent element to potentially find component later
+                element.ParentElement = this;
+                element.Setup();
+                _stateComponent.Children.Add(element);
+                _childElementComponents.Add(element);
+
+                RefreshChildElement(element);
+            }
+
+            return element;
         }
 
-        public void Show()
+        public override void Setup()
         {
-            Enabled = true;
-            SetState("appear");
-        }
-
-        public void Close(ElementComponent sender = null)
-        {
-            SetState("disappear");
+            base.Setup();
+            // Reschedules the reminder each time the screen is built, from fresh conditions.
+            _raidSetupGameState.SetNextMaxHatchTime();
         }
 
         public override void Update()
         {
-            base.Update();
+            _spinner.Update();
+            // The dark overlay is on by default and is only cleared when no popup or spinner
+            // blocks the menu.
+            drawBlack = true;
 
-			if (_stateComponent != null && IsState("disappear") && _stateComponent.Finished)
-			{
-				Enabled = false;
-			}
+            if (_inputManager.IsKeyJustPressed(Keys.Back))
+            {
+                HardwareBack();
+            }
+
+            // An open popup takes all input, so the tree and buttons underneath do not react.
+            if (_noBattleflies != null && _noBattleflies.Enabled)
+            {
+                _noBattleflies.Update();
+                return;
+            }
+
+            //If "not enough" menu is up update it not tree and button
+            if (_notEnoughPopup != null && _notEnoughPopup.Enabled)
+            {
+                _notEnoughPopup.Update();
+                return;
+            }
+
+            // While a purchase is pending the menu is frozen under the overlay.
+            if (!_spinning)
+            {
+                drawBlack = false;
+                base.Update();
+            }
+        }
+
+        /// <summary>
+        /// The Android back key closes the topmost popup first and only leaves the screen when none
+        /// is open.
+        /// </summary>
+        public void HardwareBack()
+        {
+            if (_noBattleflies != null && _noBattleflies.Enabled)
+            {
+                _noBattleflies.Close();
+                return;
+            }
+
+            if (_notEnoughPopup != null && _notEnoughPopup.Enabled)
+            {
+                _notEnoughPopup.Close();
+            }
+            else
+            {
+                _backButton.OnClick();
+            }
+        }
+
+        public override void Draw()
+        {
+            base.Draw();
+
+            if (drawBlack)
+            {
+                _spriteBatch.Draw(_contentLoader.GetDebugTexture(), Screen.Bounds, Constants.BackgroundBlack);
+            }
+
+            if (_noBattleflies != null && _noBattleflies.Enabled)
+            {
+                _noBattleflies.Draw();
+            }
+
+            //If "not enough" menu is up, draw it above tree and button
+            if (_notEnoughPopup != null && _notEnoughPopup.Enabled)
+            {
+                _notEnoughPopup.Draw();
+            }
+
+            _spinner.Draw();
+        }
+
+        public void StartSpinner()
+        {
+            _spinning = true;
+            _spinner.Enabled = true;
+            _spinner.SetState("default", false);
+        }
+
+        public void StopSpinner()
+        {
+            _spinning = false;
+            _spinner.SetState("done", true);
+        }
+
+        public void Upgrade(ElementComponent sender)
+        {
+            //Show spinner
+            StartSpinner();
+
+            //Create to return to proper thread
+            var context = TaskScheduler.FromCurrentSynchronizationContext();
+            var success = false;
+
+            _saveGameManager.PurchaseRaidUpgrade().ContinueWith(t =>
+                {
+                    //Hide Spinner
+                    StopSpinner();
+                    // A cancelled or faulted purchase leaves success false, so no upgrade is
+                    // applied.
+                    if (!t.IsCanceled && !t.IsFaulted)
+                    {
+                        if (t.Result == PurchaseResult.NotEnoughCurrency)
+                        {
+                            // Returns with success still false, so the second continuation does
+                            // nothing.
+                            _notEnoughPopup.Show(context);
+                            return;
+                        }
+
+                        success = true;
+                    }
+                }).ContinueWith(t2 =>
+                    {
+                        if (success)
+                        {
+                            UpgradeSuccess();
+                        }
+                    }, context);
+        }
+
+        public void UpgradeSuccess()
+        {
+            // Conditions one level up with zero battleflies, used only to read the new capacity.
+            var levelTwo = new RaidConditions(RaidConditions.UpgradeLevel + 1, 0, Constants.DateTimeMin);
+            // An upgrade fills the tree to the new maximum.
+            _saveGameManager.SurvivingBattleflies = levelTwo.MaxBattleflies;
+
+            RaidConditions = _saveGameManager.GetRaidConditions();
+
+            // Rebuilding the default state recreates the tree and stats from the new conditions.
+            SetState("default", true);
+
+            _raidSetupGameState.SetNextMaxHatchTime();
+        }
+
+        public void NotEnoughBattleflies()
+        {
+            _noBattleflies.Show();
+        }
+
+        //Start raid
+        public void StartRaid(ElementComponent sender)
+        {
+            var conditions = _saveGameManager.GetRaidConditions();
+            // At least one whole battlefly is needed; a partly grown one does not count.
+            if (conditions.CurrentBattleflies >= 1)
+            {
+                _game.SwitchGameState(new RaidGameState(_game as BattlepillarsGame, conditions), true);
+            }
+            else
+            {
+                NotEnoughBattleflies();
+            }
+
+        }
+
+        //Go Back
+        public void Back(ElementComponent sender)
+        {
+            _game.SwitchGameState(new StageSelectGameState(_game as BattlepillarsGame), true);
+        }
+
+        /// <summary>
+        /// Update Raid Conditions as they may change, i.e. battlefly count
+        /// </summary>
+        public void UpdateRaidConditions()
+        {
+            RaidConditions = _saveGameManager.GetRaidConditions();
         }
     }
-
-	/// <summary>
-	/// Popup shown when the player lacks starfruit for the next tree upgrade. It may offer an
-	/// in-app purchase of the shortfall.
-	/// </summary>
-	public class RaidNotEnoughComponent : ElementComponent
-	{
-		private RaidSetupMenuComponent _raidSetup;
-		private SaveGameManager _saveGameManager;
-		private Jalreza.Core.LanguageService _languageService;
-		private PurchaseService _purchaseService;
-
-		private string _onAppearState;
-		private string _onGetPurchaseState;
-
-		public int UpgradeCost;
-
-		private int _neededCurrency;
-		private string _purchaseID;
-		private int _starfruitToBuy;
-		private string _priceOfStarfruit;
-
-		private bool _tryingGetPurchase;
-		private float _spinning;
-
-		public bool CanBuyStarfruit;
-
-		public int StarfruitToBuy
-		{
-			get { return _starfruitToBuy; }
-		}
-
-		public string PriceOfStarfruit
-		{
-			get { return _priceOfStarfruit; }
-		}
-
-		public RaidNotEnoughComponent(BattlepillarsGame game, RaidSetupMenuComponent raidSetup) : base(game)
-		{
-			_raidSetup = raidSetup;
-			_saveGameManager = game.Services.GetService<SaveGameManager>();
-			_languageService = game.Services.GetService<Jalreza.Core.LanguageService>();
-			_purchaseService = game.Services.GetService<PurchaseService>();
-		}
-
-		public override ElementComponent CreateChildElement(Jalreza.Core.ChildElement childElement)
-		{
-			ElementComponent childElementComponent;
-			Jalreza.Core.Element element = _binaryLoader.LoadElement(childElement.File);
-
-			switch (childElement.Type)
-			{
-				case "closebutton":
-					childElementComponent = new ElementComponent(_game as BattlepillarsGame);
-					childElementComponent.OnClickAction = Close;
-					break;
-				case "buyStarfruitButton":
-					childElementComponent = new RaidBuyStarfruitButtonComponent(_game as BattlepillarsGame, this);
-					// The click handler is bound only if CanBuyStarfruit is already true when the
-					// children are built. A later change to the flag does not rebind it.
-					if (CanBuyStarfruit)
-					{
-						childElementComponent.OnClickFinishedAction = TryBuyStarfruit;
-					}
-					break;
-				default:
-					childElementComponent = new ElementComponent(_game as BattlepillarsGame);
-					break;
-			}
-
-			childElementComponent.Element = element;
-			childElementComponent.ChildElement = childElement;
-			childElementComponent.ParentElement = this;
-			childElementComponent.Setup();
-
-			_stateComponent.Children.Add(childElementComponent);
-			_childElementComponents.Add(childElementComponent);
-
-			return childElementComponent;
-		}
-
-		public override void Update()
-		{
-			base.Update();
-
-			if (_stateComponent != null && _stateComponent.Finished)
-			{
-				if (CurrentState.Name == "appear")
-				{
-					SetState(_onAppearState);
-				}
-				else if (CurrentState.Name == "disappear")
-				{
-					Enabled = false;
-				}
-			}
-
-			// If the store lookup has not answered within the 5 s spin, the popup goes ahead with
-			// no purchase. Any late callback is then ignored because _tryingGetPurchase has been
-			// cleared.
-			if (_tryingGetPurchase)
-			{
-				if (_spinning > 0)
-				{
-					_spinning -= _game.Elapsed;
-					return;
-				}
-				if (_tryingGetPurchase)
-				{
-					GetPurchase(null);
-				}
-			}
-		}
-
-		public void TryBuyStarfruit(ElementComponent sender)
-		{
-			SetState("spinning");
-			// The first continuation runs on the pool and records the purchase before the upgrade
-			// is spent. A failed purchase is turned into PurchaseResult.Error so that the chain
-			// still unwraps.
-			_purchaseService.Purchase(_purchaseID).ContinueWith(t =>
-				{
-					if (!t.IsFaulted && !t.IsCanceled)
-					{
-						_saveGameManager.PurchaseSuccessful(_purchaseID, true);
-						return _saveGameManager.PurchaseRaidUpgrade();
-					}
-					return Task.Factory.StartNew(() => PurchaseResult.Error);
-				}).Unwrap().ContinueWith(t =>
-				{
-					if (!t.IsFaulted && !t.IsCanceled && t.Result == PurchaseResult.Success)
-					{
-						SetState("success");
-						_raidSetup.UpgradeSuccess();
-					}
-					else
-					{
-						SetState("failure");
-					}
-				}, TaskScheduler.FromCurrentSynchronizationContext());
-		}
-
-		public void GetPurchase(Purchase purchase)
-		{
-			// The offer is enabled only when the store returns a non-empty price. A null purchase
-			// or a timeout leaves it off.
-			CanBuyStarfruit = false;
-
-			if (_tryingGetPurchase)
-			{
-				if (purchase != null && _tryingGetPurchase)
-				{
-					if (!string.IsNullOrEmpty(purchase.Price))
-					{
-						_priceOfStarfruit = purchase.Price;
-						CanBuyStarfruit = true;
-					}
-				}
-				SetState(_onGetPurchaseState);
-				_tryingGetPurchase = false;
-			}
-		}
-
-		public override TextObjectComponent CreateTextObject(Jalreza.Core.TextObject textObject)
-		{
-			TextObjectComponent textObjectComponent = new TextObjectComponent(_game) {
-				ParentElement = this,
-				TextObject = textObject,
-			};
-			if (textObject.Type == "insufficientstarfruit")
-			{
-				textObjectComponent.TextOverride = InsufficientStarfruitText;
-			}
-
-			textObjectComponent.Setup();
-			_stateComponent.Children.Add(textObjectComponent);
-			return textObjectComponent;
-		}
-
-		public void Close(ElementComponent element = null)
-		{
-			// Closing is ignored during appear and spinning, so the popup cannot be dismissed
-			// while a store request is pending.
-			if (IsState("success") || IsState("buy") || IsState("failure"))
-			{
-				SetState("disappear");
-			}
-		}
-
-		public void Show(TaskScheduler context)
-		{
-			Enabled = true;
-			// The cost is for the next level, hence RaidUpgrades + 1. The shortfall is that cost
-			// minus the starfruit the player holds.
-			UpgradeCost = Constants.GetRaidUpgradeCost(_saveGameManager.RaidUpgrades + 1);
-			_onAppearState = "spinning";
-			_onGetPurchaseState = "buy";
-
-			_neededCurrency = UpgradeCost - _saveGameManager.PlayerStarFruit;
-
-			_purchaseID = Constants.GetPurchaseIDForCurrency(_neededCurrency, CurrencyType.StarFruit);
-			_starfruitToBuy = _saveGameManager.GetAmountForPurchaseID(_purchaseID);
-
-			// The store is only queried for shortfalls under 100. In all other cases the popup
-			// skips spinning and goes straight to "buy" with no offer.
-			if (!_game.DisableIAPs && _purchaseService.Supported && _neededCurrency < 100)
-			{
-				_tryingGetPurchase = true;
-				_spinning = 5f;
-
-				try
-				{
-					_purchaseService.GetPurchase(_purchaseID).ContinueWith(t =>
-						{
-							_raidSetup.StopSpinner();
-
-							if (t.IsFaulted || t.IsCanceled)
-							{
-								GetPurchase(null);
-							}
-							else
-							{
-								GetPurchase(t.Result);
-							}
-						},
-						context);
-				}
-				catch (Exception)
-				{
-					CanBuyStarfruit = false;
-
-					_onAppearState = _onGetPurchaseState;
-				}
-			}
-			else
-			{
-				CanBuyStarfruit = false;
-
-				_onAppearState = _onGetPurchaseState;
-			}
-
-			SetState("appear");
-		}
-
-		public override void Draw()
-		{
-			base.Draw();
-		}
-
-		public string InsufficientStarfruitText(string key)
-		{
-			string text = _languageService.GetString(key);
-			// The <STARFRUIT> placeholder is replaced with the current shortfall.
-			text = text.Replace("<STARFRUIT>", _neededCurrency.ToString());
-
-			return text;
-		}
-
-		public override SpriteComponent CreateSprite(Jalreza.Core.Sprite sprite)
-		{
-			SpriteComponent spriteComponent = _builder.CreateSpriteComponent(sprite, this);
-			if (sprite.Type == "treetop")
-			{
-				// The tree top is tinted with the colour of the next upgrade level.
-				spriteComponent.Color = spriteComponent.RenderColor = Constants.GetTreeColorFromRaidLevel(_saveGameManager.RaidUpgrades + 1);
-				spriteComponent.CalculateRenderColor();
-			}
-			_stateComponent.Children.Add(spriteComponent);
-			RefreshSprite(spriteComponent);
-			return spriteComponent;
-		}
-	}
 }
