@@ -486,9 +486,9 @@ namespace BattlePillars.XNA
 				}
 			}
 
-			// From step 7 onward, if no second pillar has been launched within 5 seconds, the
+			// From the swipe and pinch step onward, if no second pillar has been launched within 5 seconds, the
 			// "send more" tip appears once.
-			if (_tutorialStep >= 7 && !_twoPillarsLaunched && !_tipSendMoreUp)
+			if (_tutorialStep >= _tutorialSwipePinchStep && !_twoPillarsLaunched && !_tipSendMoreUp)
 			{
 				if (_checkForSendMoreCounter < 5f)
 				{

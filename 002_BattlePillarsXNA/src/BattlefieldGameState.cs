@@ -959,9 +959,7 @@ namespace BattlePillars.XNA
 		protected virtual void SetClosestTeam1Units()
 		{
 			ClosestTeam1Unit = null;
-			// The array is rebuilt with a literal 5 while the checks index with MaxMultiTarget -
-			// 1; the two must agree or those index reads go out of range.
-			ClosestTeam1Units = new UnitComponent[5];
+			ClosestTeam1Units = new UnitComponent[Constants.MaxMultiTarget];
 			float distance;
 
 			Team1SegmentsAttackingBase = 0;
@@ -1051,7 +1049,7 @@ namespace BattlePillars.XNA
 		protected virtual void SetClosestTeam2Units()
 		{
 			ClosestTeam2Unit = null;
-			ClosestTeam2Units = new UnitComponent[5];
+			ClosestTeam2Units = new UnitComponent[Constants.MaxMultiTarget];
 			float distance;
 
 			Team2SegmentsAttackingBase = 0;

@@ -161,21 +161,21 @@ namespace BattlePillars.XNA
             // Maps each wire type id to the message class used to read it. Ids sent or handled
             // here must be registered, and sender and receiver must agree on the mapping. Ids 1,
             // 3, 11, 15 and 16 carry no payload.
-            _multiplayerService.MessageTypes[6] = typeof(Message<OpponentInfo>);
-            _multiplayerService.MessageTypes[1] = typeof(Message);
-            _multiplayerService.MessageTypes[2] = typeof(Message<BattlefieldSetupConditions>);
-            _multiplayerService.MessageTypes[3] = typeof(Message);
-            _multiplayerService.MessageTypes[4] = typeof(Message<SegmentStatsAndSkin>);
-            _multiplayerService.MessageTypes[5] = typeof(Message<QueuedPillar>);
-            _multiplayerService.MessageTypes[7] = typeof(Message<List<IntWithTeam>>);
-            _multiplayerService.MessageTypes[8] = typeof(Message<FloatWithTeam>);
-            _multiplayerService.MessageTypes[10] = typeof(Message<ExpendableType>);
-            _multiplayerService.MessageTypes[11] = typeof(Message);
-            _multiplayerService.MessageTypes[12] = typeof(Message);
-            _multiplayerService.MessageTypes[15] = typeof(Message);
-            _multiplayerService.MessageTypes[16] = typeof(Message);
-            _multiplayerService.MessageTypes[17] = typeof(Message<OpponentInfo>);
-            _multiplayerService.MessageTypes[18] = typeof(Message<int>);
+            _multiplayerService.MessageTypes[MessageTypes.JoinGame] = typeof(Message<OpponentInfo>);
+            _multiplayerService.MessageTypes[MessageTypes.RequestBattlefieldSetupConditions] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.RespondBattlefieldSetupConditions] = typeof(Message<BattlefieldSetupConditions>);
+            _multiplayerService.MessageTypes[MessageTypes.RequestSelectedSegmentStats] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.RespondSelectedSegmentStats] = typeof(Message<SegmentStatsAndSkin>);
+            _multiplayerService.MessageTypes[MessageTypes.QueuePillar] = typeof(Message<QueuedPillar>);
+            _multiplayerService.MessageTypes[MessageTypes.KillUnits] = typeof(Message<List<IntWithTeam>>);
+            _multiplayerService.MessageTypes[MessageTypes.SyncBaseHealth] = typeof(Message<FloatWithTeam>);
+            _multiplayerService.MessageTypes[MessageTypes.ExpendableUsed] = typeof(Message<ExpendableType>);
+            _multiplayerService.MessageTypes[MessageTypes.RequestMatchStart] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.RespondMatchStart] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.ReadyForRematchSetup] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.RequestOpponentInfo] = typeof(Message);
+            _multiplayerService.MessageTypes[MessageTypes.RespondOpponentInfo] = typeof(Message<OpponentInfo>);
+            _multiplayerService.MessageTypes[MessageTypes.TestMessage] = typeof(Message<int>);
 
             // Handlers are attached once for the life of the service and never removed here.
             _multiplayerService.Received += OnReceived;
@@ -211,11 +211,11 @@ namespace BattlePillars.XNA
             switch (e.Type)
             {
                 // Test message from SendTestMessage, received and ignored.
-                case 18:
+                case MessageTypes.TestMessage:
                     break;
                 // The opponent asked for our unlocks, so we answer with type 17 built from the
                 // local save.
-                case 16:
+                case MessageTypes.RequestOpponentInfo:
                 {
                     var message = new OpponentInfo
                     {
@@ -225,10 +225,10 @@ namespace BattlePillars.XNA
                         BaseUpgrades = _saveGameManager.PlayerBaseUpgradeLevels
                     };
 
-                    Send(17, new Message<OpponentInfo> { Value = message }, true);
+                    Send(MessageTypes.RespondOpponentInfo, new Message<OpponentInfo> { Value = message }, true);
                 }
                     break;
-                case 17:
+                case MessageTypes.RespondOpponentInfo:
                 {
                     // A reply with no pending RequestOpponentInfo is dropped. OpponentInfo is
                     // stored before the task completes, so continuations can call
@@ -245,14 +245,14 @@ namespace BattlePillars.XNA
                     break;
                 // A type 4 message is the opponent's selection. If they were also waiting for
                 // ours, send it now so both sides end up exchanged.
-                case 4:
+                case MessageTypes.RespondSelectedSegmentStats:
                     if (_opponentWaitingForSelectedSegements)
                     {
                         _opponentWaitingForSelectedSegements = false;
 
                         if (SelectedSegmentStats != null)
                         {
-                            Send(4, new Message<SegmentStatsAndSkin>
+                            Send(MessageTypes.RespondSelectedSegmentStats, new Message<SegmentStatsAndSkin>
                             {
                                 Value = new SegmentStatsAndSkin
                                 {
@@ -273,10 +273,10 @@ namespace BattlePillars.XNA
                     break;
                 // If our selection is not ready yet, it is sent later when type 4 handling sees
                 // the waiting flag.
-                case 3:
+                case MessageTypes.RequestSelectedSegmentStats:
                     if (SelectedSegmentStats != null)
                     {
-                        Send(4, new Message<SegmentStatsAndSkin>
+                        Send(MessageTypes.RespondSelectedSegmentStats, new Message<SegmentStatsAndSkin>
                         {
                             Value = new SegmentStatsAndSkin
                             {
@@ -292,7 +292,7 @@ namespace BattlePillars.XNA
                     
                     break;
                 // The source is nulled after completion, so a duplicate reply is ignored.
-                case 2:
+                case MessageTypes.RespondBattlefieldSetupConditions:
                     if (_battlefieldSource == null)
                         break;
 
@@ -302,10 +302,10 @@ namespace BattlePillars.XNA
                     break;
                 // Host side. Conditions are sent once and then discarded. If they are not chosen
                 // yet, SetSetupConditions sends them once they are.
-                case 1:
+                case MessageTypes.RequestBattlefieldSetupConditions:
                     if (_setupConditions != null)
                     {
-                        Send(2, new Message<BattlefieldSetupConditions> { Value = _setupConditions }, true);
+                        Send(MessageTypes.RespondBattlefieldSetupConditions, new Message<BattlefieldSetupConditions> { Value = _setupConditions }, true);
                         _setupConditions = null;
                     }
                     else
@@ -315,21 +315,21 @@ namespace BattlePillars.XNA
                     break;
                 // The match starts only when both sides have requested it. Whichever request
                 // arrives second triggers StartMatch.
-                case 11:
+                case MessageTypes.RequestMatchStart:
                     _recievedMatchStartRequest = true;
                     if (_sentMatchStartRequest)
                         StartMatch();
                     break;
                 // Spawns, expendables, deaths and health are ignored when no battlefield is
                 // active, for example between matches.
-                case 5:
+                case MessageTypes.QueuePillar:
                     if (Battlefield != null)
                     {
                         var qp = (e.Message as Message<QueuedPillar>).Value;
                         Battlefield.QueueOpponentPillar(qp.Segments, qp.SpawnTime);
                     }
                     break;
-                case 10:
+                case MessageTypes.ExpendableUsed:
                     if (Battlefield != null)
                     {
                         var expendableType = (e.Message as Message<ExpendableType>).Value;
@@ -337,7 +337,7 @@ namespace BattlePillars.XNA
                         Battlefield.UseExpendable(expendableType, Battlefield.Team2);
                     }
                     break;
-                case 7:
+                case MessageTypes.KillUnits:
                     if (Battlefield != null)
                     {
                         var deathList = (e.Message as Message<List<IntWithTeam>>).Value;
@@ -348,7 +348,7 @@ namespace BattlePillars.XNA
 
                     }
                     break;
-                case 8:
+                case MessageTypes.SyncBaseHealth:
                     if (Battlefield != null)
                     {
                         var floatWithTeam = (e.Message as Message<FloatWithTeam>).Value;
@@ -367,7 +367,7 @@ namespace BattlePillars.XNA
         {
             // Replacing the source drops any earlier unanswered request.
             _battlefieldSource = new TaskCompletionSource<BattlefieldSetupConditions>();
-            this.Send(1, new Message(), true);
+            this.Send(MessageTypes.RequestBattlefieldSetupConditions, new Message(), true);
             return _battlefieldSource.Task;
         }
 
@@ -378,7 +378,7 @@ namespace BattlePillars.XNA
         public Task<OpponentInfo> RequestOpponentInfo()
         {
             _opponentInfoSource = new TaskCompletionSource<OpponentInfo>();
-            Send(16, new Message(), true);
+            Send(MessageTypes.RequestOpponentInfo, new Message(), true);
             return _opponentInfoSource.Task;
         }
 
@@ -389,7 +389,7 @@ namespace BattlePillars.XNA
         public Task<SegmentStatsAndSkin> RequestSelectedSegmentStats()
         {
             _selectedSegmentsSource = new TaskCompletionSource<SegmentStatsAndSkin>();
-            this.Send(3, new Message(), true);
+            this.Send(MessageTypes.RequestSelectedSegmentStats, new Message(), true);
             return _selectedSegmentsSource.Task;
         }
 
@@ -405,7 +405,7 @@ namespace BattlePillars.XNA
 
         public void SendTestMessage(int number)
         {
-            Send(18, new Message<int>
+            Send(MessageTypes.TestMessage, new Message<int>
             {
                 Value = number
             },false);
@@ -420,7 +420,7 @@ namespace BattlePillars.XNA
         {
             // Sent without the reliable flag, like KillUnits and AllyUsed. Base health is the only
             // battle update here sent reliably.
-            _multiplayerService.Send(5, new Message<QueuedPillar>
+            _multiplayerService.Send(MessageTypes.QueuePillar, new Message<QueuedPillar>
             {
                 Value = new QueuedPillar
                 {
@@ -433,7 +433,7 @@ namespace BattlePillars.XNA
         public void KillUnits(List<IntWithTeam> deathList)
         {
             // Copies the list, so later changes by the caller are not sent.
-            _multiplayerService.Send(7, new Message<List<IntWithTeam>>
+            _multiplayerService.Send(MessageTypes.KillUnits, new Message<List<IntWithTeam>>
             {
                 Value = new List<IntWithTeam>(deathList)
             });
@@ -441,7 +441,7 @@ namespace BattlePillars.XNA
 
         public void SyncBaseHealth(float health, Team team)
         {
-            _multiplayerService.Send(8, new Message<FloatWithTeam>
+            _multiplayerService.Send(MessageTypes.SyncBaseHealth, new Message<FloatWithTeam>
             {
                 Value = new FloatWithTeam { Value = health, Team = team }
             }, true);
@@ -449,7 +449,7 @@ namespace BattlePillars.XNA
 
         public void AllyUsed(ExpendableType exependableType)
         {
-            _multiplayerService.Send(10, new Message<ExpendableType> { Value = exependableType });
+            _multiplayerService.Send(MessageTypes.ExpendableUsed, new Message<ExpendableType> { Value = exependableType });
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace BattlePillars.XNA
             {
                 _opponentNeedsSetupConditions = false;
 
-                Send(2, new Message<BattlefieldSetupConditions> { Value = _setupConditions }, true);
+                Send(MessageTypes.RespondBattlefieldSetupConditions, new Message<BattlefieldSetupConditions> { Value = _setupConditions }, true);
 
                 _setupConditions = null;
             }
@@ -485,7 +485,7 @@ namespace BattlePillars.XNA
 
             _game.SwitchGameState(new RematchWaitGameState(_game as BattlepillarsGame), true);
 
-            _multiplayerService.Send(11, new Message(), true);
+            _multiplayerService.Send(MessageTypes.RequestMatchStart, new Message(), true);
             _sentMatchStartRequest = true;
 
 

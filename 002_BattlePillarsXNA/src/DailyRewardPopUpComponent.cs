@@ -161,10 +161,10 @@ namespace BattlePillars.XNA
             {
                 rewardPool.AddRange(Constants.AllyRewardPool);
             }
-            // A one-in-four chance adds one more entry with value 13.
+            // A one-in-four chance adds one more starfruit entry.
             if(_random.NextDouble() < 0.25)
             {
-                rewardPool.Add(13);
+                rewardPool.Add((int)DailyReward.StarfruitX1);
             }
 
             int rewardIndex = _random.Next(0, rewardPool.Count);

@@ -1291,7 +1291,7 @@ namespace BattlePillars.XNA
                 if (!UnlockedSegments.Contains(segmentType))
                     prestigeCost += Constants.SegmentCostStarFruit[segmentType][1];
 
-                for (int i = currentLevel + 1; i <= 4; i++)
+                for (int i = currentLevel + 1; i <= (int)SegmentRank.Prestige; i++)
                 {
                     prestigeCost += Constants.SegmentCostStarFruit[segmentType][i];
                 }

@@ -141,7 +141,7 @@ namespace BattlePillars.XNA
             _name = _languageService.GetString(_segmentType.ToString().ToLower()).ToUpper();
             _class = _languageService.GetString(button.SegmentStats.Role.ToString().ToLower()).ToUpper();
             // Level 4 and up is shown as prestige.
-            if(button.SegmentStats.Level >= 4)
+            if(button.SegmentStats.Level >= (int)SegmentRank.Prestige)
             {
                 _class += " - " + _languageService.GetString("prestige");
             }
