@@ -40,7 +40,7 @@ namespace BattlePillars.XNA
 
             // Ranges and speed scale with battlefield width against a 4000-unit reference, so a
             // field 8000 units wide doubles them.
-            _widthMod = (float)_battlefield.Width / (float)new ScreenUnit(4000);
+            _widthMod = _battlefield.Width / (float)new ScreenUnit(4000);
             _whistleRange = (float)new ScreenUnit(1600) * _widthMod;
             _poopRange = (float)new ScreenUnit(2100) * _widthMod;
             _fartRange = (float)new ScreenUnit(900) * _widthMod;

@@ -111,7 +111,7 @@ namespace BattlePillars.XNA
 		{
 			CollectibleComponent fruit = null;
 			if (fruitType == FruitType.Starfruit) {
-				fruit = fruit = GetFirstDisabledCollectible (CollectibleType.Starfruit) as CollectibleStarfruitComponent;
+				fruit = GetFirstDisabledCollectible (CollectibleType.Starfruit) as CollectibleStarfruitComponent;
 				var star = fruit as CollectibleStarfruitComponent;
 				if (star != null)
 					star.Spawn (position, destination, speed, scale);

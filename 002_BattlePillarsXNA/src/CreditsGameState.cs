@@ -398,7 +398,7 @@ namespace BattlePillars.XNA
 			_crowd1.Speed = 6.ScreenUnits ();
 			_crowd2.Speed = 6.ScreenUnits ();
 
-			_bird = new CreditsBirdComponent(_game as BattlepillarsGame) as CreditsBirdComponent;
+			_bird = new CreditsBirdComponent(_game as BattlepillarsGame);
 			_bird.Setup();
 			// The bird flies 12 s after Start, at 25 s on the timeline.
 			_birdTime = Start.AddSeconds(12);
@@ -548,7 +548,7 @@ namespace BattlePillars.XNA
 				// Each frame adds Elapsed / 9 of the target volume, so the full fade takes about 9
 				// s. It starts from -0.1, which the clamp holds at 0, so sound is heard a little
 				// after the fade begins.
-				_musicCurrentVolume += (float)(_game.Elapsed / _musicFadeTime) * _musicDefaultVolume;
+				_musicCurrentVolume += (_game.Elapsed / _musicFadeTime) * _musicDefaultVolume;
 				if(_musicCurrentVolume >= _musicDefaultVolume)
 				{
 					_musicCurrentVolume = _musicDefaultVolume;
@@ -563,7 +563,7 @@ namespace BattlePillars.XNA
 				// cannot lower the new song.
 				if(!_startedCreditsSong)
 				{
-					_musicCurrentVolume -= (float)(_game.Elapsed / _musicFadeTime) * _musicDefaultVolume;
+					_musicCurrentVolume -= (_game.Elapsed / _musicFadeTime) * _musicDefaultVolume;
 					if(_musicCurrentVolume <= 0)
 					{
 						_musicCurrentVolume = 0;
@@ -580,7 +580,7 @@ namespace BattlePillars.XNA
 				{
 					// The white overlay fades from 255 to 0 over _fadeTime, which is 5 s.
 					// Fireworks and the music fade-in are started at the same moment.
-					_fadeAlpha -= (float)(_game.Elapsed * 255f / _fadeTime);
+					_fadeAlpha -= _game.Elapsed * 255f / _fadeTime;
 					if(_fadeAlpha <= 0)
 					{
 						_finishedFade = true;

@@ -888,7 +888,7 @@ namespace BattlePillars.XNA
 			// Tier index is score / 25000 rounded to nearest, so 37,500 picks list 2 (1.5 rounds
 			// to 2 under banker's rounding, 2.5 would also round to 2). Each tier is a whole list
 			// in Pillars.
-			_pillarList = (int)Math.Round ((float)(score / 25000f));
+			_pillarList = (int)Math.Round (score / 25000f);
 
 			if (_pillarList >= Pillars.Count)
 			{

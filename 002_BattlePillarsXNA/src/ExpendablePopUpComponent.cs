@@ -205,7 +205,7 @@ namespace BattlePillars.XNA
 		{
 			_expendableType = expendableType;
 			// AppleCost is set before any child text reads it.
-			AppleCost = (int)Constants.ExpendableCost[_expendableType];
+			AppleCost = Constants.ExpendableCost[_expendableType];
 			// With enough apples the popup goes straight to the buy state for the type, and
 			// otherwise it looks up a store product for the shortfall.
 			if (_saveGameManager.PlayerApples >= AppleCost) {

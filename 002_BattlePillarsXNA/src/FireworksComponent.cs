@@ -85,8 +85,7 @@ namespace BattlePillars.XNA
 			_times = new List<DateTime>();
 			foreach (var time in _floatTimes)
 			{
-				float num = (float)time;
-				_times.Add(_startTime.AddSeconds(num));
+				_times.Add(_startTime.AddSeconds(time));
 			}
 			Showing = true;
 		}

@@ -243,8 +243,8 @@ namespace BattlePillars.XNA
 
 			if (CurrentAction == BossAction.Attacking)
 			{
-				_shootOffset1 = new Vector2(Left + (float)_projectile1Bounds.X + (float)_projectile1Bounds.Width / 2, Top + (float)_projectile1Bounds.Y + (float)_projectile1Bounds.Height / 2);
-				_shootOffset2 = new Vector2(Left + (float)_projectile2Bounds.X + (float)_projectile2Bounds.Width / 2, Top + (float)_projectile2Bounds.Y + (float)_projectile2Bounds.Height / 2);
+				_shootOffset1 = new Vector2(Left + _projectile1Bounds.X + _projectile1Bounds.Width / 2, Top + _projectile1Bounds.Y + _projectile1Bounds.Height / 2);
+				_shootOffset2 = new Vector2(Left + _projectile2Bounds.X + _projectile2Bounds.Width / 2, Top + _projectile2Bounds.Y + _projectile2Bounds.Height / 2);
 
 				// Frame is wrapped by the animation length so it is compared within one cycle.
 				if ((StateComponent.CurrentFrame % StateComponent.MaxFrame) >= _launchFrame)

@@ -104,7 +104,7 @@ namespace BattlePillars.XNA
 
             _distanceTraveled = Vector2.Zero;
 
-            _arcHeight = (float)Constants.SegmentSize;
+            _arcHeight = Constants.SegmentSize;
 
 			float xSpan = _distanceToTravel.X;
 			// Avoids dividing by zero when the target lands straight above or below.

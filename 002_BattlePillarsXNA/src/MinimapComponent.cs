@@ -88,7 +88,7 @@ namespace BattlePillars.XNA
 
             if (_greenDot.IsFromSpriteSheet)
             {
-                _greenSourceBounds = new Rectangle((int)_greenDot.SpriteTile.X, (int)_greenDot.SpriteTile.Y, (int)_greenDot.SpriteTile.Width, (int)_greenDot.SpriteTile.Height);
+                _greenSourceBounds = new Rectangle(_greenDot.SpriteTile.X, _greenDot.SpriteTile.Y, _greenDot.SpriteTile.Width, _greenDot.SpriteTile.Height);
             }
             else
             {
@@ -97,7 +97,7 @@ namespace BattlePillars.XNA
 
             if (_redDot.IsFromSpriteSheet)
             {
-                _redSourceBounds = new Rectangle((int)_redDot.SpriteTile.X, (int)_redDot.SpriteTile.Y, (int)_redDot.SpriteTile.Width, (int)_redDot.SpriteTile.Height);
+                _redSourceBounds = new Rectangle(_redDot.SpriteTile.X, _redDot.SpriteTile.Y, _redDot.SpriteTile.Width, _redDot.SpriteTile.Height);
             }
             else
             {
@@ -106,7 +106,7 @@ namespace BattlePillars.XNA
 
             if (_bossHead.IsFromSpriteSheet)
             {
-                _bossHeadSourceBounds = new Rectangle((int)_bossHead.SpriteTile.X, (int)_bossHead.SpriteTile.Y, (int)_bossHead.SpriteTile.Width, (int)_bossHead.SpriteTile.Height);
+                _bossHeadSourceBounds = new Rectangle(_bossHead.SpriteTile.X, _bossHead.SpriteTile.Y, _bossHead.SpriteTile.Width, _bossHead.SpriteTile.Height);
             }
             else
             {
@@ -115,7 +115,7 @@ namespace BattlePillars.XNA
 
             if (_bossDot.IsFromSpriteSheet)
             {
-                _bossDotSourceBounds = new Rectangle((int)_bossDot.SpriteTile.X, (int)_bossDot.SpriteTile.Y, (int)_bossDot.SpriteTile.Width, (int)_bossDot.SpriteTile.Height);
+                _bossDotSourceBounds = new Rectangle(_bossDot.SpriteTile.X, _bossDot.SpriteTile.Y, _bossDot.SpriteTile.Width, _bossDot.SpriteTile.Height);
             }
             else
             {

@@ -264,7 +264,7 @@ namespace BattlePillars.XNA
                 // Alpha rises from 0 to 255 over _fadeTime seconds. With _fadeTime at 4, each
                 // second adds about 63.75, and the value is capped at 255 so the byte cast in Draw
                 // cannot wrap.
-                _fadeAlpha += (float)_game.Elapsed * 255 / _fadeTime;
+                _fadeAlpha += _game.Elapsed * 255 / _fadeTime;
                 if (_fadeAlpha > 255)
                     _fadeAlpha = 255;
             }

@@ -58,8 +58,8 @@ namespace BattlePillars.XNA
                 {
                     // Shots leave from the centre of the first bound in the attack state, but only
                     // when that bound is of type "projectile"; otherwise the offset stays zero.
-                    _shootOffset = new Vector2((float)shootFrame.X + (float)shootFrame.Width * 0.5f,
-                        (float)shootFrame.Y + (float)shootFrame.Height * 0.5f) + Stats.ProjectileSpawnOffset;
+                    _shootOffset = new Vector2(shootFrame.X + shootFrame.Width * 0.5f,
+                        shootFrame.Y + shootFrame.Height * 0.5f) + Stats.ProjectileSpawnOffset;
                 }
             }
 

@@ -638,7 +638,7 @@ namespace BattlePillars.XNA
                     var timeSpan = (_saleEnds - DateTime.UtcNow);
                     int timerTime = (int)timeSpan.TotalSeconds;
                     // Hours are not wrapped at 24, so 90000 s shows as "25:00:00".
-                    string time = string.Format("{0:00}:{1:00}:{2:00}", (int)(timerTime / 3600), (int)(timerTime / 60 % 60), (int)(timerTime % 60));
+                    string time = string.Format("{0:00}:{1:00}:{2:00}", timerTime / 3600, timerTime / 60 % 60, timerTime % 60);
                     _timer.SetText(time);
                     _counter = 0.25f;
                 }

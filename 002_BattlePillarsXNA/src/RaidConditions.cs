@@ -48,7 +48,7 @@ namespace BattlePillars.XNA
 				MaxStarfruit = 8 + (upgradeLevel - 10) / 4;
 			}
 
-			MaxBattleflies = (int)MathHelper.Clamp(6 + upgradeLevel, 6, 12);
+			MaxBattleflies = MathHelper.Clamp(6 + upgradeLevel, 6, 12);
 
 			if (upgradeLevel > 1)
 			{
@@ -88,7 +88,7 @@ namespace BattlePillars.XNA
 			float deltaMilliseconds = (deltaSeconds % 1) * 60;
 			NextBattlefly = lastRaid + new TimeSpan((int)deltaHour, (int)deltaSeconds, (int)deltaMilliseconds);
 
-			deltaHour = (float)((MaxBattleflies - CurrentBattleflies) / BattlefliesPerHour);
+			deltaHour = (MaxBattleflies - CurrentBattleflies) / BattlefliesPerHour;
 			deltaSeconds = (deltaHour % 1) * 60;
 			deltaMilliseconds = (deltaSeconds % 1) * 60;
 			AllBattleflies = DateTime.UtcNow + new TimeSpan((int)deltaHour, (int)deltaSeconds, (int)deltaMilliseconds);

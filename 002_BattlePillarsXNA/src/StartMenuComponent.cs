@@ -90,15 +90,15 @@ namespace BattlePillars.XNA
 				// gives a negative offset, pulling the two in by 20% of width per unit of relative
 				// scale loss.
 				if (childElement.Type == "green")
-					childComponent.Left += (x1 - s1) / (float)s1 * childComponent.Width.Value * 0.2f;
+					childComponent.Left += (x1 - s1) / s1 * childComponent.Width.Value * 0.2f;
 				else
-					childComponent.Right += (x1 - s1) / (float)s1 * childComponent.Width.Value * 0.2f;				
+					childComponent.Right += (x1 - s1) / s1 * childComponent.Width.Value * 0.2f;				
 
 				childComponent.ScaleX = childComponent.ScaleY = x2;
 				// Moves the bottom edge only when the new scale is above the authored one, which
 				// happens when the screen is taller than the reference.
 				if (x2 > s2)
-					childComponent.Bottom += (x2 - s2) / (float)s2 * childComponent.Height.Value * 0.8f;
+					childComponent.Bottom += (x2 - s2) / s2 * childComponent.Height.Value * 0.8f;
 
 				return childComponent;
 			// Debug children are skipped and null is returned, so no component is created for

@@ -46,8 +46,8 @@ namespace BattlePillars.XNA
                 var shootFrame = _attackState.Bounds.FirstOrDefault();
                 if (shootFrame != null && shootFrame.Type == "zone")
                 {
-                    _shootOffset = new Vector2((float)shootFrame.X + (float)shootFrame.Width / 2,
-                        (float)shootFrame.Y + (float)shootFrame.Height / 2);
+                    _shootOffset = new Vector2(shootFrame.X + shootFrame.Width / 2,
+                        shootFrame.Y + shootFrame.Height / 2);
                 }
             }
 

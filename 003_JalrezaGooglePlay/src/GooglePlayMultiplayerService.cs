@@ -106,7 +106,7 @@ namespace Jalreza.GooglePlay
         {
             try
             {
-                ((Activity)Game.Activity).Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
+                Game.Activity.Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
             }
             catch (Exception)
             {
@@ -155,7 +155,7 @@ namespace Jalreza.GooglePlay
                         if (autoMatchCriteria != null)
                             roomBuilder.SetAutoMatchCriteria(autoMatchCriteria);
 
-                        ((Activity)Game.Activity).Window.AddFlags(WindowManagerFlags.KeepScreenOn);
+                        Game.Activity.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
                         if (_gameClient.IsConnected)
                             GamesClass.RealTimeMultiplayer.
                                 Create(_gameClient, roomBuilder.Build());
@@ -291,7 +291,7 @@ namespace Jalreza.GooglePlay
                 // two-player room logic in OnRoomConnected.
                 var intent = GamesClass.RealTimeMultiplayer.
                     GetSelectOpponentsIntent(_gameClient, 1, 1);
-                ((Activity)Game.Activity).StartActivityForResult(intent, SELECT_PLAYERS);
+                Game.Activity.StartActivityForResult(intent, SELECT_PLAYERS);
 
                 await _matchCompletionSource.Task;
             }
@@ -306,7 +306,7 @@ namespace Jalreza.GooglePlay
                 var intent = GamesClass.Invitations.
                     GetInvitationInboxIntent(_gameClient);
                 _matchCompletionSource = new TaskCompletionSource<bool>();
-                ((Activity)Game.Activity).
+                Game.Activity.
                     StartActivityForResult(intent, INVITES_INBOX);
 
                 await _matchCompletionSource.Task;
@@ -334,7 +334,7 @@ namespace Jalreza.GooglePlay
                 if (GooglePlayServicesUtil.IsUserRecoverableError(result))
                 {
                     GooglePlayServicesUtil.GetErrorDialog(result,
-                        ((Activity)Game.Activity), RECOVER_PLAY_SERVICES).Show();
+                        Game.Activity, RECOVER_PLAY_SERVICES).Show();
                 }
                 return false;
             }
@@ -473,7 +473,7 @@ namespace Jalreza.GooglePlay
         {
             if (status != GamesStatusCodes.StatusOk)
             {
-                ((Activity)Game.Activity).Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
+                Game.Activity.Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
                 if (_matchCompletionSource != null)
                 {
                     _matchCompletionSource.TrySetException(new Exception("Error connecting room: " + status));
@@ -519,7 +519,7 @@ namespace Jalreza.GooglePlay
         {
             if (status != GamesStatusCodes.StatusOk)
             {
-                ((Activity)Game.Activity).Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
+                Game.Activity.Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
                 var exception = new Exception("Error creating room: " + status);
                 if (_matchCompletionSource != null)
                 {
@@ -670,7 +670,7 @@ namespace Jalreza.GooglePlay
                     {
                         var res = JsonConvert.DeserializeObject(body, type);
 
-                        ((Activity)Game.Activity).RunOnUiThread(() => OnReceived(messageId, res));
+                        Game.Activity.RunOnUiThread(() => OnReceived(messageId, res));
                     }
                 }
             }
@@ -727,7 +727,7 @@ namespace Jalreza.GooglePlay
             {
                 try
                 {
-                    result.StartResolutionForResult((Activity)Game.Activity, RESOLVE_PLAY_SERVICES);
+                    result.StartResolutionForResult(Game.Activity, RESOLVE_PLAY_SERVICES);
                 }
                 catch
                 {
