@@ -107,9 +107,7 @@ namespace BattlePillars.XNA
 
         public override SpriteComponent CreateSprite(Sprite sprite)
         {
-            SpriteComponent returnValue = base.CreateSprite(sprite);
-
-            return returnValue;
+            return base.CreateSprite(sprite);
         }
 
         public override void Setup()

@@ -270,8 +270,7 @@ namespace BattlePillars.XNA
         public string EyesName(string texture)
         {
             // Only the Alien skin changes the eyes, e.g. "eyes" becomes "eyes_alien".
-            Skin skin = this._skin;
-            if (skin == Skin.Alien)
+            if (this._skin == Skin.Alien)
             {
                 texture += "_alien";
             }

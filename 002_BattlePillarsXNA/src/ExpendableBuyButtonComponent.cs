@@ -40,9 +40,7 @@ namespace BattlePillars.XNA
 		public string CostText(string key)
 		{
 			// Read at text setup, so it reflects AppleCost as set by the popup's Show.
-			string text = _expendablePopUp.AppleCost.ToString();
-
-			return text;
+			return _expendablePopUp.AppleCost.ToString();
 		}
 
 		#endregion

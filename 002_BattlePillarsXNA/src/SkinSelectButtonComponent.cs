@@ -207,9 +207,8 @@ namespace BattlePillars.XNA
 
         public string EyesName(string texture)
         {
-            Skin skin = Skin;
             // Only the Alien skin uses a different eye texture, by adding the "_alien" suffix.
-            if (skin == Skin.Alien)
+            if (Skin == Skin.Alien)
                 texture = texture + "_alien";
 
             return texture;

@@ -78,8 +78,6 @@ namespace BattlePillars.XNA
     public override void Setup()
     {
       base.Setup();
-      var scaleX = this.ScaleX;
-      var scaleY = this.ScaleY;
     }
   }
 }

@@ -234,7 +234,7 @@ namespace BattlePillars.XNA
                     }
                     else
                     {
-                        var test = t.Exception;
+                        _ = t.Exception;
                     }
 
 

@@ -1624,10 +1624,9 @@ namespace BattlePillars.XNA
         {
             if (!_saveGameManager.VIP)
             {
-                DateTime date = DateTime.UtcNow;
                 // The comparison is by UTC calendar day, and the visit date is saved on every
                 // call. This means the offer shows at most once per day and never for VIP players.
-                if (date.Date > _saveGameManager.LastStoreVisit)
+                if (DateTime.UtcNow.Date > _saveGameManager.LastStoreVisit)
                 {
                     PopUpPause();
                     _vipPopup.Show();

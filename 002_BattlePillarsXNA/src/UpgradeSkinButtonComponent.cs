@@ -142,8 +142,7 @@ namespace BattlePillars.XNA
 
         public string EyesName(string texture)
         {
-            Skin b = this.Skin;
-            switch (b)
+            switch (this.Skin)
             {
                 case Skin.Alien:
                     texture += "_alien";

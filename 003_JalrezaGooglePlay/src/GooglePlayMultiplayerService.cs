@@ -245,8 +245,7 @@ namespace Jalreza.GooglePlay
                 opponentName = _invite.Inviter.DisplayName;
             }
 
-            var dialog = new InviteDialog(Game.Activity, opponentName);
-            return dialog.ShowAsync();
+            return new InviteDialog(Game.Activity, opponentName).ShowAsync();
         }
 
         public override async Task SignIn()
@@ -406,7 +405,7 @@ namespace Jalreza.GooglePlay
                                         return;
                                     try
                                     {
-                                        var result = GamesClass.RealTimeMultiplayer.
+                                        GamesClass.RealTimeMultiplayer.
                                             SendReliableMessage(_gameClient, null, memoryStream.ToArray(),
                                                 _room.RoomId, _opponent.ParticipantId);
                                     }
@@ -421,7 +420,7 @@ namespace Jalreza.GooglePlay
                                         return;
                                     try
                                     {
-                                        var result = GamesClass.RealTimeMultiplayer.
+                                        GamesClass.RealTimeMultiplayer.
                                             SendUnreliableMessage(_gameClient,
                                                 memoryStream.ToArray(), _room.RoomId, _opponent.ParticipantId);
                                     }
@@ -694,9 +693,7 @@ namespace Jalreza.GooglePlay
                     // The dialog resolves true on accept and false on decline; closing it in any
                     // other way cancels the task, which lands in the catch and leaves the invite
                     // unanswered.
-                    var x = await AcceptInvite();
-
-                    if (x)
+                    if (await AcceptInvite())
                         StartMatchForInvite(invite);
                     else
                         GamesClass.RealTimeMultiplayer.

@@ -148,8 +148,7 @@ namespace Jalreza.GooglePlay
 			Intent notificationIntent = new Intent(Microsoft.Xna.Framework.Game.Activity, typeof(LocalNotificationReceiver));
 			PendingIntent pendingIntent = PendingIntent.GetBroadcast(Microsoft.Xna.Framework.Game.Activity, id, notificationIntent, PendingIntentFlags.UpdateCurrent);
 			AlarmManager.FromContext(Microsoft.Xna.Framework.Game.Activity).Cancel(pendingIntent);
-			NotificationManager notificationManager = NotificationManager.FromContext(Microsoft.Xna.Framework.Game.Activity);
-			notificationManager.Cancel(id);
+			NotificationManager.FromContext(Microsoft.Xna.Framework.Game.Activity).Cancel(id);
 		}
     }
 }
