@@ -152,7 +152,7 @@ namespace BattlePillars.XNA
         public List<SegmentStats> StatsFromTypeList(List<SegmentType> segmentTypes)
         {
             //Get heads depending on number of segments.
-            List<SegmentStats> heads = new List<SegmentStats>();
+            List<SegmentStats> result = new List<SegmentStats>();
             // The byte counter wraps at 255, so a list of 256 or more types would never end the
             // loop.
             byte n;
@@ -189,10 +189,10 @@ namespace BattlePillars.XNA
                 // result can be shorter than the input.
                 if (stat != null)
                 {
-                    heads.Add(stat);
+                    result.Add(stat);
                 }
             }
-            return heads;
+            return result;
         }
 
         /// <summary>

@@ -294,8 +294,8 @@ namespace BattlePillars.XNA
 
             // The derp roll happens after the strategy is chosen, so a derp queue can run under
             // any strategy name.
-            float derpChance = (float)_random.NextDouble();
-            if (derpChance < _derpChance)
+            float derpRoll = (float)_random.NextDouble();
+            if (derpRoll < _derpChance)
             {
                 if (_generalProfile.DerpPillars != null && _generalProfile.DerpPillars.Count > 0)
                 {

@@ -94,10 +94,10 @@ namespace BattlePillars.XNA
                 }
                 else
                 {
-                    var name2 = GetTextureName(name, isSpriteSheet, false);
+                    var fileName = GetTextureName(name, isSpriteSheet, false);
                     // A directly loaded texture is stored in the image cache under the name as
                     // given, not the resolved file name.
-                    image = _imageCache[name] = new Image { Texture = _content.Load<Texture2D>(Path.Combine(ImagesDirectory, name2)) };
+                    image = _imageCache[name] = new Image { Texture = _content.Load<Texture2D>(Path.Combine(ImagesDirectory, fileName)) };
                 }
             }
             catch

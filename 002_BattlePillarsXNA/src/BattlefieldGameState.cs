@@ -1591,7 +1591,7 @@ namespace BattlePillars.XNA
 		}
 		public virtual List<ZoneType> GetRequiredZones()
 		{
-			List<ZoneType> requiredProjectiles = new List<ZoneType>();
+			List<ZoneType> requiredZones = new List<ZoneType>();
 
 			if (SetupConditions.Team1.AvailableSegments != null)
 			{
@@ -1600,9 +1600,9 @@ namespace BattlePillars.XNA
 					ZoneStats zoneStats = stats.ZoneStats;
 					if (zoneStats != null)
 					{
-						if (!requiredProjectiles.Contains(zoneStats.Type))
+						if (!requiredZones.Contains(zoneStats.Type))
 						{
-							requiredProjectiles.Add(zoneStats.Type);
+							requiredZones.Add(zoneStats.Type);
 						}
 					}
 					if (stats.ProjectileStats != null)
@@ -1610,9 +1610,9 @@ namespace BattlePillars.XNA
 						ZoneStats projZoneStats = stats.ProjectileStats.ZoneStats;
 						if (projZoneStats != null)
 						{
-							if (!requiredProjectiles.Contains(projZoneStats.Type))
+							if (!requiredZones.Contains(projZoneStats.Type))
 							{
-								requiredProjectiles.Add(projZoneStats.Type);
+								requiredZones.Add(projZoneStats.Type);
 							}
 						}
 					}
@@ -1625,9 +1625,9 @@ namespace BattlePillars.XNA
 					ZoneStats zoneStats = stats.ZoneStats;
 					if (zoneStats != null)
 					{
-						if (!requiredProjectiles.Contains(zoneStats.Type))
+						if (!requiredZones.Contains(zoneStats.Type))
 						{
-							requiredProjectiles.Add(zoneStats.Type);
+							requiredZones.Add(zoneStats.Type);
 						}
 					}
 					if (stats.ProjectileStats != null)
@@ -1635,16 +1635,16 @@ namespace BattlePillars.XNA
 						ZoneStats projZoneStats = stats.ProjectileStats.ZoneStats;
 						if (projZoneStats != null)
 						{
-							if (!requiredProjectiles.Contains(projZoneStats.Type))
+							if (!requiredZones.Contains(projZoneStats.Type))
 							{
-								requiredProjectiles.Add(projZoneStats.Type);
+								requiredZones.Add(projZoneStats.Type);
 							}
 						}
 					}
 				}
 			}
 
-			return requiredProjectiles;
+			return requiredZones;
 		}
 
 		public void TogglePopupPause()

@@ -52,7 +52,7 @@ namespace BattlePillars.XNA
 
 		private HatComponent _hatComponent;
 
-		private int _diddleindex;
+		private int _bodySegmentSpriteCount;
 		#endregion Fields
 
 		#region Properties
@@ -177,12 +177,12 @@ namespace BattlePillars.XNA
 				// Keeps only some body segments: the counter resets to 0 on the fifth, and only
 				// odd counts or a reset create a sprite, so three of every five are dropped.
 				case "basicsegment":
-					_diddleindex++;
-					if (_diddleindex >= 5)
+					_bodySegmentSpriteCount++;
+					if (_bodySegmentSpriteCount >= 5)
 					{
-						_diddleindex = 0;
+						_bodySegmentSpriteCount = 0;
 					}
-					else if (_diddleindex % 2 != 1)
+					else if (_bodySegmentSpriteCount % 2 != 1)
 					{
 						return null;
 					}

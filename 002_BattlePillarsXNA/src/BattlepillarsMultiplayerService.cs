@@ -268,8 +268,8 @@ namespace BattlePillars.XNA
                     if (_selectedSegmentsSource == null)
                         break;
 
-                    var message2 = e.Message as Message<SegmentStatsAndSkin>;
-                    _selectedSegmentsSource.TrySetResult(message2.Value);
+                    var selectionMessage = e.Message as Message<SegmentStatsAndSkin>;
+                    _selectedSegmentsSource.TrySetResult(selectionMessage.Value);
                     break;
                 // If our selection is not ready yet, it is sent later when type 4 handling sees
                 // the waiting flag.
@@ -296,8 +296,8 @@ namespace BattlePillars.XNA
                     if (_battlefieldSource == null)
                         break;
 
-                    var message3 = e.Message as Message<BattlefieldSetupConditions>;
-                    _battlefieldSource.TrySetResult(message3.Value);
+                    var setupMessage = e.Message as Message<BattlefieldSetupConditions>;
+                    _battlefieldSource.TrySetResult(setupMessage.Value);
                     _battlefieldSource = null;
                     break;
                 // Host side. Conditions are sent once and then discarded. If they are not chosen

@@ -102,7 +102,7 @@ namespace BattlePillars.XNA
         {
             base.Update();
             
-            var _lastx = _camera.Center;
+            var previousCenter = _camera.Center;
 
             _newCameraCenter = _camera.Center;
 
@@ -256,9 +256,9 @@ namespace BattlePillars.XNA
 
             if (InputEnabled)
             {
-                KeyboardState stateno2 = Keyboard.GetState();
+                KeyboardState keyboardState = Keyboard.GetState();
 
-                if (stateno2.IsKeyDown(Keys.Up))
+                if (keyboardState.IsKeyDown(Keys.Up))
                     Zoom -= 0.01f;
 
                 if (Keyboard.GetState().IsKeyDown(Keys.Down))
@@ -310,7 +310,7 @@ namespace BattlePillars.XNA
 
             // If the camera did not move this frame, any glide is cancelled so it cannot stay
             // stuck when the target cannot be reached.
-            if (_camera.Center == _lastx)
+            if (_camera.Center == previousCenter)
             {
                 
                 _movingX = false;

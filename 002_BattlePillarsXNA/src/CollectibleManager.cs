@@ -97,10 +97,9 @@ namespace BattlePillars.XNA
 
 		public void SpawnLeaf (Vector2 position, Vector2 destination)
 		{
-			var leaf = GetFirstDisabledCollectible (CollectibleType.Leaf);
-			var collectible = leaf as CollectibleLeafComponent;
-			if (collectible != null)
-				collectible.Spawn (position, destination);
+			var leaf = GetFirstDisabledCollectible (CollectibleType.Leaf) as CollectibleLeafComponent;
+			if (leaf != null)
+				leaf.Spawn (position, destination);
 		}
 
 		/// <summary>

@@ -652,9 +652,9 @@ namespace BattlePillars.XNA
         /// <summary>
         /// The smallest pack of that currency covering the amount needed, or the largest pack.
         /// </summary>
-        public static string GetPurchaseIDForCurrency(int neededCurrency, CurrencyType apples)
+        public static string GetPurchaseIDForCurrency(int neededCurrency, CurrencyType currencyType)
         {
-            bool starfruit = apples == CurrencyType.StarFruit;
+            bool starfruit = currencyType == CurrencyType.StarFruit;
             int[] amounts = starfruit ? StarfruitAmounts : AppleAmounts;
             int tier = 1;
             while (tier < amounts.Length && amounts[tier - 1] < neededCurrency)

@@ -726,15 +726,15 @@ namespace BattlePillars.XNA
 					var devpillarid = devid % DevNameList.Count;
 
 					var dev = GetDevFromName(DevNameList[devpillarid]);
-					var chararacter = GetDevSegments(dev);
+					var devSegments = GetDevSegments(dev);
 
 					var CreditpillarInstructions = new List<CreditpillarInstruction> {
-						new CreditpillarInstruction{Speed = 160f * (Screen.Width / (960f).ScreenUnits()), ExecutionTime = DateTime.UtcNow, DestinationX = Screen.Width / 2 + (scale * 44f * chararacter.Count / 2).ScreenUnits()},
+						new CreditpillarInstruction{Speed = 160f * (Screen.Width / (960f).ScreenUnits()), ExecutionTime = DateTime.UtcNow, DestinationX = Screen.Width / 2 + (scale * 44f * devSegments.Count / 2).ScreenUnits()},
 						new CreditpillarInstruction{Speed = 0f, ExecutionTime = DateTime.UtcNow + new TimeSpan(0,0,4), DeveloperID = devpillarid},
 						new CreditpillarInstruction{Speed = 160f * (Screen.Width / (960f).ScreenUnits()), ExecutionTime = DateTime.UtcNow + new TimeSpan(0,0,0,6,500), DestinationX = Screen.Width * 2}
 					};
 
-					SpawnBattlepillar(chararacter, GetDevSkin(dev), lane, CreditpillarInstructions, 0, dev);
+					SpawnBattlepillar(devSegments, GetDevSkin(dev), lane, CreditpillarInstructions, 0, dev);
 					devid++;
 
 					// Developer lanes cycle through 0 to 5 in order.
@@ -953,13 +953,13 @@ namespace BattlePillars.XNA
 		/// The element file is chosen by segment count minus one. Example: a 5-segment list loads
 		/// "full_caterpillar_4_segments".
 		/// </summary>
-		public void SpawnBattlepillar(List<SegmentType> segments, Skin skin, int lane, List<CreditpillarInstruction> instructions, float initx = 0f, Developers developersDevelopersDevelopers = Developers.None)
+		public void SpawnBattlepillar(List<SegmentType> segments, Skin skin, int lane, List<CreditpillarInstruction> instructions, float initx = 0f, Developers developer = Developers.None)
 		{
 			var battlepillar = new CreditpillarComponent(_game as BattlepillarsGame, segments, skin, this)
 			{
 				ElementFile = "full_caterpillar_" + (segments.Count - 1) + "_segments",
 				Instuctions = new Queue<CreditpillarInstruction>(instructions),
-				Developer = developersDevelopersDevelopers
+				Developer = developer
 			};
 
 			battlepillar.Top = LanesTop + lane * (15).ScreenUnits();
@@ -1100,9 +1100,9 @@ namespace BattlePillars.XNA
 			ShowAppleCounter();
 		}
 
-		public Skin GetDevSkin(Developers developersDevelopersDevelopers)
+		public Skin GetDevSkin(Developers developer)
 		{
-			switch(developersDevelopersDevelopers)
+			switch(developer)
 			{
 				case Developers.Andrew:
 					return Skin.Tuxedo;
@@ -1144,141 +1144,141 @@ namespace BattlePillars.XNA
 		/// A developer head is always appended last. Every result therefore has at least 4 entries,
 		/// and the walk-on sprite is picked from that count.
 		/// </summary>
-		public List<SegmentType> GetDevSegments(Developers developersDevelopersDevelopers)
+		public List<SegmentType> GetDevSegments(Developers developer)
 		{
-			var rend = new List<SegmentType> ();
+			var segments = new List<SegmentType> ();
 
-			switch(developersDevelopersDevelopers)
+			switch(developer)
 			{
 				case Developers.Andrew:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
 					break;
 				case Developers.Annie:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Spikes);
-					rend.Add (SegmentType.FlameThrower);
-					rend.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Spikes);
+					segments.Add (SegmentType.FlameThrower);
+					segments.Add (SegmentType.Feet);
 					break;
 				case Developers.Brian:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Bellows);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Bellows);
 					break;
 				case Developers.Chris:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.FlameThrower);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.FlameThrower);
 					break;
 				case Developers.Clinton:
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
 					break;
 				case Developers.Craig:
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
 					break;
 				case Developers.Ed:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Gun);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Honey);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Gun);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Honey);
 					break;
 				case Developers.Jeff:
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
 					break;
 				case Developers.Jon:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
 					break;
 				case Developers.Joy:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.FlameThrower);
-					rend.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.FlameThrower);
+					segments.Add (SegmentType.Feet);
 					break;
 				case Developers.Matt:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Feet);
 					break;
 				case Developers.Mitch:
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Honey);
-					rend.Add (SegmentType.Bellows);
-					rend.Add (SegmentType.FlameThrower);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Honey);
+					segments.Add (SegmentType.Bellows);
+					segments.Add (SegmentType.FlameThrower);
 					break;
 				case Developers.Nick:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Armor);
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Spikes);
-					rend.Add (SegmentType.Spikes);
-					rend.Add (SegmentType.Spikes);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Armor);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Spikes);
+					segments.Add (SegmentType.Spikes);
+					segments.Add (SegmentType.Spikes);
 					break;
 				case Developers.Phil:
-					rend.Add (SegmentType.Mines);
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Grenade);
-					rend.Add (SegmentType.Gun);
+					segments.Add (SegmentType.Mines);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Grenade);
+					segments.Add (SegmentType.Gun);
 					break;
 				case Developers.Stuart:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Carapace);
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Bellows);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Carapace);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Bellows);
 					break;
 				case Developers.Tina:
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Cannon);
-					rend.Add (SegmentType.Missile);
-					rend.Add (SegmentType.Honey);
-					rend.Add (SegmentType.Medic);
-					rend.Add (SegmentType.Gun);
-					rend.Add (SegmentType.Spikes);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Cannon);
+					segments.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Honey);
+					segments.Add (SegmentType.Medic);
+					segments.Add (SegmentType.Gun);
+					segments.Add (SegmentType.Spikes);
 					break;
 				default:
-					rend.Add (SegmentType.Feet);
-					rend.Add (SegmentType.Gun);
-					rend.Add (SegmentType.Missile);
+					segments.Add (SegmentType.Feet);
+					segments.Add (SegmentType.Gun);
+					segments.Add (SegmentType.Missile);
 					break;
 			}
-			rend.Add(SegmentType.DevHead);
+			segments.Add(SegmentType.DevHead);
 
-			return rend;
+			return segments;
 		}
 
 		public void CollectedCurrencyAnalytics()

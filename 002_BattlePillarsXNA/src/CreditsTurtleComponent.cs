@@ -18,7 +18,7 @@ namespace BattlePillars.XNA
 		DateTime _startTime;
 		DateTime _exitTime;
 		Vector2 _speed;
-		bool _slowed;
+		bool _transitionStarted;
 		public bool Done;
 		bool _turnaround;
 
@@ -73,11 +73,11 @@ namespace BattlePillars.XNA
 					break;
 				case 2:
 					// The circle transition fires once, 500 ms before the exit time, i.e. 300 ms
-					// into the 800 ms pause; _slowed keeps it from repeating.
-					if (DateTime.UtcNow.AddMilliseconds(500) > _exitTime && !_slowed)
+					// into the 800 ms pause; _transitionStarted keeps it from repeating.
+					if (DateTime.UtcNow.AddMilliseconds(500) > _exitTime && !_transitionStarted)
 					{
 						_credits.CreateCircleTransition(this);
-						_slowed = true;
+						_transitionStarted = true;
 						Done = true;
 					}
 					if (DateTime.UtcNow > _exitTime)
@@ -138,7 +138,7 @@ namespace BattlePillars.XNA
 			_initX = Left;
 			_startTime = DateTime.UtcNow.AddMilliseconds(500);
 			_speed = new Vector2(60, 30);
-			_slowed = false;
+			_transitionStarted = false;
 			_turnaround = false;
 			Enabled = true;
 		}

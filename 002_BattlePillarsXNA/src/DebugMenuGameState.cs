@@ -18,7 +18,7 @@ namespace BattlePillars.XNA
 		DebugMenuComponent _debugMenu;
 		SaveGameManager _saveGameManager;
 
-		//New variable to prevent spamming "Unlock all" button
+		// Set by UnlockAll so that repeated presses do nothing until DeleteSave clears it.
 		public bool AllUnlocked = false;
 
 		public DebugMenuGameState(BattlepillarsGame game)

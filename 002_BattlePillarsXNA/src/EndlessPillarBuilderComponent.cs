@@ -940,23 +940,23 @@ namespace BattlePillars.XNA
 			
 			// Integer division, so this steps once per full 50,000 points. The pieces join at 3 s
 			// (step 10), 2.5 s (step 20) and 2.25 s (step 30).
-			float thousands = score / (50000);
+			float scoreSteps = score / (50000);
 
-			if (thousands <= 10)
+			if (scoreSteps <= 10)
 			{
-				_buildHesitation = 4 - thousands * 0.1f;
+				_buildHesitation = 4 - scoreSteps * 0.1f;
 			}
-			else if (thousands <= 20)
+			else if (scoreSteps <= 20)
 			{
-				_buildHesitation = 3 - (thousands - 10) * 0.05f;
+				_buildHesitation = 3 - (scoreSteps - 10) * 0.05f;
 			}
-			else if (thousands <= 30)
+			else if (scoreSteps <= 30)
 			{
-				_buildHesitation = 2.5f - (thousands - 20) * 0.025f;
+				_buildHesitation = 2.5f - (scoreSteps - 20) * 0.025f;
 			}
 			else
 			{
-				_buildHesitation = 2.25f - (thousands - 30) * 0.01f;
+				_buildHesitation = 2.25f - (scoreSteps - 30) * 0.01f;
 			}
 
 			// With several pillars per launch the pause is stretched by half the count, e.g. 3

@@ -18,7 +18,7 @@ namespace BattlePillars.XNA
 		List<Vector2> _positions;
 		List<float> _floatTimes; 
 		List<DateTime> _times;
-		int id;
+		int _nextBurst;
 		public bool Showing;
 
 		public FireworksComponent(JalrezaGame game, List<Color> colors, List<Vector2> positions, List<float> times) : base(game)
@@ -45,15 +45,15 @@ namespace BattlePillars.XNA
 			{
 				// Every time that has a position fires in turn (the lists may differ in length);
 				// _times must exist, so Show must run before Showing is set another way.
-				if (id < _times.Count && id < _positions.Count && DateTime.UtcNow > _times[id])
+				if (_nextBurst < _times.Count && _nextBurst < _positions.Count && DateTime.UtcNow > _times[_nextBurst])
 				{
 					// Offsets are in screen units from the screen centre, minus half the size so
 					// the burst is centred on that point.
-					Left = Screen.Width / 2 + (float)new ScreenUnit(_positions[id].X) - Width.Value/2;
-					Top = Screen.Height / 2 + (float)new ScreenUnit(_positions[id].Y) - Height.Value/2;
-					Color = DefaultColor = _colors[id];
+					Left = Screen.Width / 2 + (float)new ScreenUnit(_positions[_nextBurst].X) - Width.Value/2;
+					Top = Screen.Height / 2 + (float)new ScreenUnit(_positions[_nextBurst].Y) - Height.Value/2;
+					Color = DefaultColor = _colors[_nextBurst];
 					SetState("default", true);
-					id++;
+					_nextBurst++;
 				}
 
 				// Drifts left every frame, in step with the scrolling scene.

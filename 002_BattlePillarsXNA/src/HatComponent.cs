@@ -154,15 +154,15 @@ namespace BattlePillars.XNA
             HorizontalAlignment = Head.HorizontalAlignment;
             VerticalAlignment = Head.VerticalAlignment;
         }
-        public void ModifyOffset(Vector2 newOffset)
+        public void ModifyOffset(Vector2 scaleFactor)
         {
             // Adds to the offset; repeated calls accumulate.
-            _offset += newOffset;
+            _offset += scaleFactor;
         }
-        public void ModifyScale(Vector2 newOffset)
+        public void ModifyScale(Vector2 scaleFactor)
         {
             // Multiplies per axis and accumulates; the new scale shows at once.
-            _baseScale *= newOffset;
+            _baseScale *= scaleFactor;
             ScaleX = _baseScale.X;
             ScaleY = _baseScale.Y;
         }

@@ -169,11 +169,11 @@ namespace BattlePillars.XNA
             base.UpdateAI();
             // The boss counts as "in top" while it is still right of the enemy base face. There it
             // walks 50 times faster, so it enters the field quickly.
-            bool isInTop = Left > Battlefield.Team2Base.FaceX;
-            bool far = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
+            bool beforeSpawnPoint = Left > Battlefield.Team2Base.FaceX;
+            bool nearSpawnPoint = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
             // Once it reaches the player's base face, it stops choosing attacks and bites the
             // base.
-            bool dead = Left <= Battlefield.Team1Base.FaceX;
+            bool afterDeathPoint = Left <= Battlefield.Team1Base.FaceX;
             if (_spikeRainCounter > 0)
             {
                 _spikeRainCounter -= _game.Elapsed;
@@ -208,7 +208,7 @@ namespace BattlePillars.XNA
             else
             {
                 Target = Battlefield.ClosestTeam1Unit;
-                if (dead)
+                if (afterDeathPoint)
                 {
                     Target = Battlefield.Team1Base;
                 }
@@ -243,7 +243,7 @@ namespace BattlePillars.XNA
                             break;
                     }
                 }
-                else if (StateComponent.Finished || CurrentAction == BossAction.Stopped || isInTop)
+                else if (StateComponent.Finished || CurrentAction == BossAction.Stopped || beforeSpawnPoint)
                 {
                     if (_justHoneyed || _justBit || _justSpiked)
                     {
@@ -254,13 +254,13 @@ namespace BattlePillars.XNA
                     }
                     else
                     {
-                        if (isInTop && CurrentAction != BossAction.Moving)
+                        if (beforeSpawnPoint && CurrentAction != BossAction.Moving)
                         {
                             SetAction(BossAction.Moving);
                         }
-                        if (!dead)
+                        if (!afterDeathPoint)
                         {
-                            if (far)
+                            if (nearSpawnPoint)
                             {
                                 if (CurrentAction != BossAction.Stopped)
                                 {
@@ -312,11 +312,11 @@ namespace BattlePillars.XNA
                     if (StateComponent.CurrentFrame < 20)
                     {
                         var value = Speed * _game.Elapsed;
-                        if (isInTop)
+                        if (beforeSpawnPoint)
                             value *= 50;
                         Left -= value;
                     }
-                    if (dead)
+                    if (afterDeathPoint)
                     {
                         SetAction(BossAction.Biting);
                     }

@@ -120,10 +120,10 @@ namespace BattlePillars.XNA
 
             // Past the second base's face the boss is out of the field and walks back in at fifty
             // times speed.
-            bool behindAdvance = Left > Battlefield.Team2Base.FaceX;
-            bool behindAdvanceRange = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
+            bool beforeSpawnPoint = Left > Battlefield.Team2Base.FaceX;
+            bool nearSpawnPoint = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
 
-            bool behindRogue = Left <= Battlefield.Team1Base.FaceX;
+            bool afterDeathPoint = Left <= Battlefield.Team1Base.FaceX;
 
             float moveby;
 
@@ -134,7 +134,7 @@ namespace BattlePillars.XNA
                 SetAction(BossAction.Hit);
                 _hurtShowPoint -= .25f;
             }
-            else if (StateComponent.Finished || behindAdvance || CurrentAction==BossAction.Moving)
+            else if (StateComponent.Finished || beforeSpawnPoint || CurrentAction==BossAction.Moving)
             {
                 // After a bite or a gun burst the boss pauses one decision before choosing again.
                 if (_justFired || _justBit)
@@ -149,14 +149,14 @@ namespace BattlePillars.XNA
                     _canAttack = true;
                     _magmaShot = false;
 
-                    if (behindAdvance && CurrentAction != BossAction.Moving)
+                    if (beforeSpawnPoint && CurrentAction != BossAction.Moving)
                     {
                         SetAction(BossAction.Moving);
                     }
 
                     // Once it reaches the first base's face it always bites the base instead of
                     // picking a unit.
-                    if (behindRogue)
+                    if (afterDeathPoint)
                     {
                         Target = Battlefield.Team1Base;
                         SetAction(BossAction.Biting);
@@ -171,13 +171,13 @@ namespace BattlePillars.XNA
                             // Bases are never shot or magma-ed; the boss keeps walking until one
                             // is in bite reach.
                             if ((Target is BaseCityComponent) || RangeFromTarget>_minAttackRange ||
-                                 behindAdvanceRange)
+                                 nearSpawnPoint)
                             {
                                 if (CurrentAction != BossAction.Moving)
                                     SetAction(BossAction.Moving);
                             }
                             //Approaching from behind
-                            else if (!behindAdvance)
+                            else if (!beforeSpawnPoint)
                             {
                                 if(RangeFromTarget < _minBiteRange)
                                 {
@@ -242,11 +242,11 @@ namespace BattlePillars.XNA
                 if (StateComponent.CurrentFrame < 20)
                 {
                     moveby = Speed * _game.Elapsed;
-                    if (behindAdvance) moveby *= 50;
+                    if (beforeSpawnPoint) moveby *= 50;
                     Left -= moveby;
                 }
 
-                if (behindRogue)
+                if (afterDeathPoint)
                 {
                     SetAction(BossAction.Biting);
                 }

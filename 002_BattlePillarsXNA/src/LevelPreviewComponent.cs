@@ -131,17 +131,17 @@ namespace BattlePillars.XNA
 			var component = _builder.CreateTextComponent(textObject, this);
 			
 			// Declared outside the switch so that TryGetValue can write the best time into it.
-			TimeSpan element;
+			TimeSpan bestTime;
 			
 			switch(textObject.Type)
 			{
 			case "time":
 			        string text;
-			        if (_saveGameManager.BestTimes.TryGetValue(_level, out element))
+			        if (_saveGameManager.BestTimes.TryGetValue(_level, out bestTime))
 			        {
 			        	// The time is shown as minutes and two-digit seconds, for example 83
 			        	// seconds gives "1:23".
-			        	text = element.ToString(@"m\:ss");
+			        	text = bestTime.ToString(@"m\:ss");
 			        }
 			        else
 			        {

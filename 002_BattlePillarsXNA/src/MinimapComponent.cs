@@ -203,14 +203,14 @@ namespace BattlePillars.XNA
             Vector2 c;
             int numSegments;
 
-            foreach (InfantryUnitComponent cat in _battlefield.Team1Units)
+            foreach (InfantryUnitComponent unit in _battlefield.Team1Units)
             {
-                if (cat as BattlepillarComponent != null)
+                if (unit as BattlepillarComponent != null)
                 {
                     // Segments start 44 units behind the face and trail to the left for Team1.
-                    c = ConvertToMinimapCoords(new Vector2(cat.FaceX - ScreenUnit44, -_battlefield.Height + _laneStart + ((BattlepillarComponent)cat).Location.Y));
+                    c = ConvertToMinimapCoords(new Vector2(unit.FaceX - ScreenUnit44, -_battlefield.Height + _laneStart + ((BattlepillarComponent)unit).Location.Y));
 
-                    numSegments = ((BattlepillarComponent)cat).SegmentStats.Count;
+                    numSegments = ((BattlepillarComponent)unit).SegmentStats.Count;
 
                     for (int i = 0; i < numSegments; i++)
                     {
@@ -236,14 +236,14 @@ namespace BattlePillars.XNA
                 }
             }
 
-            foreach (InfantryUnitComponent dog in _battlefield.Team2Units)
+            foreach (InfantryUnitComponent unit in _battlefield.Team2Units)
             {
-                if (dog as BattlepillarComponent != null)
+                if (unit as BattlepillarComponent != null)
                 {
                     // Team2 trails grow to the right, mirroring Team1.
-                    c = ConvertToMinimapCoords(new Vector2(dog.FaceX + ScreenUnit44, -_battlefield.Height + _laneStart + ((BattlepillarComponent)dog).Location.Y));
+                    c = ConvertToMinimapCoords(new Vector2(unit.FaceX + ScreenUnit44, -_battlefield.Height + _laneStart + ((BattlepillarComponent)unit).Location.Y));
 
-                    numSegments = ((BattlepillarComponent)dog).SegmentStats.Count;
+                    numSegments = ((BattlepillarComponent)unit).SegmentStats.Count;
 
                     for (int i = 0; i < numSegments; i++)
                     {
@@ -266,22 +266,22 @@ namespace BattlePillars.XNA
                 }
             }
 
-            foreach (BossComponent cat in _battlefield.Bosses)
+            foreach (BossComponent boss in _battlefield.Bosses)
             {
-                if (!cat.Dead)
+                if (!boss.Dead)
                 {
-                    c = ConvertToMinimapCoords(new Vector2(cat.FaceX, -_battlefield.Height + _laneStart + cat.Top));
+                    c = ConvertToMinimapCoords(new Vector2(boss.FaceX, -_battlefield.Height + _laneStart + boss.Top));
                     // RobotTwin is a head only; this recomputes the position 4 units lower with
                     // its own faster, smaller wobble.
-                    if (cat is RobotTwinComponent)
+                    if (boss is RobotTwinComponent)
                     {
-                        c = ConvertToMinimapCoords(new Vector2(cat.FaceX, -_battlefield.Height + _laneStart + cat.Top + ScreenUnit4));
+                        c = ConvertToMinimapCoords(new Vector2(boss.FaceX, -_battlefield.Height + _laneStart + boss.Top + ScreenUnit4));
                         c.Y += (float)(Math.Sin(c.X * 2 / Screen.Scale) * Screen.Scale / 4);
                         _bossHeads.Add(c);
                     }
-                    else if (cat is RobotFinalBossComponent)
+                    else if (boss is RobotFinalBossComponent)
                     {
-                        c = ConvertToMinimapCoords(new Vector2(cat.FaceX, -_battlefield.Height + _laneStart + cat.Top));
+                        c = ConvertToMinimapCoords(new Vector2(boss.FaceX, -_battlefield.Height + _laneStart + boss.Top));
                         // The final boss's dots form a curve drifting down and right from the
                         // head; each is dropped past the boss limit, but the head itself is always
                         // added, and with dot art.
@@ -315,7 +315,7 @@ namespace BattlePillars.XNA
                     }
                     else
                     {
-                        c = ConvertToMinimapCoords(new Vector2(cat.FaceX, -_battlefield.Height + _laneStart + cat.Top - ScreenUnit16));
+                        c = ConvertToMinimapCoords(new Vector2(boss.FaceX, -_battlefield.Height + _laneStart + boss.Top - ScreenUnit16));
 
                         int numDots = 6;
                         // Other bosses get six trailing dots from furthest to nearest, each 11

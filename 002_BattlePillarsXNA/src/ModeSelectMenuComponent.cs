@@ -84,7 +84,7 @@ namespace BattlePillars.XNA
 			Jalreza.Core.Element element = _binaryLoader.LoadElement(childElement.File);
 			bool sizeMenuButton = false;
 			bool changeScale = false;
-			bool backButton = false;
+			bool drawnByMenu = false;
 			// When setup is false, the case has already wired and set up the component itself, so
 			// it can set a state that needs the element loaded.
 			bool setup = true;
@@ -98,9 +98,9 @@ namespace BattlePillars.XNA
 				childComponent = new ElementComponent(_game as BattlepillarsGame);
 				childComponent.OnClickFinishedAction = GoToUpgradeMenu;
 				_buttons.Add(childComponent);
-				// Despite its name, backButton marks a child that this menu draws and updates
-				// itself, so it is kept out of the state's own child lists.
-				backButton = true;
+				// A child that this menu draws and updates itself is kept out of the state's own
+				// child lists.
+				drawnByMenu = true;
 				break;
 				case "facebook":
 				if (_game.DisableSocial)
@@ -115,7 +115,7 @@ namespace BattlePillars.XNA
 					_facebookButton.InitialStateName = "logout";
 				}
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				changeScale = true;
 				break;
 				case "facebookNag":
@@ -141,7 +141,7 @@ namespace BattlePillars.XNA
 				_saveGameManager.TipsShown.Add(Tips.Facebook);
 				_saveGameManager.NeedsToSave = true;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				changeScale = true;
 				break;
 				case "facebookLogOut":
@@ -151,18 +151,18 @@ namespace BattlePillars.XNA
 				}
 				_facebookLogOut= new ModeSelectFacebookLogout(_game, this);
 				childComponent = _facebookLogOut;
-				backButton = true;
+				drawnByMenu = true;
 				break;
 				case "googleSignIn":
 				_googleSignIn = new ModeSelectGoogleSignIn(_game, this);
 				childComponent = _googleSignIn;
-				backButton = true;
+				drawnByMenu = true;
 				break;
 				case "buttonCampaign":
 				childComponent = new ModeSelectButtonComponent(_game, GameMode.Campaign);
 				childComponent.OnClickFinishedAction = StartGame;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				sizeMenuButton = true;
 				break;
 				case "buttonMultiplayer":
@@ -173,7 +173,7 @@ namespace BattlePillars.XNA
 				childComponent = new ModeSelectButtonComponent(_game, GameMode.Multiplayer);
 				childComponent.OnClickFinishedAction = GoToMultiplayer;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				sizeMenuButton = true;
 				break;
 				case "buttonEndless":
@@ -181,7 +181,7 @@ namespace BattlePillars.XNA
 				childComponent.OnClickAction = ShowEndlessPopup;
 				childComponent.OnClickFinishedAction = StartEndlessGame;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				sizeMenuButton = true;
 				break;
 				case "buttonTestZone":
@@ -189,20 +189,20 @@ namespace BattlePillars.XNA
 				childComponent.OnClickAction = ShowTestZonePopup;
 				childComponent.OnClickFinishedAction = StartTestZone;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				sizeMenuButton = true;
 				break;
 				case "backButton":
 				childComponent = new ElementComponent(_game);
 				childComponent.OnClickFinishedAction = _modeSelectGameState.GoToPreviousState;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				break;
 				case "moregamesbutton":
 				childComponent = new ElementComponent(_game);
 				childComponent.OnClickFinishedAction = _modeSelectGameState.MoreGames;
 				_buttons.Add(childComponent);
-				backButton = true;
+				drawnByMenu = true;
 				changeScale = true;
 				setup = false;
 				childComponent.Element = element;
@@ -219,12 +219,12 @@ namespace BattlePillars.XNA
 				case "modeselectpopup":
 				childComponent = new ModeSelectPopupComponent(_game as BattlepillarsGame, false);
 				_modePopup = childComponent as ModeSelectPopupComponent;
-				backButton = true;
+				drawnByMenu = true;
 				break;
 				case "networkErrorPopup":
 				childComponent = new ModeSelectPopupComponent(_game as BattlepillarsGame, true);
 				_networkErrorPopup = childComponent as ModeSelectPopupComponent;
-				backButton = true;
+				drawnByMenu = true;
 				break;
 				case "contestStarted":
 				if (! _bpGame.ChinaVersion)
@@ -233,7 +233,7 @@ namespace BattlePillars.XNA
 				}
 				childComponent = new ModeSelectPopupComponent(_game as BattlepillarsGame, true);
 				_contestPopup = childComponent as ModeSelectPopupComponent;
-				backButton = true;
+				drawnByMenu = true;
 				// Only one contest popup is queued per load. The break skips the "started" check
 				// while the contest has not begun.
 				if (! _saveGameManager.TipsShown.Contains(Tips.ContestGetReady) && DateTime.UtcNow < Constants.ContestStart)
@@ -260,7 +260,7 @@ namespace BattlePillars.XNA
 					childComponent.ParentElement = this;
 					childComponent.Setup();
 				}
-				if (backButton == false)
+				if (drawnByMenu == false)
 				{
 					_stateComponent.Children.Add(childComponent);
 					_childElementComponents.Add(childComponent);

@@ -76,7 +76,7 @@ namespace BattlePillars.XNA
             _random = _game.Services.GetService(typeof(Random)) as Random;
         }
 
-        Jalreza.XNA.ElementComponent _batttlepilarz4lyfe;
+        Jalreza.XNA.ElementComponent _bothBasesFellScreen;
 
         public override void CreateComponents()
         {
@@ -99,11 +99,11 @@ namespace BattlePillars.XNA
             _disconnectPopup = new MultiplayerDisconnectPopup(this._battlepillarsGame, this);
             _popups.Add(_disconnectPopup);
 
-            _batttlepilarz4lyfe = new ElementComponent(_game);
-            _batttlepilarz4lyfe.ElementFile = "batttlepilarz";
+            _bothBasesFellScreen = new ElementComponent(_game);
+            _bothBasesFellScreen.ElementFile = "batttlepilarz";
             // When this screen is clicked, the session is stopped and the lobby opens in its
             // "disconnected" state.
-            _batttlepilarz4lyfe.OnClickAction = (s) =>
+            _bothBasesFellScreen.OnClickAction = (s) =>
             {
                 _bpMultiplayer.Stop();
                 _game.SwitchGameState(new GameLobbyGameState(_game as BattlepillarsGame) { Disconnected = true }, true);
@@ -135,24 +135,24 @@ namespace BattlePillars.XNA
             base.SetupComponents();
             _battleMenu.Setup();
 
-            _batttlepilarz4lyfe.Setup();
-            this._batttlepilarz4lyfe.Enabled = false;
+            _bothBasesFellScreen.Setup();
+            this._bothBasesFellScreen.Enabled = false;
         }
 
         public override void Update()
         {
             // While this screen is shown it takes over the whole update, so the battle stops
             // advancing.
-            if (_batttlepilarz4lyfe.Enabled)
+            if (_bothBasesFellScreen.Enabled)
             {
-                _batttlepilarz4lyfe.Update();
+                _bothBasesFellScreen.Update();
                 return;
             }
 
             //If both nexus are dead, show end screen
-            if (Team1Base.Health <= 0 && Team2Base.Health <= 0 &&this._batttlepilarz4lyfe.Enabled == false)
+            if (Team1Base.Health <= 0 && Team2Base.Health <= 0 &&this._bothBasesFellScreen.Enabled == false)
             {
-                _batttlepilarz4lyfe.Enabled = true;
+                _bothBasesFellScreen.Enabled = true;
             }
 
             // Both spawn queues compare their keys against this elapsed time, so it must be
@@ -313,10 +313,10 @@ namespace BattlePillars.XNA
 
         public override void Draw()
         {
-            if (_batttlepilarz4lyfe.Enabled)
+            if (_bothBasesFellScreen.Enabled)
             {
                 _game.SpriteBatchRestart(Matrix.Identity);
-                _batttlepilarz4lyfe.Draw();
+                _bothBasesFellScreen.Draw();
 
                 return;
 

@@ -85,7 +85,7 @@ namespace BattlePillars.XNA
           childComponent.OnClickFinishedAction = ShowBonus;
           break;
         case "strategybutton":
-          childComponent.OnClickFinishedAction = ShowFacebook;
+          childComponent.OnClickFinishedAction = ShowStrategyTips;
           if (_battlefield.SetupConditions.NightmareMode)
             childComponent.TranslateX = new ScreenUnit(-110f);
           break;
@@ -419,7 +419,7 @@ namespace BattlePillars.XNA
       }
     }
 
-    public void ShowFacebook(ElementComponent sender)
+    public void ShowStrategyTips(ElementComponent sender)
     {
       if (_strategyPopUp != null)
         _strategyPopUp.ShowHide();

@@ -231,20 +231,20 @@ namespace BattlePillars.XNA
                 if(segmentStats.Category == SegmentCategory.Head || _battlefield.AddSegmentCheck(segmentStats, _team))
                 {
                           
-                    PillarBuilderSegmentComponent asc = new PillarBuilderSegmentComponent(_game as BattlepillarsGame, segmentStats, _skin);
-                    asc.ElementFile = segmentStats.ElementName;
-                    asc.Setup();
+                    PillarBuilderSegmentComponent segment = new PillarBuilderSegmentComponent(_game as BattlepillarsGame, segmentStats, _skin);
+                    segment.ElementFile = segmentStats.ElementName;
+                    segment.Setup();
                     
                     if (segmentStats.Category != SegmentCategory.Head)
                     {
-                        asc.OnClickAction = SegmentClicked;
+                        segment.OnClickAction = SegmentClicked;
                         
                     }
 
                     PillarCost += segmentStats.Cost;
 
-                    _segmentsToAdd.Add(asc);
-                    if (asc.Stats.Category != SegmentCategory.Head)
+                    _segmentsToAdd.Add(segment);
+                    if (segment.Stats.Category != SegmentCategory.Head)
                     {
                         _buzzText.Show(segmentStats.BuzzText, true);
                         // Head level depends on length, so it is checked again on the next Update
@@ -322,29 +322,29 @@ namespace BattlePillars.XNA
         {
             for (int i = 0; i < Children.Count; i++)
             {
-                PillarBuilderSegmentComponent asc = Children[i] as PillarBuilderSegmentComponent;
-                if (asc != null)
+                PillarBuilderSegmentComponent segment = Children[i] as PillarBuilderSegmentComponent;
+                if (segment != null)
                 {
-                    asc.Top = WorldRectangle.Y;
+                    segment.Top = WorldRectangle.Y;
                     // Segments are placed left to right one scaled segment width apart, and each
                     // is scaled to exactly that width.
-                    asc.Left = (int)WorldRectangle.X + i * _segmentOffset * _scaleRatio;
-                    float scaleRatio = _segmentOffset * _scaleRatio / asc.PreScaledWidth;
-                    asc.ScaleX = scaleRatio;
-                    asc.ScaleY = scaleRatio;
+                    segment.Left = (int)WorldRectangle.X + i * _segmentOffset * _scaleRatio;
+                    float scaleRatio = _segmentOffset * _scaleRatio / segment.PreScaledWidth;
+                    segment.ScaleX = scaleRatio;
+                    segment.ScaleY = scaleRatio;
 
-                    asc.Index = i;
+                    segment.Index = i;
 
-                    Children[i] = asc;
+                    Children[i] = segment;
                 }
 
                 if (i == Children.Count - 1)
                 {
                     // The row ends at the right edge of the head, which also wears the hat.
-                    WorldRectangle.Width = asc.WorldRectangle.Right - WorldRectangle.X;
+                    WorldRectangle.Width = segment.WorldRectangle.Right - WorldRectangle.X;
                     if (_hat != null)
                     {
-                        asc.Hat = _hat;
+                        segment.Hat = _hat;
                     }
                 }
             }

@@ -98,11 +98,11 @@ namespace BattlePillars.XNA
                 }
 
                 //shoot toward the destination. But spin the projectile if shooting to the right
-                bool spinning = _parentBattlepillar.Facing == Facing.Left;
+                bool flip = _parentBattlepillar.Facing == Facing.Left;
                 if (Stats.ProjectileStats != null)
                 {
                     _projectileManager.SpawnProjectile(_shootPoint, _targetDestination, _targetUnit,
-                        Stats.ProjectileStats, spinning);
+                        Stats.ProjectileStats, flip);
                 }
 
                 // With ProjectileCount 3, start frame 2 and recharge 3, shots land on frames 2, 5

@@ -84,14 +84,14 @@ namespace BattlePillars.XNA
 			// The time to the next whole fly is split into hours, minutes and seconds by taking
 			// fractions times 60; e.g. 1.5 h gives 1 h 30 min.
 			float deltaHour = (float)Math.Floor(spawnedBattleflies + 1) / BattlefliesPerHour;
-			float deltaSeconds = (deltaHour % 1) * 60;
-			float deltaMilliseconds = (deltaSeconds % 1) * 60;
-			NextBattlefly = lastRaid + new TimeSpan((int)deltaHour, (int)deltaSeconds, (int)deltaMilliseconds);
+			float deltaMinutes = (deltaHour % 1) * 60;
+			float deltaSeconds = (deltaMinutes % 1) * 60;
+			NextBattlefly = lastRaid + new TimeSpan((int)deltaHour, (int)deltaMinutes, (int)deltaSeconds);
 
 			deltaHour = (MaxBattleflies - CurrentBattleflies) / BattlefliesPerHour;
-			deltaSeconds = (deltaHour % 1) * 60;
-			deltaMilliseconds = (deltaSeconds % 1) * 60;
-			AllBattleflies = DateTime.UtcNow + new TimeSpan((int)deltaHour, (int)deltaSeconds, (int)deltaMilliseconds);
+			deltaMinutes = (deltaHour % 1) * 60;
+			deltaSeconds = (deltaMinutes % 1) * 60;
+			AllBattleflies = DateTime.UtcNow + new TimeSpan((int)deltaHour, (int)deltaMinutes, (int)deltaSeconds);
 			
 		}
 	}

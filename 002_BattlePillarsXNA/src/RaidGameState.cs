@@ -137,11 +137,11 @@ namespace BattlePillars.XNA
 			int battleflyCounter = (int)Math.Floor(SetupConditions.CurrentBattleflies);
 			for (int i = 0; i < battleflyCounter; ++i)
 			{
-				BattleflyComponent bomberfly = new BattleflyComponent(_game, this);
-				bomberfly.IsLeft = i % 2 == 0;
-				bomberfly.DrawIndex = i / 2;
-				Battleflies.Add(bomberfly);
-				_mainGroup.Add(bomberfly);
+				BattleflyComponent battlefly = new BattleflyComponent(_game, this);
+				battlefly.IsLeft = i % 2 == 0;
+				battlefly.DrawIndex = i / 2;
+				Battleflies.Add(battlefly);
+				_mainGroup.Add(battlefly);
 			}
 
 			AppleAnim = new CollectibleAppleAnim(_game);
@@ -439,9 +439,9 @@ namespace BattlePillars.XNA
 		/// Removal is deferred to the next drop tick so that Battleflies is not changed while it is
 		/// being enumerated.
 		/// </summary>
-		public void RemoveBattlefly(BattleflyComponent bomberfly)
+		public void RemoveBattlefly(BattleflyComponent battlefly)
 		{
-			_battlefliesToRemove.Add(bomberfly);
+			_battlefliesToRemove.Add(battlefly);
 		}
 
 		public void Victory()

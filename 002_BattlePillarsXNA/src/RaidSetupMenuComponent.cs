@@ -264,9 +264,9 @@ namespace BattlePillars.XNA
         public void UpgradeSuccess()
         {
             // Conditions one level up with zero battleflies, used only to read the new capacity.
-            var levelTwo = new RaidConditions(RaidConditions.UpgradeLevel + 1, 0, Constants.DateTimeMin);
+            var nextLevel = new RaidConditions(RaidConditions.UpgradeLevel + 1, 0, Constants.DateTimeMin);
             // An upgrade fills the tree to the new maximum.
-            _saveGameManager.SurvivingBattleflies = levelTwo.MaxBattleflies;
+            _saveGameManager.SurvivingBattleflies = nextLevel.MaxBattleflies;
 
             RaidConditions = _saveGameManager.GetRaidConditions();
 

@@ -79,7 +79,7 @@ namespace BattlePillars.XNA
 		private string _priceOfStarfruit;
 
 		private bool _tryingGetPurchase;
-		private float _spinning;
+		private float _purchaseLookupTimeLeft;
 
 		public bool CanBuyStarfruit;
 
@@ -158,9 +158,9 @@ namespace BattlePillars.XNA
 			// cleared.
 			if (_tryingGetPurchase)
 			{
-				if (_spinning > 0)
+				if (_purchaseLookupTimeLeft > 0)
 				{
-					_spinning -= _game.Elapsed;
+					_purchaseLookupTimeLeft -= _game.Elapsed;
 					return;
 				}
 				if (_tryingGetPurchase)
@@ -264,7 +264,7 @@ namespace BattlePillars.XNA
 			if (!_game.DisableIAPs && _purchaseService.Supported && _neededCurrency < 100)
 			{
 				_tryingGetPurchase = true;
-				_spinning = 5f;
+				_purchaseLookupTimeLeft = 5f;
 
 				try
 				{

@@ -99,8 +99,8 @@ namespace BattlePillars.XNA
             var textComponent = _builder.CreateTextComponent(textObject, this);
 
             // Drop chance as a whole percent, e.g. 0.125 gives 13.
-            var currentDecorative = Math.Round(_currentStats.RareDropChance * 100);
-            var nextDecorative = Math.Round(_nextStats.RareDropChance * 100);
+            var currentRareChancePercent = Math.Round(_currentStats.RareDropChance * 100);
+            var nextRareChancePercent = Math.Round(_nextStats.RareDropChance * 100);
             //Set text
             switch (textObject.Type)
             {
@@ -114,8 +114,8 @@ namespace BattlePillars.XNA
                 case "raidtime":
                     var time = (int)_currentStats.RaidDuration;
                     // Duration in seconds as mm:ss, e.g. 125 gives "02:05"; hours are dropped.
-                    var seconds = string.Format("{0:00}:{1:00}", time / 60 % 60, time % 60);
-                    textComponent.SetText(_languageService.GetString("raidstatduration").Replace("<X>", seconds));
+                    var durationText = string.Format("{0:00}:{1:00}", time / 60 % 60, time % 60);
+                    textComponent.SetText(_languageService.GetString("raidstatduration").Replace("<X>", durationText));
 
                     // Longer Latin-script translations are shifted left to fit.
                     if (textObject.ScaleForeignLatin.HasValue && _languageService.RomanCharacters && _languageService.Culture != Culture.English)
@@ -128,7 +128,7 @@ namespace BattlePillars.XNA
                     textComponent.SetText(_languageService.GetString("raidstatmetamorphosis").Replace("<X>", _currentStats.BattlefliesPerHour.ToString()));
                     break;
                 case "rarechance":
-                    textComponent.SetText(_languageService.GetString("raidstatrarechance").Replace("<X>", currentDecorative.ToString()));
+                    textComponent.SetText(_languageService.GetString("raidstatrarechance").Replace("<X>", currentRareChancePercent.ToString()));
 
                     if (textObject.ScaleForeignLatin.HasValue && _languageService.RomanCharacters && _languageService.Culture != Culture.English)
                     {
@@ -143,8 +143,8 @@ namespace BattlePillars.XNA
                     break;
                 case "nextraidtime":
                     var nextTime = (int)_nextStats.RaidDuration;
-                    var nextSeconds = string.Format("{0:00}:{1:00}", nextTime / 60 % 60, nextTime % 60);
-                    textComponent.SetText(_languageService.GetString("raidstatduration").Replace("<X>", nextSeconds));
+                    var nextDurationText = string.Format("{0:00}:{1:00}", nextTime / 60 % 60, nextTime % 60);
+                    textComponent.SetText(_languageService.GetString("raidstatduration").Replace("<X>", nextDurationText));
 
                     if (textObject.ScaleForeignLatin.HasValue && _languageService.RomanCharacters && _languageService.Culture != Culture.English)
                     {
@@ -155,7 +155,7 @@ namespace BattlePillars.XNA
                     textComponent.SetText(_languageService.GetString("raidstatmetamorphosis").Replace("<X>", _nextStats.BattlefliesPerHour.ToString()));
                     break;
                 case "nextrarechance":
-                    textComponent.SetText(_languageService.GetString("raidstatrarechance").Replace("<X>", nextDecorative.ToString()));
+                    textComponent.SetText(_languageService.GetString("raidstatrarechance").Replace("<X>", nextRareChancePercent.ToString()));
 
                     if (textObject.ScaleForeignLatin.HasValue && _languageService.RomanCharacters && _languageService.Culture != Culture.English)
                     {
@@ -166,7 +166,7 @@ namespace BattlePillars.XNA
 
             // A three-digit percent no longer fits, so every text in the window is shrunk, not
             // just the percentages.
-            if (currentDecorative >= 100 || nextDecorative >= 100)
+            if (currentRareChancePercent >= 100 || nextRareChancePercent >= 100)
             {
                 textComponent.ScaleX = textComponent.ScaleY = 0.68f;
             }

@@ -49,8 +49,8 @@ namespace BattlePillars.XNA
 			// shrinks below the base size on wide or tall screens.
 			var floorScaleX = Screen.Width / (float)new ScreenUnit(960);
 			var floorScaleY = Screen.Height / (float)new ScreenUnit(640);
-			var greaterFloorScaleY = System.Math.Max(floorScaleX, floorScaleY);
-			scale *= greaterFloorScaleY;
+			var greaterFloorScale = System.Math.Max(floorScaleX, floorScaleY);
+			scale *= greaterFloorScale;
 
 			ScaleX = ScaleY = scale;
 		}
@@ -62,11 +62,11 @@ namespace BattlePillars.XNA
 			// Damage per hit is spread so the tree deals 75% of half the swarm's health over the
 			// raid. Example: health 100, 20 max flies, 60 s raid at 3 s per attack gives
 			// 100*10*0.75/20 = 37.5.
-			float damage = _raidGameState.SetupConditions.BattleflyHealth;
-			int percent = _raidGameState.SetupConditions.MaxBattleflies / 2;
+			float battleflyHealth = _raidGameState.SetupConditions.BattleflyHealth;
+			int halfMaxBattleflies = _raidGameState.SetupConditions.MaxBattleflies / 2;
 			float attackNumber = _raidGameState.SetupConditions.RaidDuration / _attackTime;
 
-			_damage = (damage * percent * 0.75f) / attackNumber;
+			_damage = (battleflyHealth * halfMaxBattleflies * 0.75f) / attackNumber;
 			// Centres the tree horizontally; this needs the world rectangle that base.Setup
 			// builds.
 			Left = (Screen.Width - _worldRectangle.Width) / 2f;

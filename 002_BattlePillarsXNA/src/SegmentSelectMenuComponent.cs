@@ -833,7 +833,7 @@ namespace BattlePillars.XNA
             {
                 case "apples":
                     _slotCost = textComponent;
-                    UpdateSegmentCost();
+                    UpdateSlotCost();
                     break;
 
                 default:
@@ -850,7 +850,7 @@ namespace BattlePillars.XNA
         /// gives 150, and 5 or more gives 300. It is called while the "apples" text object is being
         /// built, so _slotCost is never null here.
         /// </summary>
-        void UpdateSegmentCost()
+        void UpdateSlotCost()
         {
             int applesToPurchase = 20;
 
@@ -880,7 +880,7 @@ namespace BattlePillars.XNA
             // unpaused menu.
             Close();
 
-            // The price tiers match UpdateSegmentCost: 20 apples below four slots, 150 at four,
+            // The price tiers match UpdateSlotCost: 20 apples below four slots, 150 at four,
             // and 300 at five or more. Both places must change together, or the displayed cost and
             // the charged cost will differ.
             int applesToPurchase = 20;
@@ -922,7 +922,7 @@ namespace BattlePillars.XNA
                 // This runs on both success and failure, so the label shows the next tier's price
                 // after a purchase. For example, buying the fourth slot moves the label from 20 to
                 // 150.
-                UpdateSegmentCost();
+                UpdateSlotCost();
                 _segmentSelectMenu.RefreshPreviews();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }

@@ -20,12 +20,9 @@ namespace BattlePillars.XNA
 
         public void AddHeadsToAvailableState(List<SegmentStats> availableSegments, Team team, Skin skin)
         {
-            var basic3 = MakeStats(SegmentType.BasicHead, team, 1, true, skin);
-            var basic4b = MakeStats(SegmentType.BasicHead, team, 2, true, skin);
-            var basicb = MakeStats(SegmentType.BasicHead, team, 3, true, skin);
-            availableSegments.Add(basic3);
-            availableSegments.Add(basic4b);
-            availableSegments.Add(basicb); 
+            availableSegments.Add(MakeStats(SegmentType.BasicHead, team, 1, true, skin));
+            availableSegments.Add(MakeStats(SegmentType.BasicHead, team, 2, true, skin));
+            availableSegments.Add(MakeStats(SegmentType.BasicHead, team, 3, true, skin));
         }
 
         public SegmentStats MakePlayerStats(SegmentType type, bool multiplayer = false, Team team = Team.Player1)

@@ -32,11 +32,11 @@ namespace BattlePillars.XNA
         {
             _value = (senderbutton as SetupBarButtonComponent).Index;
 
-            foreach (var spe in _buttons)
+            foreach (var button in _buttons)
             {
-                if(spe.Index != _value)
+                if(button.Index != _value)
                 {
-                    spe.SetState("off");
+                    button.SetState("off");
                 }
             }
         }
@@ -50,15 +50,15 @@ namespace BattlePillars.XNA
             {
                 _value = DefaultValue.Value;
             }
-            foreach(SetupBarButtonComponent spe in _buttons)
+            foreach(SetupBarButtonComponent button in _buttons)
             {
-                if(spe.Index != _value)
+                if(button.Index != _value)
                 {
-                    spe.SetState("off");
+                    button.SetState("off");
                 }
                 else
                 {
-                    spe.SetState("on");
+                    button.SetState("on");
                 }
             }
         }

@@ -31,11 +31,11 @@ namespace BattlePillars.XNA
             // its own state.
             _value = (senderbutton as SetupEnvironmentRowButtonComponent).Index;
 
-            foreach (var soelb in _buttons)
+            foreach (var button in _buttons)
             {
-                if (soelb.Index != _value)
+                if (button.Index != _value)
                 {
-                    soelb.SetState("off");
+                    button.SetState("off");
                 }
             }
         }

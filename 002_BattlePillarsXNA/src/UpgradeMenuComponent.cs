@@ -1001,7 +1001,7 @@ namespace BattlePillars.XNA
                         // pick the description key. The amount from the save manager is what fills
                         // <AMOUNT> in the name of both apple and starfruit packs.
                         int appleAmount = Constants.GetAmountFromPurchaseType(apple.PurchaseType);
-                        int starfuitAmount = _saveGameManager.GetAmountFromPurchaseType(apple.PurchaseType);
+                        int packAmount = _saveGameManager.GetAmountFromPurchaseType(apple.PurchaseType);
                         string nameLanguageKey = "";
                         string descriptionLanguageKey = "";
                         switch (apple.PurchaseType)
@@ -1050,7 +1050,7 @@ namespace BattlePillars.XNA
                         _nameText = _languageService.GetString(nameLanguageKey);
                         if (nameLanguageKey == "starfruitname" || nameLanguageKey == "applesname")
                         {
-                            _nameText = _nameText.Replace("<AMOUNT>", starfuitAmount.ToString());
+                            _nameText = _nameText.Replace("<AMOUNT>", packAmount.ToString());
                         }
                         _descriptionText = _languageService.GetString(descriptionLanguageKey);
                         if (descriptionLanguageKey == "bundledescription")

@@ -35,10 +35,10 @@ namespace BattlePillars.XNA
                 if (type == SegmentType.BasicHead || type == SegmentType.DevHead)
                     continue;
 
-                bool corpseUnlocked = _saveGameManager.UnlockedSegments.Contains(type);
+                bool unlocked = _saveGameManager.UnlockedSegments.Contains(type);
                 int segmentLevel = _saveGameManager.GetPlayerSegmentLevel(type);
 
-                SegmentStats stats = _statManager.MakeStats(type, Team.Player1, segmentLevel, corpseUnlocked, Skin.Green);
+                SegmentStats stats = _statManager.MakeStats(type, Team.Player1, segmentLevel, unlocked, Skin.Green);
                 segments.Add(stats);
             }
 
