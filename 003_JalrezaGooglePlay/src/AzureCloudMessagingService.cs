@@ -56,13 +56,13 @@ namespace Jalreza.GooglePlay
                     msg.AppendLine(key + "=" + intent.Extras.Get(key).ToString());
             }
 
-            var notIcon = Resource.Drawable.Icon; // Icon must be provided to display notification
+            var notificationIcon = Resource.Drawable.Icon; // Icon must be provided to display notification
             var title = "BattlePillars";
             var text = intent.Extras.GetString("msg", string.Empty);
             var url = intent.Extras.GetString("url", null);
             var id = intent.GetIntExtra("id", 0);
 
-            CreateNotification(context, title, text, notIcon, id, PackageName, url);
+            CreateNotification(context, title, text, notificationIcon, id, PackageName, url);
         }
 
         private void CreateNotification(

@@ -541,13 +541,13 @@ namespace Jalreza.GooglePlay
 
         private class InviteDialog : Dialog
         {
-            private string _opponent;
+            private string _opponentName;
             private TextView _title;
             private readonly TaskCompletionSource<bool> _taskSource = new TaskCompletionSource<bool>();
 
             public InviteDialog(Context context, string opponentName) : base(context, Resource.Style.NoBorderTitleBar)
             {
-                this._opponent = opponentName;
+                this._opponentName = opponentName;
             }
 
             protected override void OnCreate(Bundle savedInstanceState)
@@ -585,7 +585,7 @@ namespace Jalreza.GooglePlay
             {
                 // The title is set on attach instead of in OnCreate, using the inviter name
                 // captured when the dialog was built; an unknown inviter leaves just the prefix.
-                _title.Text = "Game with: " + _opponent;
+                _title.Text = "Game with: " + _opponentName;
                 base.OnAttachedToWindow();
             }
 
