@@ -347,8 +347,7 @@ namespace BattlePillars.XNA
                     result.ScaleX *= 0.7f;
                     result.ScaleY *= 0.7f;
                     result.OriginX = result.OriginY = 0.5f;
-                    var color = new Microsoft.Xna.Framework.Color(0f, 0f, 0f, 0.5f);
-                    result.Color = result.RenderColor = color;
+                    result.Color = result.RenderColor = new Microsoft.Xna.Framework.Color(0f, 0f, 0f, 0.5f);
                 }
                 result.CalculateRenderColor();
                 result.CalculateRenderGeometry();

@@ -25,11 +25,9 @@ namespace BattlePillars.XNA
 		{
 			ElementComponent childElementComponent;
 			Element childChildElement = _binaryLoader.LoadElement (childElement.File);
-			string type = childElement.Type;
-			string text = type;
 			// Only the confirm button closes the popup. Other children are inert and do not gray
 			// when pressed.
-			if (text != null && text == "confirmbutton") {
+			if (childElement.Type == "confirmbutton") {
 				childElementComponent = new ElementComponent ((_game as BattlepillarsGame)) {
 					OnClickFinishedAction = Hide
 				};

@@ -657,11 +657,11 @@ namespace BattlePillars.XNA
             // four-entry list with one BasicHead loads "full_caterpillar_3_segments", so every
             // column length used above needs a matching element file.
             String elemFileName = "full_caterpillar_" +
-                ((int)(newSegments.Count - 1)) +
+                (newSegments.Count - 1) +
                 "_segments";
 
             Element element = _binaryLoader.LoadElement(elemFileName);
-            BattlepillarComponent battlepillar = (BattlepillarComponent)
+            BattlepillarComponent battlepillar =
                 Lanes.AddBattlepillar(element, newSegments, SetupConditions.Team2.Team, position);
 
             // AddBattlepillar may return null, for example when nothing is added at that position;

@@ -48,7 +48,7 @@ namespace BattlePillars.XNA
         private HatComponent _hat;
 
         public PillarBuilderComponent(BattlepillarsGame game, Vector2 position, Team team, BattlefieldGameState battlefield)
-            : base((JalrezaGame)game)
+            : base(game)
         {
             _sfxManager = _game.Services.GetService<SoundManager>();
             _statManager = _game.Services.GetService<SegmentStatManager>();
@@ -328,7 +328,7 @@ namespace BattlePillars.XNA
                     segment.Top = WorldRectangle.Y;
                     // Segments are placed left to right one scaled segment width apart, and each
                     // is scaled to exactly that width.
-                    segment.Left = (int)WorldRectangle.X + i * _segmentOffset * _scaleRatio;
+                    segment.Left = WorldRectangle.X + i * _segmentOffset * _scaleRatio;
                     float scaleRatio = _segmentOffset * _scaleRatio / segment.PreScaledWidth;
                     segment.ScaleX = scaleRatio;
                     segment.ScaleY = scaleRatio;

@@ -578,9 +578,8 @@ namespace BattlePillars.XNA
             switch (upgrade)
 			{
 				case BaseUpgradeType.Defense:
-                        // Defense bonus grows linearly with level, cast down to an int for
-                        // display.
-                        text = "+" + (int)(level * Constants.BaseDefenseBonus) + " " + _languageService.GetString("basehealth");
+                        // Defense bonus grows linearly with level.
+                        text = "+" + level * Constants.BaseDefenseBonus + " " + _languageService.GetString("basehealth");
 					break;
 				case BaseUpgradeType.Gun:
 						// DPS is damage divided by rate of fire, rounded to 2 places. For example,

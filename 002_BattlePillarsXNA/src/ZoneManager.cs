@@ -118,8 +118,7 @@ namespace BattlePillars.XNA
                     // on each addition to limit the count.
                     if (zoneList.Count < 150) {
                         if (zoneList.Count > 100) {
-                            IEnumerable<ZoneComponent> zoneEnum = zoneList.Where(z => { return !z.Recycling;  });
-                            zoneEnum.OrderByDescending(z => z.TimeExtant).FirstOrDefault().FadeAndRemove();
+                            zoneList.Where(z => { return !z.Recycling;  }).OrderByDescending(z => z.TimeExtant).FirstOrDefault().FadeAndRemove();
                         }
                         switch (zoneType) {
                             case ZoneType.Raygun:
