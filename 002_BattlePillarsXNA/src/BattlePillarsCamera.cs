@@ -16,7 +16,7 @@ namespace BattlePillars.XNA
         public Matrix NearMatrix;
         private Matrix _farPost;
         public Rectangle FarBounds;
-        public float _magicNumber;
+        public float _farZoomOffsetY;
         private float _farMod = 0.25f;
         private float _nearMod = 2f;
         public bool JustMoved = true;
@@ -27,7 +27,7 @@ namespace BattlePillars.XNA
         {
             // Vertical offset that feeds the far layer's zoom correction. It shrinks by 0.4 of any
             // screen height beyond 640 screen units.
-            _magicNumber = (float)new ScreenUnit(266) - (Screen.Height - (float)new ScreenUnit(640)) * 0.4f;
+            _farZoomOffsetY = (float)new ScreenUnit(266) - (Screen.Height - (float)new ScreenUnit(640)) * 0.4f;
         }
 
         /// <summary>
@@ -62,8 +62,8 @@ namespace BattlePillars.XNA
 
             // The correction is zero at Scale 1 because both terms vanish, so the far layer lines
             // up with the base view when unzoomed.
-            var scaleFactor = (float)new ScreenUnit(100) * (1f - (1f / Scale)) + _magicNumber * (1f - Scale);
-            FarMatrix = Matrix.CreateTranslation(new Vector3(-Position.X * _farMod, -Position.Y + scaleFactor, 0)) * _farPost;
+            var farZoomCorrectionY = (float)new ScreenUnit(100) * (1f - (1f / Scale)) + _farZoomOffsetY * (1f - Scale);
+            FarMatrix = Matrix.CreateTranslation(new Vector3(-Position.X * _farMod, -Position.Y + farZoomCorrectionY, 0)) * _farPost;
 
             NearMatrix = Matrix.CreateTranslation(new Vector3(-Position.X * _nearMod, -Position.Y, 0)) * _postTranslateMatrix;
             moveCheck = 1;

@@ -74,7 +74,7 @@ namespace BattlePillars.XNA
 		public List<CelebratorInstruction> CelebratorInstructions;
 
 		private bool _celebrated = false;
-		private DateTime _celebrateGoodTimes;
+		private DateTime _celebrateTime;
 
 		private DateTime _creditsSongTime;
 
@@ -220,7 +220,7 @@ namespace BattlePillars.XNA
 			};
 
 			// The celebration sound plays 7 s after Start, at 20 s on the timeline.
-			_celebrateGoodTimes = Start.AddSeconds(7);
+			_celebrateTime = Start.AddSeconds(7);
 
 			// The credits song starts 10 s after the celebrators leave, at 43 s.
 			_creditsSongTime = CelebratorsLeave.AddSeconds(10);
@@ -525,9 +525,9 @@ namespace BattlePillars.XNA
 			_appleCounter.Enabled = false;
 			AppleAnim.Setup();
 
-			var scaacross = 500.ScreenUnits();
-			var scadown = 200.ScreenUnits();
-			var scaderrors = 75.ScreenUnits();
+			var appleStartSpacing = 500.ScreenUnits();
+			var appleStepSpacing = 200.ScreenUnits();
+			var appleVerticalJitter = 75.ScreenUnits();
 			// Twenty tries, each placing an apple with a 75% chance. Example: apple i sits at
 			// about 7500 + 1000*i units, plus up to 200 more, measured in 500/200 screen units.
 			// The vertical jitter is up to 75 units below the lane top.
@@ -535,7 +535,7 @@ namespace BattlePillars.XNA
 			{
 				if(_random.NextDouble() > 0.25)
 				{
-					var apple = new CreditsAppleComponent(_game, this) { Left = (scaacross * 15) + (i * scadown * 5) + (float)(_random.NextDouble() * scadown), Top = LanesTop + (float)(_random.NextDouble() * scaderrors), ScaleX = scale, ScaleY = scale };
+					var apple = new CreditsAppleComponent(_game, this) { Left = (appleStartSpacing * 15) + (i * appleStepSpacing * 5) + (float)(_random.NextDouble() * appleStepSpacing), Top = LanesTop + (float)(_random.NextDouble() * appleVerticalJitter), ScaleX = scale, ScaleY = scale };
 					apple.Setup();
 				}
 			}
@@ -703,7 +703,7 @@ namespace BattlePillars.XNA
 					_birded = true;
 				}
 
-				if(!_celebrated && DateTime.UtcNow > _celebrateGoodTimes)
+				if(!_celebrated && DateTime.UtcNow > _celebrateTime)
 				{
 					_celebrated = true;
 					_soundManager.PlaySound("bugscelebrating");

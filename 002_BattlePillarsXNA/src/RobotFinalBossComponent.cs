@@ -158,9 +158,9 @@ namespace BattlePillars.XNA
         {
             base.UpdateAI();
 
-            bool farBot = Left > Battlefield.Team2Base.FaceX;
-            bool pushBot = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
-            bool nearTop = Left <= Battlefield.Team1Base.FaceX;
+            bool beforeSpawnPoint = Left > Battlefield.Team2Base.FaceX;
+            bool nearSpawnPoint = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
+            bool afterDeathPoint = Left <= Battlefield.Team1Base.FaceX;
 
             // small hurt routine
             if (Health / MaxHealth < _hurtShowPoint && CurrentAction != BossAction.Dying)
@@ -168,7 +168,7 @@ namespace BattlePillars.XNA
                 SetAction(BossAction.Hit);
                 _hurtShowPoint -= 0.25f;
             }
-            else if (_stateComponent.Finished || farBot)
+            else if (_stateComponent.Finished || beforeSpawnPoint)
             {
                 // After a beam or a roar, stop for one cycle before choosing the next action.
                 if (_justFired || _justBit)
@@ -192,10 +192,10 @@ namespace BattlePillars.XNA
                     else
                     {
                         // MOVE
-                        if (farBot)
+                        if (beforeSpawnPoint)
                             SetAction(BossAction.Flying);
 
-                        if (!nearTop)
+                        if (!afterDeathPoint)
                         {
                             Target = Battlefield.ClosestTeam1Unit;
 
@@ -204,12 +204,12 @@ namespace BattlePillars.XNA
                                 RangeFromTarget = Left - Target.Left;
 
                                 // no target, advance.
-                                if (Target is BaseCityComponent || RangeFromTarget > _minAttackRange || pushBot == true)
+                                if (Target is BaseCityComponent || RangeFromTarget > _minAttackRange || nearSpawnPoint == true)
                                 {
                                     SetAction(BossAction.Flying);
                                 }
                                 // attack
-                                else if (farBot == false)
+                                else if (beforeSpawnPoint == false)
                                 {
                                     // Random.Next(1, 6) returns 1 to 5: an 80% chance to fire the
                                     // beam and a 20% chance to roar.
@@ -245,23 +245,23 @@ namespace BattlePillars.XNA
                 {
                     // Frames 0 to 19 of the flying cycle move at full Speed, and behind its own
                     // base 50 times faster, so the boss pushes quickly into the field.
-                    float speed = Speed * _game.Elapsed;
+                    float distance = Speed * _game.Elapsed;
 
-                    if (farBot)
+                    if (beforeSpawnPoint)
                     {
                         // do big push.
-                        speed *= 50;
+                        distance *= 50;
                     }
 
-                    Left -= speed;
+                    Left -= distance;
                 }
                 else
                 {
-                    float elapsed = Speed * _game.Elapsed * 0.2f;
-                    Left -= elapsed;
+                    float distance = Speed * _game.Elapsed * 0.2f;
+                    Left -= distance;
                 }
 
-                if (nearTop)
+                if (afterDeathPoint)
                 {
                     SetAction(BossAction.Attacking);
                 }
@@ -279,8 +279,8 @@ namespace BattlePillars.XNA
             else if (!IsState("rise"))
             {
                 // Any other action except rising still drifts forward at 0.4x Speed.
-                float elapsed = Speed * _game.Elapsed * 0.4f;
-                Left -= elapsed;
+                float distance = Speed * _game.Elapsed * 0.4f;
+                Left -= distance;
             }
 
             // A strict > comparison fires the beam from frame 44 on, once per attack, and only

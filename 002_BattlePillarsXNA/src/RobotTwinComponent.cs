@@ -79,11 +79,11 @@ namespace BattlePillars.XNA
         {
             base.UpdateAI();
 
-            // farBot means still behind the team 2 base face; pushBot widens that zone by 200
-            // units so the twin keeps walking until it is clear of its own base.
-            bool farBot = Left > Battlefield.Team2Base.FaceX;
-            bool pushBot = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
-            bool nearTop = Left <= Battlefield.Team1Base.FaceX;
+            // beforeSpawnPoint means still behind the team 2 base face; nearSpawnPoint widens that
+            // zone by 200 units so the twin keeps walking until it is clear of its own base.
+            bool beforeSpawnPoint = Left > Battlefield.Team2Base.FaceX;
+            bool nearSpawnPoint = Left > Battlefield.Team2Base.FaceX - new ScreenUnit(200);
+            bool afterDeathPoint = Left <= Battlefield.Team1Base.FaceX;
 
             // While rising, stand still until the rise animation ends.
             if (IsState("rise"))
@@ -143,7 +143,7 @@ namespace BattlePillars.XNA
             {
                 if (!IsState("idle"))
                 {
-                    if (CurrentAction == BossAction.Moving || _stateComponent.Finished || farBot)
+                    if (CurrentAction == BossAction.Moving || _stateComponent.Finished || beforeSpawnPoint)
                     {
                         if (WaitForPartner)
                         {
@@ -166,12 +166,12 @@ namespace BattlePillars.XNA
                         {
                             _canAttack = true;
 
-                            if (farBot && CurrentAction != BossAction.Moving)
+                            if (beforeSpawnPoint && CurrentAction != BossAction.Moving)
                             {
                                 SetAction(BossAction.Moving);
                             }
 
-                            if (!nearTop)
+                            if (!afterDeathPoint)
                             {
                                 Target = Battlefield.ClosestTeam1Unit;
 
@@ -180,12 +180,12 @@ namespace BattlePillars.XNA
                                     RangeFromTarget = Left - Target.Left;
 
                                     // no target, advance.
-                                    if ((Target is BaseCityComponent) || RangeFromTarget > _minAttackRange || pushBot)
+                                    if ((Target is BaseCityComponent) || RangeFromTarget > _minAttackRange || nearSpawnPoint)
                                     {
                                         if (CurrentAction != BossAction.Moving)
                                             SetAction(BossAction.Moving);
                                     }
-                                    else if ((farBot == false))
+                                    else if ((beforeSpawnPoint == false))
                                     {
                                         SetAction(BossAction.Attacking);
                                     }
@@ -207,10 +207,10 @@ namespace BattlePillars.XNA
                 {
                     // Movement runs at a fifth of Speed; at 250 units and 1/60 s per frame, that
                     // is about 0.83 units per frame.
-                    float elapsed = Speed * _game.Elapsed * 0.2f;
-                    Left -= elapsed;
+                    float distance = Speed * _game.Elapsed * 0.2f;
+                    Left -= distance;
 
-                    if (nearTop)
+                    if (afterDeathPoint)
                     {
                         SetAction(BossAction.Attacking);
                     }
@@ -230,7 +230,7 @@ namespace BattlePillars.XNA
                     // move Y
                     if (_moveY && _movedY == false)
                     {
-                        Top += elapsed * 0.5f;
+                        Top += distance * 0.5f;
 
                         if (Top >= RobotPartner.Top + _yOffset)
                         {

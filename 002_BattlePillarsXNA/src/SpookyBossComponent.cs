@@ -110,7 +110,7 @@ namespace BattlePillars.XNA
 			bool goingFurther = Left > Battlefield.Team2Base.FaceX;
 			// Spiders are hatched only once the boss is at least 200 screen units inside the
 			// player-2 base face.
-			bool goingFurtherEnough = Left > (Battlefield.Team2Base.FaceX - new ScreenUnit(200f).Value);
+			bool nearSpawnPoint = Left > (Battlefield.Team2Base.FaceX - new ScreenUnit(200f).Value);
 			bool atEnemyGate = Left <= Battlefield.Team1Base.FaceX;
 			
 			if(_lightningTimer > 0)
@@ -192,7 +192,7 @@ namespace BattlePillars.XNA
 							SetAction(BossAction.Attacking);
 							StartLightningStrike();
 						}
-						else if(_spiderTimer <= 0 && !goingFurtherEnough)
+						else if(_spiderTimer <= 0 && !nearSpawnPoint)
 						{
 							_justSpidered = false;
 							_spiderTimer = _spiderRecharge;

@@ -60,10 +60,10 @@ namespace BattlePillars.XNA
                         skins.Add(skinButton);
                         break;
                     default:
-                        UpgradeSkinButtonComponent d = new UpgradeSkinButtonComponent(_game, s, this);
-                        d.Element = element;
-                        d.Setup();
-                        skins.Add(d);
+                        UpgradeSkinButtonComponent forSaleButton = new UpgradeSkinButtonComponent(_game, s, this);
+                        forSaleButton.Element = element;
+                        forSaleButton.Setup();
+                        skins.Add(forSaleButton);
                         break;
                 }
             }
