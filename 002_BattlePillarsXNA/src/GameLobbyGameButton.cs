@@ -28,25 +28,25 @@ namespace BattlePillars.XNA
         
         public override TextObjectComponent CreateTextObject(TextObject textObject)
         {
-            TextObjectComponent _textObject =  base.CreateTextObject(textObject);
-            string key;
+            TextObjectComponent textComponent =  base.CreateTextObject(textObject);
+            string label;
             if (MultiplayerGame != null && !string.IsNullOrEmpty(MultiplayerGame.Name))
             {
-                key = MultiplayerGame.Name.ToUpperInvariant();
+                label = MultiplayerGame.Name.ToUpperInvariant();
                 // Names longer than 14 characters are cut to 14 and given "...", e.g. 20 chars →
                 // 14 + "..." = 17.
-                if (key.Length > 14)
+                if (label.Length > 14)
                 {
-                    key = key.Remove(14) + "...";
+                    label = label.Remove(14) + "...";
                 }
             }
             else
             {
-                key = _languageService.GetString("newgame");
+                label = _languageService.GetString("newgame");
             }
 
-            _textObject.SetText(key);
-            return _textObject;
+            textComponent.SetText(label);
+            return textComponent;
         }
     }
 }

@@ -65,9 +65,9 @@ namespace BattlePillars.XNA
                 // leaves a factor of 0.75.
                 if (_unit.SlowResist != 1f)
                 {
-                    float temp = (1f - slowAmount);
-                    temp *= _unit.SlowResist;
-                    slowAmount = (1f - temp);
+                    float lostSpeed = (1f - slowAmount);
+                    lostSpeed *= _unit.SlowResist;
+                    slowAmount = (1f - lostSpeed);
                 }
 
                 _unit.SpeedMod *= slowAmount;

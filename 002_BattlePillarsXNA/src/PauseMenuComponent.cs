@@ -152,7 +152,7 @@ namespace BattlePillars.XNA
       TextObjectComponent textComponent = _builder.CreateTextComponent(textObject, this);
       if (textObject.Type == "level" && _battlefield != null)
       {
-        int levelText = _battlefield.SetupConditions.Level;
+        int levelNumber = _battlefield.SetupConditions.Level;
         string full = String.Empty;
 
         switch (_battlefield.SetupConditions.GameMode)
@@ -160,19 +160,19 @@ namespace BattlePillars.XNA
           case GameMode.Campaign:
             // Campaign levels are shown as 1 to 10 within their environment, so level 20 shows as
             // 10 and level 23 as 3.
-            levelText = levelText % 10;
-            if (levelText == 0)
-              levelText = 10;
+            levelNumber = levelNumber % 10;
+            if (levelNumber == 0)
+              levelNumber = 10;
             // The Chinese string carries a <X> placeholder for the number, while other cultures
             // append the number after the word.
             if (_languageService.Culture == Culture.Chinese)
             {
               full = _languageService.GetString(_battlefield.SetupConditions.Environment.ToString().ToLowerInvariant() + "Level");
-              full += " - " + _languageService.GetString("level").Replace("<X>", levelText.ToString());
+              full += " - " + _languageService.GetString("level").Replace("<X>", levelNumber.ToString());
               textComponent.SetText(full);
             }
             else
-              textComponent.SetText(_languageService.GetString(_battlefield.SetupConditions.Environment.ToString().ToLowerInvariant() + "Level") + " - " + _languageService.GetString("level") + " " + levelText);
+              textComponent.SetText(_languageService.GetString(_battlefield.SetupConditions.Environment.ToString().ToLowerInvariant() + "Level") + " - " + _languageService.GetString("level") + " " + levelNumber);
             break;
           case GameMode.Endless:
             textComponent.SetText(_languageService.GetString("modeendless"));
