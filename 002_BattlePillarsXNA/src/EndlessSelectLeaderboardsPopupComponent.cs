@@ -112,8 +112,8 @@ namespace BattlePillars.XNA
 
         /// <summary>
         /// Fills in row text from the loaded leaderboards. Type names such as "score3" or "user3"
-        /// carry a 1-based rank, so rank 3 reads list entry 2; a list shorter than the highest rank
-        /// in the layout throws here.
+        /// carry a 1-based rank, so rank 3 reads list entry 2; a row past the end of a shorter list
+        /// stays empty.
         /// </summary>
         public override TextObjectComponent CreateTextObject(Jalreza.Core.TextObject textObject)
         {
@@ -127,7 +127,7 @@ namespace BattlePillars.XNA
                 // gives 12.
                 int index = Int32.Parse(textObject.Type.Substring(5, textObject.Type.Length - 5));
 
-                if (_tab == 1)
+                if (_tab == 1 && index <= _leaderboards.HardcoreList.Count)
                 {
                     textComponent.SetText(_leaderboards.HardcoreList[index - 1].Score.ToString("#,0"), false);
 
@@ -136,7 +136,7 @@ namespace BattlePillars.XNA
                     if (!String.IsNullOrEmpty(_facebookService.UserId) && _leaderboards.HardcoreList[index - 1].FacebookID.ToString() == _facebookService.UserId)
                         you = true;
                 }
-                else
+                else if (_tab != 1 && index <= _leaderboards.StandardList.Count)
                 {
                     textComponent.SetText(_leaderboards.StandardList[index - 1].Score.ToString("#,0"), false);
 
@@ -152,7 +152,7 @@ namespace BattlePillars.XNA
                 int index = Int32.Parse(textObject.Type.Substring(4, textObject.Type.Length - 4));
                 string text = "";
 
-                if (_tab == 1)
+                if (_tab == 1 && index <= _leaderboards.HardcoreList.Count)
                 {
                     text = _leaderboards.HardcoreList[index - 1].Name.ToUpperInvariant();
 
@@ -168,7 +168,7 @@ namespace BattlePillars.XNA
                         textComponent.Top += new ScreenUnit(5f);
                     }
                 }
-                else
+                else if (_tab != 1 && index <= _leaderboards.StandardList.Count)
                 {
                     text = _leaderboards.StandardList[index - 1].Name.ToUpperInvariant();
 
@@ -258,16 +258,20 @@ namespace BattlePillars.XNA
 
                 // The continuation is scheduled on the current synchronization context so the
                 // state changes run on the game thread, not the task's thread. A failed fetch
-                // leaves _leaderboards null, so the next Show tries again.
+                // leaves _leaderboards null, so the next Show tries again. A popup closed while
+                // loading stays closed.
                 _leaderboardService.GetLeaderboard().ContinueWith(t =>
                     {
+                        bool loading = IsState("loading") || IsNewState("loading");
+
                         if (!t.IsFaulted)
                         {
                             _leaderboards = t.Result;
 
-                            SetState("appear", true);
+                            if (loading)
+                                SetState("appear", true);
                         }
-                        else
+                        else if (loading)
                         {
                             SetState("errorappear", true);
                         }

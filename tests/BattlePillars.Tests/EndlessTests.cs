@@ -122,6 +122,21 @@ namespace BattlePillars.Tests
 
                 Assert.Equal(new[] { "2500 Ant 7", "1200 Bee 8" }, boards.StandardList.Select(s => s.Score + " " + s.Name + " " + s.FacebookID));
                 Assert.Equal(new[] { "900 Cricket 9" }, boards.HardcoreList.Select(s => s.Score + " " + s.Name + " " + s.FacebookID));
+
+                // Lists shorter than the pop-up's ten rows open on either tab.
+                using (var game = new BattlePillars.XNA.BattlepillarsGame())
+                {
+                    game.RunOneFrame();
+                    game.SwitchGameState(new EndlessSelectGameState(game));
+                    var menu = (EndlessSelectMenuComponent)Field(game.GameState, "_menu");
+                    RunUntil(game, () => Field(menu, "_leaderboards") != null);
+                    menu.ShowLeaderboards();
+                    var popup = (EndlessSelectLeaderboardsPopupComponent)Field(menu, "_leaderboards");
+                    RunUntil(game, () => popup.IsState("standard"));
+                    popup.ToggleHardcore(null);
+                    RunUntil(game, () => popup.IsState("hardcore"));
+                    game.RunOneFrame();
+                }
             }
         }
 
@@ -136,8 +151,20 @@ namespace BattlePillars.Tests
                 var menu = (EndlessSelectMenuComponent)Field(game.GameState, "_menu");
                 RunUntil(game, () => Field(menu, "_leaderboards") != null);
 
+                // Back while it loads closes it, and the answer that comes later opens nothing.
+                game.RunOneFrame();
                 menu.ShowLeaderboards();
                 var popup = (EndlessSelectLeaderboardsPopupComponent)Field(menu, "_leaderboards");
+                menu.HardwareBack();
+                RunUntil(game, () => !popup.Enabled);
+                for (int i = 0; i < 100; i++)
+                {
+                    game.RunOneFrame();
+                    System.Threading.Thread.Sleep(5);
+                }
+                Assert.False(popup.Enabled || menu.Paused);
+
+                menu.ShowLeaderboards();
                 RunUntil(game, () => popup.IsState("errorappear"));
                 Assert.True(popup.Enabled);
             }
