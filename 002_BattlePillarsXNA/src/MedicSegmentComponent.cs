@@ -36,8 +36,8 @@ namespace BattlePillars.XNA
                     SetState("default");
                 }
             }
-            // Moving overrides healing; CurrentState must not be null here.
-            if (_parentBattlepillar.CurrentAction == PillarAction.Moving && CurrentState.Name == "heal")
+            // Moving overrides healing.
+            if (_parentBattlepillar.CurrentAction == PillarAction.Moving && CurrentState != null && CurrentState.Name == "heal")
             {
                 SetState("move");
             }
