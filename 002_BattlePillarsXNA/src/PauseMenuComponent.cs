@@ -47,12 +47,19 @@ namespace BattlePillars.XNA
 
       _debug = _contentLoader.GetDebugTexture();
 
-      // Sending the app to the background pauses the battle, except in a player-vs-AI battle that
-      // is showing its letterbox.
-      _game.Backgrounded += (these, args) => {
-        if (_playerVsAI == null || !_playerVsAI.Letterbox)
-          Show(null);
-      };
+      _game.Backgrounded += OnBackgrounded;
+    }
+
+    /// <summary>
+    /// Sending the app to the background pauses the battle, except in a player-vs-AI battle that
+    /// is showing its letterbox. The menu of a battle that has been left lets go of the event.
+    /// </summary>
+    private void OnBackgrounded(object sender, EventArgs args)
+    {
+      if (_game.GameState != _combatGameState)
+        _game.Backgrounded -= OnBackgrounded;
+      else if (_playerVsAI == null || !_playerVsAI.Letterbox)
+        Show(null);
     }
 
     public override ElementComponent CreateChildElement(ChildElement childElement)

@@ -192,6 +192,27 @@ namespace BattlePillars.Tests
             }
         }
 
+        [Fact]
+        public void GoingToTheBackgroundPausesOnlyTheBattleOnScreen()
+        {
+            using (var game = new BattlePillars.XNA.BattlepillarsGame())
+            {
+                game.RunOneFrame();
+                new ModeSelectGameState(game).StartTestZone();
+                RunUntil(game, () => game.GameState is TestRangeGameState);
+                var left = (TestRangeGameState)game.GameState;
+                game.RunOneFrame();
+                new ModeSelectGameState(game).StartTestZone();
+                RunUntil(game, () => game.GameState is TestRangeGameState && game.GameState != left);
+                var range = (TestRangeGameState)game.GameState;
+                game.RunOneFrame();
+
+                typeof(JalrezaGame).GetMethod("OnDeactivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, new object[] { game, EventArgs.Empty });
+                Assert.True(range.Paused);
+                Assert.False(left.Paused);
+            }
+        }
+
         /// <summary>
         /// Goes the player's way from the endless menu's Standard or Hardcore button through
         /// segment select (with its saved picks) into the battle.
