@@ -16,7 +16,6 @@ namespace BattlePillars.Droid
     /// </summary>
     [Activity(
         Icon = @"@drawable/icon",
-		MainLauncher = true, 
 		ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.Keyboard | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize, 
         ScreenOrientation = ScreenOrientation.SensorLandscape, 
 		Theme = "@style/GameTheme",
