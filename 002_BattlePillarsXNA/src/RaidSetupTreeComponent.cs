@@ -39,7 +39,7 @@ namespace BattlePillars.XNA
 
             // Conditions depend on wall-clock time, so they are recomputed when the app returns
             // from the background.
-            _game.Resumed += (sender, args) => { OnResumed(); };
+            _game.Resumed += OnResumed;
         }
 
         public override ElementComponent CreateChildElement(ChildElement childElement)
@@ -254,9 +254,15 @@ namespace BattlePillars.XNA
             base.Update();
         }
 
-        private void OnResumed()
+        /// <summary>
+        /// The tree of a raid setup that has been left lets go of the event.
+        /// </summary>
+        private void OnResumed(object sender, EventArgs args)
         {
-            UpdateInfo();
+            if ((_game.GameState as RaidSetupGameState)?.RaidSetupMenu != _setupMenu)
+                _game.Resumed -= OnResumed;
+            else
+                UpdateInfo();
         }
     }
 }

@@ -83,6 +83,7 @@ namespace BattlePillars.Tests
 
                 var setup = new RaidSetupGameState(game);
                 game.SwitchGameState(setup);
+                game.RunOneFrame();
                 setup.RaidSetupMenu.StartRaid(null);
                 var raid = Assert.IsType<RaidGameState>(game.GameState);
                 int battleflies = raid.Battleflies.Count;
@@ -95,6 +96,11 @@ namespace BattlePillars.Tests
                 raid.Continue();
 
                 Assert.IsType<RaidSetupGameState>(game.GameState);
+                // Back from the background, only the tree of the setup on screen still listens.
+                game.RunOneFrame();
+                foreach (string step in new[] { "OnDeactivated", "OnActivated" })
+                    typeof(JalrezaGame).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, new object[] { game, EventArgs.Empty });
+                Assert.Single(((Delegate)typeof(JalrezaGame).GetField("Resumed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game)).GetInvocationList());
                 // Victory's save and the switch's save run beside the game: load until the last has landed.
                 SaveGameManager loaded = null;
                 for (int i = 0; i < 100 && (loaded == null || loaded.PlayerApples != apples + 25 + 12); i++)
